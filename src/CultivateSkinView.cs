@@ -5,7 +5,7 @@ using LitJson;
 using System;
 
 
-public class CultivateSkinSmallItem : ASelectItemBase
+public class CultivateSkinItem : ASelectItemBase
 {
 
 
@@ -41,7 +41,7 @@ public class CultivateSkinSmallItem : ASelectItemBase
     public ElementDataInfo info;
 
 
-    public Action<CultivateSkinSmallItem> callBack;
+    public Action<CultivateSkinItem> callBack;
     public Action useSkinCall;
 
 

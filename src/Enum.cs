@@ -150,6 +150,8 @@ public enum BuyType
     Diamond = 2,
     Recharge = 3,
     Ads = 4,
+    Card = 5,
+    Gold = 6,
 }
 public enum CheckViewOpenFrom
 {

@@ -7,7 +7,8 @@ using com.nucleus.jw.protocol;
 public enum ReturnType
 {
     Edit,
-    CheckResult
+    CheckResult,
+    MapOrLevUp
 }
 
 /// <summary>

@@ -1,0 +1,4 @@
+public enum GameEvent
+{
+    Game_Account_Update,
+}

@@ -1,0 +1,4 @@
+public enum SoundType
+{
+    Effect = 3,
+}

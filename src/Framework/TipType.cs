@@ -1,0 +1,5 @@
+public enum TipType
+{
+    OkAndCancle,
+    LackRes,
+}

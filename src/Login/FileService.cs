@@ -1,0 +1,9 @@
+using System;
+
+public static class FileService
+{
+    public static string CountSize(int size)
+    {
+        throw new NotImplementedException("#5");
+    }
+}

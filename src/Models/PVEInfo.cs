@@ -1,0 +1,5 @@
+public class PVEInfo
+{
+    public int type;
+    public int level;
+}

@@ -1,0 +1,5 @@
+public class PVERewardItem
+{
+    public int itemType;
+    public int itemNum;
+}

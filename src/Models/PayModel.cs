@@ -1,0 +1,9 @@
+using System;
+
+public class PayModel : Singleton<PayModel>
+{
+    public bool HavaGooglePay()
+    {
+        throw new NotImplementedException("#8");
+    }
+}

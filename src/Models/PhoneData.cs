@@ -1,0 +1,6 @@
+public class PhoneData
+{
+    public string PhoneNum;
+    public string Token;
+    public string nickname;
+}

@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+
+/// <summary>Red points by type and sub id, asked by the views.</summary>
+public class RedPointModel : Singleton<RedPointModel>
+{
+    private readonly HashSet<long> points = new HashSet<long>();
+
+    private static long Key(RedPointType type, int id)
+    {
+        return ((long)type << 32) | (uint)id;
+    }
+
+    public void AddOrUpDateRedPt(RedPointType type, int id = 0)
+    {
+        points.Add(Key(type, id));
+    }
+
+    public void ReMoveRedPt(RedPointType type, int id = 0)
+    {
+        points.Remove(Key(type, id));
+    }
+
+    public bool HaveRedPt(RedPointType type, int id = 0)
+    {
+        return points.Contains(Key(type, id));
+    }
+}

@@ -1,0 +1,6 @@
+public class UUIDData
+{
+    public string UUID;
+    public string Token;
+    public string nickname;
+}

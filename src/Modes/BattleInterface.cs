@@ -1,0 +1,9 @@
+using System;
+
+public static class BattleInterface
+{
+    public static void NormalSearchOpponet()
+    {
+        throw new NotImplementedException("#11");
+    }
+}

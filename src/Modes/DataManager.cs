@@ -1,0 +1,47 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>The units of the current mode, mode changes and coroutine helpers.</summary>
+public class DataManager : MonoBehaviour
+{
+    public static DataManager instant;
+
+    public Dictionary<Units, UnitsData> currentUnitsData = new Dictionary<Units, UnitsData>();
+    public Dictionary<Units, UnitsData> nextUnitsData = new Dictionary<Units, UnitsData>();
+    public Dictionary<Units, UnitsData> currentRestUnitsData = new Dictionary<Units, UnitsData>();
+    public int getGold;
+    public HomeLocalData homeLocalData = new HomeLocalData();
+    public bool isLevelUpEdit;
+
+    public void DelayFuncHandle(float time, Action call)
+    {
+        throw new NotImplementedException("#11");
+    }
+
+    public void DelayFuncHandle(Func<int, IEnumerator> func, int arg)
+    {
+        throw new NotImplementedException("#11");
+    }
+
+    public void DelayFuncHandle(Func<float, Action, IEnumerator> func, float time, Action call)
+    {
+        throw new NotImplementedException("#11");
+    }
+
+    public void DownLoadHead(string url, Action<Texture> done)
+    {
+        throw new NotImplementedException("#11");
+    }
+
+    public void ToZeroStep(UILabel label)
+    {
+        throw new NotImplementedException("#11");
+    }
+
+    public void TransformMode(TransformModeType type)
+    {
+        throw new NotImplementedException("#11");
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>The highlight of a unit; it shows while enabled.</summary>
+public class HighlightableObject : MonoBehaviour
+{
+}

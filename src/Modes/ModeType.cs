@@ -1,0 +1,5 @@
+public enum ModeType
+{
+    homeMode,
+    attackMode,
+}

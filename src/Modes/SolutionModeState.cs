@@ -1,0 +1,5 @@
+public enum SolutionModeState
+{
+    waitOrder,
+    waitDecision,
+}

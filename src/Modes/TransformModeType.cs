@@ -1,0 +1,11 @@
+public enum TransformModeType
+{
+    ToHomeMode,
+    ToEditMode,
+    ToCultivateEditMode,
+    ToCheckMode,
+    ToMapEditMode,
+    ToWatchResulut,
+    ToNormalAttackMode,
+    ToReplayMode,
+}

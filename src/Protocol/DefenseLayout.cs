@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+
+/// <summary>A defence layout: its slot, map and units, and the solution that proves it.</summary>
+public class DefenseLayout
+{
+    public int pos;
+    public int mapId;
+    public List<UnitsData> units;
+    public List<int> solution;
+}

@@ -1,0 +1,6 @@
+/// <summary>Facebook login data.</summary>
+public class FaceBookData
+{
+    public string openid;
+    public string Token;
+}

@@ -1,0 +1,6 @@
+/// <summary>QQ login data.</summary>
+public class QQLoginCallBackData
+{
+    public string openid;
+    public string access_token;
+}

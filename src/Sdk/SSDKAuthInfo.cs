@@ -1,0 +1,6 @@
+/// <summary>ShareSDK login data.</summary>
+public class SSDKAuthInfo
+{
+    public string userName;
+    public string userIcon;
+}

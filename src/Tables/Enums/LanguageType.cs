@@ -1,0 +1,6 @@
+/// <summary>The languages of the text table; each is a column of TLanguage.</summary>
+public enum LanguageType
+{
+    CN,
+    EN,
+}

@@ -1,0 +1,4 @@
+public enum MiaoElfType
+{
+    BaoJiKa = 1,
+}

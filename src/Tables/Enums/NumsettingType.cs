@@ -1,0 +1,5 @@
+public enum NumsettingType
+{
+    MapCostAndLevel = 1,
+    SolutionConsumeAndLevel = 2,
+}
