@@ -1,22 +1,44 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>Prefabs by name, and a pool of page and item instances.</summary>
+/// <summary>
+/// UI prefabs by name, with a pool: an instance put back is hidden under this object and handed out
+/// again for the same name.
+/// </summary>
 public class PreLoadMgr : MonoSingleton<PreLoadMgr>
 {
+    private readonly Dictionary<string, Stack<GameObject>> pool = new Dictionary<string, Stack<GameObject>>();
+
+    /// <summary>An instance of the prefab UI/name under parent, bound to a new item of class T.</summary>
     public T GetPreUIBindClass<T>(Transform parent, string name) where T : AItemBase, new()
     {
-        throw new NotImplementedException("#3");
+        T item = new T();
+        item.setObj(GetPreLoadUIByName(parent, name));
+        return item;
     }
 
     public void PutPreInstUI(Transform trans)
     {
-        throw new NotImplementedException("#3");
+        Stack<GameObject> stack;
+        if (!pool.TryGetValue(trans.name, out stack))
+            pool[trans.name] = stack = new Stack<GameObject>();
+        trans.gameObject.SetActive(false);
+        trans.SetParent(transform, false);
+        stack.Push(trans.gameObject);
     }
 
+    /// <summary>An instance of the prefab UI/name under parent, from the pool when one is there.</summary>
     public GameObject GetPreLoadUIByName(Transform parent, string name)
     {
-        throw new NotImplementedException("#3");
+        Stack<GameObject> stack;
+        GameObject go = pool.TryGetValue(name, out stack) && stack.Count > 0
+            ? stack.Pop()
+            : UnityEngine.Object.Instantiate(Resources.Load<GameObject>("UI/" + name));
+        go.name = name;
+        go.transform.SetParent(parent, false);
+        go.SetActive(true);
+        return go;
     }
 
     public void PreLoadUI(Action done)

@@ -33,7 +33,7 @@ public class UIGridGroup<T> where T : AItemBase, new()
 
     /// <summary>
     /// Shows one item per row from startIndex on: existing items are reused, missing ones are
-    /// built, the rest are hidden. onItem runs after each item's Refresh, onNew after an item is
+    /// built, the rest are hidden. onItem runs before each item's Refresh, onNew after an item is
     /// built.
     /// </summary>
     public virtual void DefaultRefresh<D>(List<D> list, Action<T, D> onItem = null, Action<T, D> onNew = null, int startIndex = 0)
@@ -53,9 +53,9 @@ public class UIGridGroup<T> where T : AItemBase, new()
                     onNew(item, list[i]);
             }
             item.IsActive = true;
-            item.Refresh(list[i]);
             if (onItem != null)
                 onItem(item, list[i]);
+            item.Refresh(list[i]);
         }
         for (int i = count; i < itemList.Count; i++)
             itemList[i].IsActive = false;

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: textures, materials, shaders, renderers, cameras, particle systems,
-// animators and colliders. Nothing is drawn; each holds the state the game sets on it.
+// animators, colliders and sound sources. Nothing is drawn; each holds the state the game sets on it.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -91,6 +91,23 @@ namespace UnityEngine
     }
 
     public class BoxCollider : Collider { }
+
+    public class AudioClip : Object { }
+
+    // Plays nothing; it keeps what it plays.
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public bool loop;
+        public bool isPlaying { get; private set; }
+        public AudioClip lastOneShot { get; private set; }
+
+        public void Play() { isPlaying = clip != null; }
+
+        public void Stop() { isPlaying = false; }
+
+        public void PlayOneShot(AudioClip oneShot) { lastOneShot = oneShot; }
+    }
 
     public abstract class PropertyAttribute : System.Attribute { }
 

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's Resources.Load. A prefab is read from a sparse prefab file
 // (Resources/<path>.prefab beside the program: one object a line, two spaces of indent a level,
 // "Name: Component, Component" to add components); a path with no file gives a blank placeholder
-// of that name. Textures are blank placeholders named after their path.
+// of that name. Textures and sound clips are blank placeholders named after their path.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -24,6 +24,8 @@ namespace UnityEngine
         {
             if (typeof(Texture).IsAssignableFrom(typeof(T)))
                 return new Texture2D(2, 2) { name = Path.GetFileName(path) } as T;
+            if (typeof(T) == typeof(AudioClip))
+                return new AudioClip { name = Path.GetFileName(path) } as T;
             return LoadPrefab(path) as T;
         }
 
