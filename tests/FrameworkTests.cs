@@ -8,8 +8,7 @@ public class FrameworkTests
 {
     public FrameworkTests()
     {
-        Frame.Clear();
-        Frame.Step();
+        Sandbox.Fresh();
     }
 
     class Row : ASelectItemBase

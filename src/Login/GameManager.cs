@@ -6,7 +6,12 @@ public class GameManager : MonoBehaviour
 {
     public static GameManager instance;
 
-    public bool IsConnect;
+    /// <summary>True while the connection to the game server is up.</summary>
+    public bool IsConnect
+    {
+        get { return GameServer.Instance.Connected; }
+    }
+
     public bool IsIOS;
 
     public void Register()

@@ -29,7 +29,7 @@ public class CultivateModel : Singleton<CultivateModel>
 
     public TSkin getTSkinByID(int id)
     {
-        throw new NotImplementedException("#10");
+        return Singleton<TSkinManager>.Instance.GetItem(id);
     }
 
     public List<TSkin> getHavaTSkinListByType(int actionType)
@@ -37,13 +37,23 @@ public class CultivateModel : Singleton<CultivateModel>
         throw new NotImplementedException("#10");
     }
 
+    /// <summary>A skin's bonuses by kind (1 hit points, 2 and 3 damage), from "kind_percent|…": "2_10" is +10% damage.</summary>
     public Dictionary<int, float> getSkinAttrBySkin(TSkin skin)
     {
-        throw new NotImplementedException("#10");
+        Dictionary<int, float> attrs = new Dictionary<int, float>();
+        if (skin == null || string.IsNullOrEmpty(skin.addAttribute))
+            return attrs;
+        foreach (string part in skin.addAttribute.Split('|'))
+        {
+            string[] kv = part.Split('_');
+            attrs[int.Parse(kv[0])] = float.Parse(kv[1], System.Globalization.CultureInfo.InvariantCulture) / 100f;
+        }
+        return attrs;
     }
 
+    /// <summary>True when the player owns the skin.</summary>
     public bool isHava(int skinId)
     {
-        throw new NotImplementedException("#10");
+        return Singleton<UserModel>.Instance.Skins.Contains(skinId);
     }
 }

@@ -6,8 +6,13 @@ public class ElementDataInfo
     public TElement Table;
     public UnitType type;
     public int Level;
-    public bool IsUpgrade;
     public long upgradeEndTime;
     public bool IsVision;
     public int useSkin;
+
+    /// <summary>True while its upgrade runs.</summary>
+    public bool IsUpgrade
+    {
+        get { return upgradeEndTime > TimeUtility.LastSrvTimeNow(); }
+    }
 }

@@ -1,9 +1,8 @@
-using System;
-
 public class PayModel : Singleton<PayModel>
 {
+    /// <summary>Google Play pays on the world build's Android phones.</summary>
     public bool HavaGooglePay()
     {
-        throw new NotImplementedException("#8");
+        return MonoSingleton<BuildMgr>.Instance.buildType == BuildType.World && !GameManager.instance.IsIOS;
     }
 }

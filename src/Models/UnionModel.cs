@@ -17,6 +17,6 @@ public class UnionModel : Singleton<UnionModel>
 
     public TUnionIcon GetUnionIconByID(int id)
     {
-        throw new NotImplementedException("#9");
+        return Singleton<TUnionIconManager>.Instance.GetItem(id);
     }
 }

@@ -30,9 +30,12 @@ public class DataManager : MonoBehaviour
         throw new NotImplementedException("#11");
     }
 
+    /// <summary>Downloads a head image; offline it is a blank placeholder named after its URL.</summary>
     public void DownLoadHead(string url, Action<Texture> done)
     {
-        throw new NotImplementedException("#11");
+        Texture2D tex = new Texture2D(2, 2);
+        tex.name = url;
+        done(tex);
     }
 
     public void ToZeroStep(UILabel label)

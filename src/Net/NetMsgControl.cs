@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// Builds each request, hands it to the game server and, when the answer comes, updates the models
@@ -18,9 +19,95 @@ public class NetMsgControl : Singleton<NetMsgControl>
     /// <summary>The rewards the last answer carried.</summary>
     public static List<NetRewardItem> rewardList = new List<NetRewardItem>();
 
+    private class Pending
+    {
+        public int id;
+        public int sentFrame;
+        public object answer;
+        public Action<object> handle;
+        public Action ok;
+        public Action fail;
+    }
+
+    private static int nextId;
+    private readonly List<Pending> pending = new List<Pending>();
+
+    /// <summary>
+    /// Hands a request to the game server. Its answer is delivered by Update on a later frame: an
+    /// error answer is shown as a toast and runs fail; any other answer goes to handle, which
+    /// updates the models, and then ok runs.
+    /// </summary>
+    private void Send(object request, Action<object> handle, Action ok, Action fail = null)
+    {
+        if (!GameServer.Instance.Connected)
+        {
+            ShowDisConnect();
+            if (fail != null)
+                fail();
+            return;
+        }
+        Pending p = new Pending { id = ++nextId, sentFrame = Time.frameCount, handle = handle, ok = ok, fail = fail };
+        MsgTypeTempDict[p.id] = request;
+        p.answer = GameServer.Instance.Handle(request);
+        pending.Add(p);
+    }
+
+    /// <summary>Delivers the answers of the requests sent on earlier frames; ticked every frame.</summary>
+    public void Update()
+    {
+        if (!GameServer.Instance.Connected)
+        {
+            if (pending.Count > 0)
+            {
+                ClearPending();
+                ShowDisConnect();
+            }
+            return;
+        }
+        foreach (Pending p in pending.ToArray())
+        {
+            if (p.sentFrame >= Time.frameCount)
+                continue;
+            pending.Remove(p);
+            MsgTypeTempDict.Remove(p.id);
+            GC_Error_Msg error = p.answer as GC_Error_Msg;
+            if (error != null)
+            {
+                DebugManager.AlertMsg(StrUtil.GetText(error.message), true);
+                if (p.fail != null)
+                    p.fail();
+                continue;
+            }
+            if (p.handle != null)
+                p.handle(p.answer);
+            if (p.ok != null)
+                p.ok();
+        }
+    }
+
+    private void ShowDisConnect()
+    {
+        if (!DisConnectView.Instance.IsOpen)
+            Singleton<UIMgr>.Instance.ShowUI(UIPanelName.DisConnectView, p => DisConnectView.Instance.RefreshContent(true));
+    }
+
+    /// <summary>Drops the requests still waiting (the connection is gone).</summary>
+    public void ClearPending()
+    {
+        pending.Clear();
+        MsgTypeTempDict.Clear();
+    }
+
     public void RequestLoadingRole(string image, string name, string countryCode, Action ok, Action fail, bool wait)
     {
-        throw new NotImplementedException("#5");
+        Send(new CG_LoadingRole_Msg { image = image, name = name, countryCode = countryCode }, a =>
+        {
+            GC_Role_Msg msg = (GC_Role_Msg)a;
+            TimeUtility.SetSrvTime(msg.serverTime);
+            Singleton<ElementModel>.Instance.Init(msg.elements);
+            Singleton<UserModel>.Instance.OnRole(msg);
+            Singleton<UnionModel>.Instance.MyUnionID = msg.guildId;
+        }, ok, fail);
     }
 
     public void RequestDailyTaskShowInfo(Action ok, Action fail, bool wait)

@@ -1,0 +1,4 @@
+/// <summary>The request of NetMsgControl.RequestAchieveTaskList.</summary>
+public class CG_AchieveTaskList_Msg
+{
+}

@@ -1,0 +1,4 @@
+/// <summary>The request of NetMsgControl.RequestActiveDaySignIn.</summary>
+public class CG_ActiveDaySignIn_Msg
+{
+}

@@ -1,0 +1,4 @@
+/// <summary>The request of NetMsgControl.RequestActiveFishShop.</summary>
+public class CG_ActiveFishShop_Msg
+{
+}

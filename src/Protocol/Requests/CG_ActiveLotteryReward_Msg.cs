@@ -1,0 +1,4 @@
+/// <summary>The request of NetMsgControl.RequestActiveLotteryReward.</summary>
+public class CG_ActiveLotteryReward_Msg
+{
+}

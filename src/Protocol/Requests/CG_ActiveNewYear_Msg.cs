@@ -1,0 +1,4 @@
+/// <summary>The request of NetMsgControl.RequestActiveNewYear.</summary>
+public class CG_ActiveNewYear_Msg
+{
+}

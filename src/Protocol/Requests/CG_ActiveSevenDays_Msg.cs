@@ -1,0 +1,4 @@
+/// <summary>The request of NetMsgControl.RequestActiveSevenDays.</summary>
+public class CG_ActiveSevenDays_Msg
+{
+}

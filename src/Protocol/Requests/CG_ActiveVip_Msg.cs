@@ -1,0 +1,4 @@
+/// <summary>The request of NetMsgControl.RequestActiveVip.</summary>
+public class CG_ActiveVip_Msg
+{
+}

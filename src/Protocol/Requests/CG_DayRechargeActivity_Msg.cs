@@ -1,0 +1,4 @@
+/// <summary>The request of NetMsgControl.RequestDayRechargeActivity.</summary>
+public class CG_DayRechargeActivity_Msg
+{
+}

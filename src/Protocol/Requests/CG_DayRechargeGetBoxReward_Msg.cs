@@ -1,0 +1,4 @@
+/// <summary>The request of NetMsgControl.RequestDayRechargeGetBoxReward.</summary>
+public class CG_DayRechargeGetBoxReward_Msg
+{
+}

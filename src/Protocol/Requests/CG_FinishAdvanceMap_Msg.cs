@@ -1,0 +1,5 @@
+/// <summary>The request of NetMsgControl.RequestFinishAdvanceMap.</summary>
+public class CG_FinishAdvanceMap_Msg
+{
+    public DefenseLayout layout;
+}

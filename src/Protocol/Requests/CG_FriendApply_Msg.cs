@@ -1,0 +1,5 @@
+/// <summary>The request of NetMsgControl.RequestFriendApply.</summary>
+public class CG_FriendApply_Msg
+{
+    public long uid;
+}

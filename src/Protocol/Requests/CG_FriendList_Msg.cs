@@ -1,0 +1,4 @@
+/// <summary>The request of NetMsgControl.RequestFriendList.</summary>
+public class CG_FriendList_Msg
+{
+}

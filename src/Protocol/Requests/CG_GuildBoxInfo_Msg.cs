@@ -1,0 +1,4 @@
+/// <summary>The request of NetMsgControl.RequestGuildBoxInfo.</summary>
+public class CG_GuildBoxInfo_Msg
+{
+}

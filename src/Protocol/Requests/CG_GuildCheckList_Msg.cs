@@ -1,0 +1,4 @@
+/// <summary>The request of NetMsgControl.RequestGuildCheckList.</summary>
+public class CG_GuildCheckList_Msg
+{
+}

@@ -1,0 +1,5 @@
+/// <summary>The request of NetMsgControl.RequestGuildInfo.</summary>
+public class CG_GuildInfo_Msg
+{
+    public long guildId;
+}

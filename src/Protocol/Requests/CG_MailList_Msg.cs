@@ -1,0 +1,4 @@
+/// <summary>The request of NetMsgControl.RequestMailList.</summary>
+public class CG_MailList_Msg
+{
+}

@@ -1,0 +1,5 @@
+/// <summary>The request of NetMsgControl.RequestNewYearReward.</summary>
+public class CG_NewYearReward_Msg
+{
+    public int day;
+}

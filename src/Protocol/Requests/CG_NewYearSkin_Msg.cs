@@ -1,0 +1,4 @@
+/// <summary>The request of NetMsgControl.RequestNewYearSkin.</summary>
+public class CG_NewYearSkin_Msg
+{
+}

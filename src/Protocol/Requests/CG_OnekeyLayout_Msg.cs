@@ -1,0 +1,5 @@
+/// <summary>The request of NetMsgControl.RequestOnekeyLayout.</summary>
+public class CG_OnekeyLayout_Msg
+{
+    public int pos;
+}

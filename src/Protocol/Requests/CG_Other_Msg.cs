@@ -1,0 +1,5 @@
+/// <summary>The request of NetMsgControl.RequestOther.</summary>
+public class CG_Other_Msg
+{
+    public long id;
+}

@@ -1,0 +1,135 @@
+// Stand-in for the game's server, in-process. It keeps its state in memory, loaded from a seed JSON
+// file (the environment variable GAME_SEED names it; stubs/GameServer/seed.json is the default),
+// and computes every answer from that state and the request. A handler is a method On(CG_x_Msg)
+// of this class; the design tables it needs are read from the game's res/table files.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using LitJson;
+
+public partial class GameServer
+{
+    private static GameServer instance;
+
+    public static string DefaultSeed = Path.Combine(AppContext.BaseDirectory, "seed.json");
+    public static string TableFolder = Path.Combine(AppContext.BaseDirectory, "res", "table");
+
+    public ServerState State;
+    public bool Connected = true;
+    private ServerPlayer player;
+    private readonly Random random;
+    private readonly Dictionary<Type, MethodInfo> handlers = new Dictionary<Type, MethodInfo>();
+
+    public static GameServer Instance
+    {
+        get
+        {
+            if (instance == null)
+                Start(File.ReadAllText(Environment.GetEnvironmentVariable("GAME_SEED") ?? DefaultSeed));
+            return instance;
+        }
+    }
+
+    /// <summary>Starts a server on a seed (its JSON text).</summary>
+    public static GameServer Start(string seedJson, int randomSeed = 0)
+    {
+        instance = new GameServer(JsonMapper.ToObject<ServerState>(seedJson), randomSeed);
+        return instance;
+    }
+
+    private GameServer(ServerState state, int randomSeed)
+    {
+        State = state;
+        random = randomSeed == 0 ? new Random() : new Random(randomSeed);
+        foreach (MethodInfo m in typeof(GameServer).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic))
+        {
+            ParameterInfo[] ps = m.GetParameters();
+            if (m.Name == "On" && ps.Length == 1)
+                handlers[ps[0].ParameterType] = m;
+        }
+    }
+
+    public ServerPlayer CurrentPlayer
+    {
+        get { return player; }
+    }
+
+    /// <summary>The answer to a request of the logged-in player.</summary>
+    public object Handle(object request)
+    {
+        MethodInfo handler;
+        if (!handlers.TryGetValue(request.GetType(), out handler))
+            return Error("未知的请求");
+        if (player == null)
+            return Error("未登录");
+        try
+        {
+            return handler.Invoke(this, new[] { request });
+        }
+        catch (TargetInvocationException e)
+        {
+            return Error(e.InnerException.Message);
+        }
+    }
+
+    /// <summary>
+    /// Logs an account in: its player, made from the seed's new-player template on the first
+    /// entry. Returns the reason of a refusal, or null; isNew tells a first entry.
+    /// </summary>
+    public EmErrorNotice? Enter(long uid, out bool isNew, out string text)
+    {
+        isNew = false;
+        text = null;
+        if (State.serverState == 1)
+            return EmErrorNotice.LOGIN_Fix;
+        if (State.serverState == 2 && !State.whiteList.Contains(uid))
+            return EmErrorNotice.PLATFORM_WHITE;
+        ServerPlayer p = State.players.Find(x => x.uid == uid);
+        if (p == null)
+        {
+            p = JsonMapper.ToObject<ServerPlayer>(JsonMapper.ToJson(State.newPlayer));
+            p.uid = uid;
+            State.players.Add(p);
+            isNew = true;
+        }
+        if (p.banned)
+        {
+            text = p.banText;
+            return EmErrorNotice.PLATFORM_BLACK;
+        }
+        player = p;
+        return null;
+    }
+
+    public void Disconnect()
+    {
+        Connected = false;
+    }
+
+    public void Reconnect()
+    {
+        Connected = true;
+    }
+
+    private static GC_Error_Msg Error(string message)
+    {
+        return new GC_Error_Msg { message = message };
+    }
+
+    private static readonly Dictionary<string, object> tables = new Dictionary<string, object>();
+
+    /// <summary>The rows of a design table, read once from res/table.</summary>
+    private static T[] Table<T>()
+    {
+        object rows;
+        if (!tables.TryGetValue(typeof(T).Name, out rows))
+            tables[typeof(T).Name] = rows = JsonMapper.ToObject<T[]>(File.ReadAllText(Path.Combine(TableFolder, typeof(T).Name + ".json")));
+        return (T[])rows;
+    }
+
+    private static long Now()
+    {
+        return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+    }
+}

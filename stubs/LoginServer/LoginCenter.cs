@@ -1,0 +1,106 @@
+// Stand-in for the login centre and its SMS service, in-process. Accounts come from the "accounts"
+// of the seed file (GAME_SEED, else stubs/GameServer/seed.json). A PC account must be registered;
+// a guest (UUID) or phone account is made on its first login. A sent phone code is printed to the
+// console, as if it were a text message, and also given back to the caller.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using LitJson;
+
+public class LoginAccount
+{
+    public string account;
+    public string password;
+    public int type;
+    public long uid;
+    public string mobile;
+}
+
+public class LoginCenterState
+{
+    public long nextUid = 100001;
+    public List<LoginAccount> accounts = new List<LoginAccount>();
+}
+
+public class LoginCenter
+{
+    private static LoginCenter instance;
+
+    private readonly LoginCenterState state;
+    private readonly Dictionary<long, string> tokens = new Dictionary<long, string>();
+    private readonly Dictionary<string, string> phoneCodes = new Dictionary<string, string>();
+    private readonly Random random = new Random();
+
+    public static LoginCenter Instance
+    {
+        get
+        {
+            if (instance == null)
+                Start(File.ReadAllText(Environment.GetEnvironmentVariable("GAME_SEED") ?? GameServer.DefaultSeed));
+            return instance;
+        }
+    }
+
+    public static LoginCenter Start(string seedJson)
+    {
+        instance = new LoginCenter(JsonMapper.ToObject<LoginCenterState>(seedJson));
+        return instance;
+    }
+
+    private LoginCenter(LoginCenterState state)
+    {
+        this.state = state;
+    }
+
+    /// <summary>Registers a PC account; an error text, or null.</summary>
+    public string Register(string account, string password, string mobile)
+    {
+        if (string.IsNullOrEmpty(account) || string.IsNullOrEmpty(password))
+            return "账号或密码不能为空";
+        if (state.accounts.Exists(a => a.account == account))
+            return "账号已存在";
+        state.accounts.Add(new LoginAccount { account = account, password = password, type = (int)ReLoginType.PCLogin, uid = state.nextUid++, mobile = mobile });
+        return null;
+    }
+
+    /// <summary>
+    /// Logs in; gives the account's uid and a new token, or an error text. Guest and phone
+    /// accounts are made on their first login.
+    /// </summary>
+    public string Login(ReLoginType type, string id, string password, out long uid, out string token)
+    {
+        uid = 0;
+        token = null;
+        if (type == ReLoginType.None)
+            type = ReLoginType.PCLogin;
+        LoginAccount acc = state.accounts.Find(a => a.account == id && a.type == (int)type);
+        if (acc == null)
+        {
+            if (type == ReLoginType.PCLogin)
+                return "账号不存在";
+            acc = new LoginAccount { account = id, password = password, type = (int)type, uid = state.nextUid++ };
+            state.accounts.Add(acc);
+        }
+        if (acc.password != password)
+            return "密码错误";
+        uid = acc.uid;
+        token = Guid.NewGuid().ToString("N");
+        tokens[uid] = token;
+        return null;
+    }
+
+    public bool CheckToken(long uid, string token)
+    {
+        string t;
+        return token != null && tokens.TryGetValue(uid, out t) && t == token;
+    }
+
+    /// <summary>Sends a six-digit code to a phone: printed here, and given back.</summary>
+    public string SendPhoneCode(string phone)
+    {
+        string code = random.Next(100000, 1000000).ToString();
+        phoneCodes[phone] = code;
+        Console.WriteLine("[SMS] code " + code + " sent to " + phone);
+        return code;
+    }
+}

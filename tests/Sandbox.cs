@@ -1,0 +1,69 @@
+using System;
+using System.Collections;
+using System.IO;
+using UnityEngine;
+
+// Puts the game on a fresh sandbox filled from res/, loads the tables, and starts the server
+// stand-ins on a test seed.
+public static class Sandbox
+{
+    public static string Res = Path.Combine(AppContext.BaseDirectory, "res");
+
+    public static void Fresh(string seedFile = "seed.json")
+    {
+        Frame.Clear();
+        ReleaseSingletons();
+        string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+        Application.persistentDataPath = dir;
+        CopyDir(Res, dir);
+        Run(TableParser.LoadAllTableBySandBox());
+        string seed = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data", seedFile));
+        GameServer.Start(seed, 7);
+        LoginCenter.Start(seed);
+        NetMsgControl.MsgTypeTempDict.Clear();
+    }
+
+    // Every Singleton starts anew, as in a new run of the game.
+    static void ReleaseSingletons()
+    {
+        foreach (Type t in typeof(UIMgr).Assembly.GetTypes())
+        {
+            if (t.IsAbstract || t.IsGenericTypeDefinition || t.GetConstructor(Type.EmptyTypes) == null || !t.IsClass) continue;
+            Type singleton = typeof(Singleton<>).MakeGenericType(t);
+            try { singleton.GetMethod("Release").Invoke(null, null); } catch (ArgumentException) { }
+        }
+    }
+
+    static void CopyDir(string from, string to)
+    {
+        Directory.CreateDirectory(to);
+        foreach (string f in Directory.GetFiles(from)) File.Copy(f, Path.Combine(to, Path.GetFileName(f)));
+        foreach (string d in Directory.GetDirectories(from)) CopyDir(d, Path.Combine(to, Path.GetFileName(d)));
+    }
+
+    public static void Run(IEnumerator routine)
+    {
+        while (routine.MoveNext()) { }
+    }
+
+    // One frame of the game: the engine, then the network and the panels as GameManager ticks them.
+    public static void Tick(int frames = 1)
+    {
+        for (int i = 0; i < frames; i++)
+        {
+            Frame.Step();
+            Singleton<NetMsgControl>.Instance.Update();
+            Singleton<UIMgr>.Instance.Update();
+        }
+    }
+
+    // Enters the game server as the seed's account uid and loads its role.
+    public static void LoginAs(long uid)
+    {
+        bool isNew;
+        string text;
+        GameServer.Instance.Enter(uid, out isNew, out text);
+        Singleton<NetMsgControl>.Instance.RequestLoadingRole("1", "", "", null, null, true);
+        Tick(2);
+    }
+}
