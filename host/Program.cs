@@ -4,7 +4,7 @@
 //   type NAME|PATH TEXT    types TEXT into an input
 //   drag X1 Y1 X2 Y2       presses at (X1,Y1), moves to (X2,Y2) and releases
 //   wait SECONDS           runs that much game time
-//   screen                 prints the active labels, sprites, textures and inputs of the open panels
+//   screen                 prints the active labels, sprites, textures, inputs and buttons of the open panels
 //   quit
 using System;
 using System.Collections.Generic;
@@ -105,6 +105,9 @@ public static class Program
         {
             Transform t = stack.Pop();
             if (!t.gameObject.activeInHierarchy) continue;
+            // A panel faded out shows nothing of what is under it.
+            UIPanel[] panels = t.gameObject.GetComponents<UIPanel>();
+            if (panels.Length > 0 && panels[0].alpha <= 0) continue;
             yield return t.gameObject;
             foreach (Transform child in t) stack.Push(child);
         }
@@ -131,19 +134,19 @@ public static class Program
         return found[0];
     }
 
+    // Lists what the objects carry; it asks with GetComponents, which never adds a component to a
+    // placeholder.
     static void PrintScreen()
     {
         foreach (GameObject go in AllActive())
         {
             string path = PathOf(go);
-            UILabel label = go.GetComponent<UILabel>();
-            if (label != null) Console.WriteLine("  " + path + " [label] " + label.text);
-            UISprite sprite = go.GetComponent<UISprite>();
-            if (sprite != null) Console.WriteLine("  " + path + " [sprite] " + sprite.spriteName);
-            UITexture tex = go.GetComponent<UITexture>();
-            if (tex != null) Console.WriteLine("  " + path + " [texture] " + (tex.mainTexture == null ? "" : tex.mainTexture.name));
-            UIInput input = go.GetComponent<UIInput>();
-            if (input != null) Console.WriteLine("  " + path + " [input] " + input.value);
+            foreach (UILabel label in go.GetComponents<UILabel>()) Console.WriteLine("  " + path + " [label] " + label.text);
+            foreach (UISprite sprite in go.GetComponents<UISprite>()) Console.WriteLine("  " + path + " [sprite] " + sprite.spriteName);
+            foreach (UITexture tex in go.GetComponents<UITexture>()) Console.WriteLine("  " + path + " [texture] " + (tex.mainTexture == null ? "" : tex.mainTexture.name));
+            foreach (UIInput input in go.GetComponents<UIInput>()) Console.WriteLine("  " + path + " [input] " + input.value);
+            foreach (UIEventListener l in go.GetComponents<UIEventListener>())
+                if (l.onClick != null) Console.WriteLine("  " + path + " [button]");
         }
     }
 }

@@ -265,7 +265,7 @@ public class ReLoginMgr : Singleton<ReLoginMgr>
         if (LoginType == ReLoginType.UUID)
         {
             UUIDData UU = user != null && user.UUData != null ? user.UUData : new UUIDData();
-            if (UU != null)
+            if (UU == null)
             {
                 UU = new UUIDData();
             }

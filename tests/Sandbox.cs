@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.IO;
 using UnityEngine;
+using Xunit;
 
 // Puts the game on a fresh sandbox filled from res/, loads the tables, and starts the server
 // stand-ins on a test seed.
@@ -9,14 +10,17 @@ public static class Sandbox
 {
     public static string Res = Path.Combine(AppContext.BaseDirectory, "res");
 
-    public static void Fresh(string seedFile = "seed.json")
+    public static void Fresh(string seedFile = "seed.json", bool filled = true)
     {
         Frame.Clear();
         ReleaseSingletons();
         string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
         Application.persistentDataPath = dir;
-        CopyDir(Res, dir);
-        Run(TableParser.LoadAllTableBySandBox());
+        if (filled)
+        {
+            CopyDir(Res, dir);
+            Run(TableParser.LoadAllTableBySandBox());
+        }
         string seed = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data", seedFile));
         GameServer.Start(seed, 7);
         LoginCenter.Start(seed);
@@ -55,6 +59,14 @@ public static class Sandbox
             Singleton<NetMsgControl>.Instance.Update();
             Singleton<UIMgr>.Instance.Update();
         }
+    }
+
+    public static void Click(string name)
+    {
+        GameObject go = GameObject.Find(name);
+        Assert.True(go != null, "no active " + name);
+        UICamera.Notify(go, "OnClick", null);
+        Frame.Run(APanelBase.ClickInterval);
     }
 
     // Enters the game server as the seed's account uid and loads its role.

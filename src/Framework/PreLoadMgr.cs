@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -41,23 +42,59 @@ public class PreLoadMgr : MonoSingleton<PreLoadMgr>
         return go;
     }
 
+    /// <summary>The page and item prefabs the panels take from the pool.</summary>
+    public static readonly string[] UIPrefabs =
+    {
+        "Account_Item", "Skin_BigItem",
+        "Active_LotteryPage", "Active_FishShopPage", "Active_EveryDayRecharge", "Active_SevenDayPage", "Active_EveryDayPage", "Active_SharePage",
+        "Active_MonthCardPage", "Active_SevenNewYearPage", "Active_NewYearSkinPage", "Active_GroupGiftPage", "Active_NewProductsPage",
+        "Union_LogPage", "Union_ListPage", "Union_BoxPage", "Friend_ListPage", "Friend_RequestPage", "Friend_AddPage",
+    };
+
     public void PreLoadUI(Action done)
     {
-        throw new NotImplementedException("#5");
+        List<string> paths = new List<string>();
+        foreach (string name in UIPrefabs)
+            paths.Add("UI/" + name);
+        StartCoroutine(Load(paths, done));
     }
 
+    /// <summary>The unit prefabs of the element table.</summary>
     public void PreLoadEntity(Action done)
     {
-        throw new NotImplementedException("#5");
+        List<string> paths = new List<string>();
+        foreach (TElement ele in Singleton<TElementManager>.Instance.GetAllItem())
+            paths.Add("Entity/" + ele.ID);
+        StartCoroutine(Load(paths, done));
     }
 
+    /// <summary>The models of the skin table.</summary>
     public void PreLoadSkin(Action done)
     {
-        throw new NotImplementedException("#5");
+        List<string> paths = new List<string>();
+        foreach (TSkin skin in Singleton<TSkinManager>.Instance.GetAllItem())
+            paths.Add("Model/" + skin.prefab);
+        StartCoroutine(Load(paths, done));
     }
 
+    /// <summary>The prefab of every panel.</summary>
     public void PreLoadPanel(Action done)
     {
-        throw new NotImplementedException("#5");
+        List<string> paths = new List<string>();
+        foreach (System.Reflection.FieldInfo f in typeof(UIPanelName).GetFields())
+            if (f.IsLiteral)
+                paths.Add("UI/" + f.GetValue(null));
+        StartCoroutine(Load(paths, done));
+    }
+
+    /// <summary>Loads prefabs, one a frame, then calls done.</summary>
+    private IEnumerator Load(List<string> paths, Action done)
+    {
+        foreach (string path in paths)
+        {
+            Resources.Load<GameObject>(path);
+            yield return null;
+        }
+        done();
     }
 }

@@ -2,18 +2,37 @@ using System;
 using System.Collections;
 using UnityEngine;
 
-/// <summary>Enters a mode and opens its view.</summary>
+/// <summary>
+/// On the loading screen: enters a mode, opens its view, closes the login view and puts the loading
+/// screen away.
+/// </summary>
 public class LoadingView : MonoBehaviour
 {
     public static LoadingView instance;
 
-    public IEnumerator AsynLoadModeAndNewView(ModeType mode, string panelName, Action done)
+    void Awake()
     {
-        throw new NotImplementedException("#5");
+        instance = this;
     }
 
-    public IEnumerator AsynLoadModeAndNewView(ModeType mode, string panelName, bool x)
+    public IEnumerator AsynLoadModeAndNewView(ModeType mode, string panelName, Action done)
     {
-        throw new NotImplementedException("#5");
+        yield return null;
+        Enter(mode, panelName, true);
+        if (done != null)
+            done();
+    }
+
+    public IEnumerator AsynLoadModeAndNewView(ModeType mode, string panelName, bool isPlayTween)
+    {
+        yield return null;
+        Enter(mode, panelName, isPlayTween);
+    }
+
+    private void Enter(ModeType mode, string panelName, bool isPlayTween)
+    {
+        Singleton<UIMgr>.Instance.CloseUI(UIPanelName.WXLoginView);
+        Singleton<UIMgr>.Instance.ShowUI(panelName, null, null, isPlayTween);
+        gameObject.SetActive(false);
     }
 }

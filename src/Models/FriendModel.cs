@@ -5,6 +5,8 @@ using System.Collections.Generic;
 public class FriendModel : Singleton<FriendModel>
 {
     public GayfriendInfo SearchFriend;
+    /// <summary>The players who asked to be friends.</summary>
+    public List<GayfriendInfo> Requests = new List<GayfriendInfo>();
 
     public bool IsCapacity
     {

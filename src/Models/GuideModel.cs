@@ -1,5 +1,3 @@
-using System;
-
 /// <summary>The tutorial's state.</summary>
 public class GuideModel : Singleton<GuideModel>
 {
@@ -7,8 +5,10 @@ public class GuideModel : Singleton<GuideModel>
     public bool CanClickUI = true;
     public bool EditModeNeedClear;
 
+    /// <summary>The guide's title is over: the player goes home.</summary>
     public void TitleToHome()
     {
-        throw new NotImplementedException("#5");
+        showGuide = false;
+        LoadingView.instance.StartCoroutine(LoadingView.instance.AsynLoadModeAndNewView(ModeType.homeMode, UIPanelName.NewHomeView, false));
     }
 }

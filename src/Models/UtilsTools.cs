@@ -6,11 +6,21 @@ public class UtilsTools : Singleton<UtilsTools>
 {
     public const string PrefsKey = "UserPrefsData";
 
-    /// <summary>The saved login data, or null when nothing is saved.</summary>
+    private UserPrefsData data;
+
+    /// <summary>
+    /// The login data kept on the device, or null when nothing is kept. It is one object for the
+    /// whole run, so every reader sees what setUserData wrote since.
+    /// </summary>
     public UserPrefsData ReadUserData()
     {
-        string json = PlayerPrefs.GetString(PrefsKey);
-        return string.IsNullOrEmpty(json) ? null : JsonMapper.ToObject<UserPrefsData>(json);
+        if (data == null)
+        {
+            string json = PlayerPrefs.GetString(PrefsKey);
+            if (!string.IsNullOrEmpty(json))
+                data = JsonMapper.ToObject<UserPrefsData>(json);
+        }
+        return data;
     }
 
     /// <summary>
@@ -19,7 +29,7 @@ public class UtilsTools : Singleton<UtilsTools>
     /// </summary>
     public void setUserData(string isCallBack, string openid, string access_token, string headImage, ReLoginType loginType, QQInfoCallBackData QQCallData, UUIDData UUData, PhoneData phoneData, FaceBookData faceBook, string isScuess)
     {
-        UserPrefsData user = ReadUserData() ?? new UserPrefsData();
+        UserPrefsData user = data = ReadUserData() ?? new UserPrefsData();
         if (!string.IsNullOrEmpty(isCallBack)) user.isCallBack = isCallBack;
         if (!string.IsNullOrEmpty(openid)) user.playerID = openid;
         if (!string.IsNullOrEmpty(access_token)) user.playerToken = access_token;

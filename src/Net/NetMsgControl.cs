@@ -112,32 +112,38 @@ public class NetMsgControl : Singleton<NetMsgControl>
 
     public void RequestDailyTaskShowInfo(Action ok, Action fail, bool wait)
     {
-        throw new NotImplementedException("#5");
+        Send(new CG_DailyTaskShowInfo_Msg(), null, ok, fail);
     }
 
     public void RequestAchieveTaskList(Action ok, Action fail, bool wait)
     {
-        throw new NotImplementedException("#5");
+        Send(new CG_AchieveTaskList_Msg(), null, ok, fail);
     }
 
     public void RequestAllActive(Action ok, Action fail, bool wait)
     {
-        throw new NotImplementedException("#5");
+        Send(new CG_AllActive_Msg(), a => Singleton<ActivityModel>.Instance.InitData((GC_Show_Activity_Msg)a), ok, fail);
     }
 
     public void RequestSeason(Action ok, Action fail, bool wait)
     {
-        throw new NotImplementedException("#5");
+        Send(new CG_Season_Msg(), null, ok, fail);
     }
 
     public void RequestMailList(Action ok, Action fail, bool wait)
     {
-        throw new NotImplementedException("#5");
+        Send(new CG_MailList_Msg(), null, ok, fail);
     }
 
     public void RequestPVEInfo(int type, Action ok, bool wait)
     {
-        throw new NotImplementedException("#5");
+        Send(new CG_PVEInfo_Msg { type = type }, a =>
+        {
+            GC_PVEInfo_Msg msg = (GC_PVEInfo_Msg)a;
+            PVEModel.Instance.Info = new PVEInfo { type = msg.type, level = msg.level };
+            PVEModel.Instance.Type = msg.type;
+            PVEModel.Instance.Level = msg.level;
+        }, ok);
     }
 
     public void RequestDayRechargeActivity(Action ok)
@@ -267,7 +273,7 @@ public class NetMsgControl : Singleton<NetMsgControl>
 
     public void RequestFriendCheckList(Action ok, Action fail = null, bool wait = false)
     {
-        throw new NotImplementedException("#9");
+        Send(new CG_FriendCheckList_Msg(), a => Singleton<FriendModel>.Instance.Requests = ((GC_FriendList_Msg)a).list, ok, fail);
     }
 
     public void RequestGuildInfo(long guildId, Action ok, Action fail = null, bool wait = false)

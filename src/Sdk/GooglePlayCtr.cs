@@ -1,10 +1,13 @@
-using System;
+using UnityEngine;
 
-/// <summary>Google Play billing, through the billing of stubs/Android.</summary>
+/// <summary>Google Play billing, through the phone's activity (stubs/Android stands in for it).</summary>
 public class GooglePlayCtr : MonoSingleton<GooglePlayCtr>
 {
+    /// <summary>The activity that runs the billing flow; null until InitGooglePayBuilder.</summary>
+    public AndroidJavaObject billing;
+
     public void InitGooglePayBuilder()
     {
-        throw new NotImplementedException("#8");
+        billing = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
     }
 }

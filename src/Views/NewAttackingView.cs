@@ -9,8 +9,20 @@ public class NewAttackingView : APanelBase
         get { return Singleton<NewAttackingView>.Instance; }
     }
 
+    private UIAnchor rightAnchor;
+
+    public override void Init()
+    {
+        base.Init();
+        rightAnchor = GetComponent<UIAnchor>("Right");
+    }
+
+    /// <summary>Shifts the right panel off a notch on the devices listed for it.</summary>
     public void RefreshAnchor()
     {
-        throw new NotImplementedException("#11");
+        if (!IsOpen || rightAnchor == null || !Singleton<AnchorMgr>.Instance.NeedSetAnchor)
+            return;
+        rightAnchor.pixelOffset.Set(Singleton<AnchorMgr>.Instance.IsScapeRight ? -75 : 0, 0);
+        rightAnchor.enabled = true;
     }
 }

@@ -1,6 +1,8 @@
 // Stand-in for the game's server, in-process. It keeps its state in memory, loaded from a seed JSON
 // file (the environment variable GAME_SEED names it; stubs/GameServer/seed.json is the default),
-// and computes every answer from that state and the request. A handler is a method On(CG_x_Msg)
+// and computes every answer from that state and the request. The server the game starts by itself
+// also keeps its state between runs in the folder GAME_SERVER_DATA (default .server/), as a real
+// server would; one started on a seed by a test keeps nothing. A handler is a method On(CG_x_Msg)
 // of this class; the design tables it needs are read from the game's res/table files.
 using System;
 using System.Collections.Generic;
@@ -17,6 +19,12 @@ public partial class GameServer
 
     public ServerState State;
     public bool Connected = true;
+    /// <summary>
+    /// The setting GAME_SERVER_DROP_AFTER=N drops the connection once, after the N-th request of
+    /// the run, as a network that goes away would.
+    /// </summary>
+    private int dropAfter = int.TryParse(Environment.GetEnvironmentVariable("GAME_SERVER_DROP_AFTER"), out int n) ? n : 0;
+    private int handled;
     private ServerPlayer player;
     private readonly Random random;
     private readonly Dictionary<Type, MethodInfo> handlers = new Dictionary<Type, MethodInfo>();
@@ -26,9 +34,23 @@ public partial class GameServer
         get
         {
             if (instance == null)
-                Start(File.ReadAllText(Environment.GetEnvironmentVariable("GAME_SEED") ?? DefaultSeed));
+            {
+                string file = StateFile("game.json");
+                Start(File.ReadAllText(File.Exists(file) ? file : Environment.GetEnvironmentVariable("GAME_SEED") ?? DefaultSeed));
+                instance.stateFile = file;
+            }
             return instance;
         }
+    }
+
+    private string stateFile;
+
+    /// <summary>A file of the folder where the servers keep their state between runs.</summary>
+    public static string StateFile(string name)
+    {
+        string dir = Environment.GetEnvironmentVariable("GAME_SERVER_DATA") ?? Path.Combine(Directory.GetCurrentDirectory(), ".server");
+        Directory.CreateDirectory(dir);
+        return Path.Combine(dir, name);
     }
 
     /// <summary>Starts a server on a seed (its JSON text).</summary>
@@ -36,6 +58,12 @@ public partial class GameServer
     {
         instance = new GameServer(JsonMapper.ToObject<ServerState>(seedJson), randomSeed);
         return instance;
+    }
+
+    private void Save()
+    {
+        if (stateFile != null)
+            File.WriteAllText(stateFile, JsonMapper.ToJson(State));
     }
 
     private GameServer(ServerState state, int randomSeed)
@@ -71,6 +99,12 @@ public partial class GameServer
         {
             return Error(e.InnerException.Message);
         }
+        finally
+        {
+            Save();
+            if (++handled == dropAfter)
+                Connected = false;
+        }
     }
 
     /// <summary>
@@ -99,6 +133,7 @@ public partial class GameServer
             return EmErrorNotice.PLATFORM_BLACK;
         }
         player = p;
+        Save();
         return null;
     }
 

@@ -8,6 +8,7 @@ public class ServerState
     public List<long> whiteList = new List<long>();
     public ServerPlayer newPlayer = new ServerPlayer();
     public List<ServerPlayer> players = new List<ServerPlayer>();
+    public List<ServerActivity> activities = new List<ServerActivity>();
 }
 
 /// <summary>A player on the server.</summary>
@@ -34,6 +35,30 @@ public class ServerPlayer
     public bool needForceLayout;
     public long battleId;
     public long guildId;
+    public int pveLevel;
+    public List<ActivityStateBean> dailyTasks = new List<ActivityStateBean>();
+    public List<ActivityStateBean> achievements = new List<ActivityStateBean>();
+    public List<ActivityStateBean> mails = new List<ActivityStateBean>();
+    public List<long> friendRequests = new List<long>();
+    /// <summary>The day of the seven-day login (1 to 7) and the days claimed.</summary>
+    public int sevenDay = 1;
+    public List<int> sevenDayClaimed = new List<int>();
+    /// <summary>The days of this month's sign-in claimed.</summary>
+    public List<int> signInClaimed = new List<int>();
+    /// <summary>Today's top-up (in diamonds bought), its tiers, and its box: 0 not reached, 1 claimable, 2 claimed.</summary>
+    public int rechargeToday;
+    public int dayRechargeBox;
+    /// <summary>The month and year cards' end times (ms), and whether today's card rewards are claimed.</summary>
+    public long monthCardEnd;
+    public long yearCardEnd;
+    public bool monthCardClaimed;
+    public bool yearCardClaimed;
+    /// <summary>The day of the holiday seven days and the days claimed.</summary>
+    public int newYearDay = 1;
+    public List<int> newYearClaimed = new List<int>();
+    /// <summary>The skin gift: the daily gift and the skin purchase (1 available, 2 done).</summary>
+    public int skinGiftDayState = 1;
+    public int skinGiftBuyState = 1;
 
     public long Get(int type)
     {

@@ -1,7 +1,8 @@
 // Stand-in for the login centre and its SMS service, in-process. Accounts come from the "accounts"
 // of the seed file (GAME_SEED, else stubs/GameServer/seed.json). A PC account must be registered;
 // a guest (UUID) or phone account is made on its first login. A sent phone code is printed to the
-// console, as if it were a text message, and also given back to the caller.
+// console, as if it were a text message, and also given back to the caller. Like the game server, the
+// login centre the game starts by itself keeps its accounts between runs (GAME_SERVER_DATA).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -27,6 +28,7 @@ public class LoginCenter
     private static LoginCenter instance;
 
     private readonly LoginCenterState state;
+    private string stateFile;
     private readonly Dictionary<long, string> tokens = new Dictionary<long, string>();
     private readonly Dictionary<string, string> phoneCodes = new Dictionary<string, string>();
     private readonly Random random = new Random();
@@ -36,7 +38,11 @@ public class LoginCenter
         get
         {
             if (instance == null)
-                Start(File.ReadAllText(Environment.GetEnvironmentVariable("GAME_SEED") ?? GameServer.DefaultSeed));
+            {
+                string file = GameServer.StateFile("login.json");
+                Start(File.ReadAllText(File.Exists(file) ? file : Environment.GetEnvironmentVariable("GAME_SEED") ?? GameServer.DefaultSeed));
+                instance.stateFile = file;
+            }
             return instance;
         }
     }
@@ -60,6 +66,7 @@ public class LoginCenter
         if (state.accounts.Exists(a => a.account == account))
             return "账号已存在";
         state.accounts.Add(new LoginAccount { account = account, password = password, type = (int)ReLoginType.PCLogin, uid = state.nextUid++, mobile = mobile });
+        Save();
         return null;
     }
 
@@ -80,6 +87,7 @@ public class LoginCenter
                 return "账号不存在";
             acc = new LoginAccount { account = id, password = password, type = (int)type, uid = state.nextUid++ };
             state.accounts.Add(acc);
+            Save();
         }
         if (acc.password != password)
             return "密码错误";
@@ -87,6 +95,12 @@ public class LoginCenter
         token = Guid.NewGuid().ToString("N");
         tokens[uid] = token;
         return null;
+    }
+
+    private void Save()
+    {
+        if (stateFile != null)
+            File.WriteAllText(stateFile, JsonMapper.ToJson(state));
     }
 
     public bool CheckToken(long uid, string token)

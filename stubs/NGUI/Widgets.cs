@@ -116,15 +116,22 @@ public class UIScrollView : MonoBehaviour
     public void ResetPosition() { scrollOffset = Vector3.zero; }
 }
 
+// Keeps the last paragraphs and shows the newest ones that fit in its label.
 public class UITextList : MonoBehaviour
 {
+    public UILabel textLabel;
     public int paragraphHistory = 100;
+    public int visibleLines = 10;
     public readonly List<string> paragraphs = new List<string>();
 
     public void Add(string text)
     {
         paragraphs.Add(text);
         if (paragraphs.Count > paragraphHistory) paragraphs.RemoveAt(0);
+        if (textLabel == null) textLabel = GetComponent<UILabel>();
+        if (textLabel == null) return;
+        int start = System.Math.Max(0, paragraphs.Count - visibleLines);
+        textLabel.text = string.Join("\n", paragraphs.GetRange(start, paragraphs.Count - start));
     }
 }
 

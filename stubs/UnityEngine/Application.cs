@@ -42,7 +42,10 @@ namespace UnityEngine
         internal static void Report(string message, string stackTrace, LogType type)
         {
             LogCallback call = logCallbacks;
-            if (call != null) call(message, stackTrace, type);
+            if (call == null) return;
+            // As in Unity, a callback that throws does not break the code that logged.
+            try { call(message, stackTrace, type); }
+            catch (Exception e) { Console.WriteLine("[log callback] " + e.GetType().Name + ": " + e.Message); }
         }
     }
 
@@ -60,7 +63,7 @@ namespace UnityEngine
         public static void Log(object message) { Write(message, LogType.Log, Environment.StackTrace); }
         public static void LogWarning(object message) { Write(message, LogType.Warning, Environment.StackTrace); }
         public static void LogError(object message) { Write(message, LogType.Error, Environment.StackTrace); }
-        public static void LogException(Exception e) { Write(e.GetType().Name + ": " + e.Message, LogType.Exception, e.StackTrace); }
+        public static void LogException(Exception e) { Write(e.GetType().Name + ": " + e.Message + (Environment.GetEnvironmentVariable("GAME_TRACE") == "1" ? "\n" + e.StackTrace : ""), LogType.Exception, e.StackTrace); }
     }
 
     public enum ScreenOrientation { Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4 }

@@ -1,0 +1,104 @@
+using UnityEngine;
+using Xunit;
+
+// Start-up and login: the guest path through GameManager, and the rules the flow rests on.
+[Collection("engine")]
+public class LoginTests
+{
+    [Fact]
+    public void GuestLoadsFromAnEmptySandboxToTheHomeView()
+    {
+        Sandbox.Fresh(filled: false);
+        GameObject root = new GameObject("GameManager");
+        root.AddComponent<GameManager>();
+        root.AddComponent<UnityAdsHelper>();
+        Frame.Run(6f);
+
+        Sandbox.Click("Button_Guest");
+        Sandbox.Click("Button_Ok");
+        Frame.Run(10f);
+        Assert.Equal("100%", GameObject.Find("Label_slider").GetComponent<UILabel>().text);
+        Assert.True(LoginServerTest.isFirstLogin);
+
+        GameObject.Find("input_name").GetComponent<UIInput>().value = "小猫";
+        Sandbox.Click("Button_Name");
+        Frame.Run(1f);
+        Assert.True(NewHomeView.Instance.IsOpen);
+        Assert.Equal("小猫", Singleton<UserModel>.Instance.Name);
+        Assert.False(WXLoginView.Instance.IsOpen);
+
+        // The guest keeps its id through the rename.
+        UserPrefsData saved = Singleton<UtilsTools>.Instance.ReadUserData();
+        Assert.StartsWith("Android", saved.UUData.UUID);
+        Assert.Equal("小猫", saved.UUData.nickname);
+    }
+
+    [Fact]
+    public void PhoneLoginChecksTheNumberAndTheCode()
+    {
+        Sandbox.Fresh();
+        string phone = null;
+        Singleton<UIMgr>.Instance.ShowUI(UIPanelName.PhoneLoginView, p => PhoneLoginView.Instance.RefreshContent(n => phone = n));
+        Transform view = PhoneLoginView.Instance.Trans;
+        UIInput number = view.Find("input_phone").GetComponent<UIInput>();
+        UIInput code = view.Find("input_code").GetComponent<UIInput>();
+
+        Assert.False(PhoneLoginView.Instance.CheckPhoneNum());
+        number.value = "2";
+        Assert.Equal("", number.value);
+        number.value = "1380013";
+        Assert.False(PhoneLoginView.Instance.CheckPhoneNum());
+
+        number.value = "13800138000";
+        Sandbox.Click("Button_GetCode");
+        code.value = "000000";
+        Sandbox.Click("Button_Login");
+        Assert.Null(phone);
+
+        code.value = Singleton<ReLoginMgr>.Instance.PhoneCode;
+        Sandbox.Click("Button_Login");
+        Assert.Equal("13800138000", phone);
+    }
+
+    [Fact]
+    public void ReLoginTakesTheIdAndTokenOfTheLoginType()
+    {
+        Sandbox.Fresh();
+        UtilsTools tools = Singleton<UtilsTools>.Instance;
+        tools.setUserData(string.Empty, "pc01", "secret", "7", ReLoginType.PCLogin, null, new UUIDData { UUID = "uu", Token = "uu-token" }, new PhoneData { PhoneNum = "13800138000", Token = "ph-token" }, null, string.Empty);
+        ReLoginMgr mgr = Singleton<ReLoginMgr>.Instance;
+        Assert.Equal(ReLoginType.PCLogin, mgr.GetLastLoginType());
+
+        ReLoginMgr.LoginType = ReLoginType.PCLogin;
+        Assert.Equal(("pc01", "secret"), (mgr.GetUID(), mgr.GetToken()));
+        // A guest's or a phone's token is its saved one until its id is known, then the id itself.
+        ReLoginMgr.LoginType = ReLoginType.UUID;
+        Assert.Equal("uu-token", mgr.GetToken());
+        Assert.Equal(("uu", "uu"), (mgr.GetUID(), mgr.GetToken()));
+        ReLoginMgr.LoginType = ReLoginType.MPhone;
+        Assert.Equal("ph-token", mgr.GetToken());
+        Assert.Equal(("13800138000", "13800138000"), (mgr.GetUID(), mgr.GetToken()));
+        Assert.Equal("7", mgr.GetHeadUrl());
+    }
+
+    [Fact]
+    public void BuildPicksItsServerByBuildTypeAndCountry()
+    {
+        Sandbox.Fresh();
+        BuildMgr build = MonoSingleton<BuildMgr>.Instance;
+        build.UpdateIp(BuildType.Douyu);
+        build.clear();
+        Assert.Equal("127.0.0.1:7401", build.GetIpByType());
+
+        build.UpdateIp(BuildType.World);
+        IPConnector.GetInstance().CurCountryCode = "US";
+        build.clear();
+        Assert.Equal("127.0.0.1:7202", build.GetIpByType());
+        Assert.Equal("/1.0/data/", build.GetDataDirByType());
+
+        IPConnector.GetInstance().CurCountryCode = "FR";
+        build.clear();
+        Assert.Equal(ConfigServerInfo.id_taskDic[104].Server, build.GetIpByType());
+        IPConnector.GetInstance().CurCountryCode = null;
+    }
+}
