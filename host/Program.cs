@@ -14,6 +14,8 @@ using UnityEngine;
 public static class Program
 {
     const int SettleFrames = 90;
+    // A person does not click twice within the panels' click interval.
+    const int MinFrames = 12;
 
     public static int Main()
     {
@@ -69,7 +71,7 @@ public static class Program
         for (int i = 0; i < SettleFrames; i++)
         {
             Frame.Step();
-            if (i > 1 && Frame.Idle && NetMsgControl.MsgTypeTempDict.Count == 0 && !TweenPlaying()) break;
+            if (i >= MinFrames && Frame.Idle && NetMsgControl.MsgTypeTempDict.Count == 0 && !TweenPlaying()) break;
         }
     }
 
@@ -109,7 +111,7 @@ public static class Program
             UIPanel[] panels = t.gameObject.GetComponents<UIPanel>();
             if (panels.Length > 0 && panels[0].alpha <= 0) continue;
             yield return t.gameObject;
-            foreach (Transform child in t) stack.Push(child);
+            for (int i = t.childCount - 1; i >= 0; i--) stack.Push(t.GetChild(i));
         }
     }
 

@@ -81,8 +81,12 @@ public class LoginServerTest
         ok();
     }
 
-    public void Pay(int a, string price, string hints, string productId, string payId, Action ok)
+    /// <summary>
+    /// Buys a product through the store: when the store says it is paid, the game server is told
+    /// (kind 1 a treasure pack, 2 a daily top-up tier, 3 the skin pack) and ok runs with its answer.
+    /// </summary>
+    public void Pay(int kind, string price, string hints, string productId, string payId, Action ok)
     {
-        throw new NotImplementedException("#8");
+        MonoSingleton<GooglePlayCtr>.Instance.Purchase(payId, () => Singleton<NetMsgControl>.Instance.RequestRecharge(kind, productId, ok));
     }
 }

@@ -20,8 +20,14 @@ public class RedPointModel : Singleton<RedPointModel>
         points.Remove(Key(type, id));
     }
 
-    public bool HaveRedPt(RedPointType type, int id = 0)
+    /// <summary>A red point of the type and sub id; with no sub id, one of any sub id.</summary>
+    public bool HaveRedPt(RedPointType type, int id = -1)
     {
-        return points.Contains(Key(type, id));
+        if (id >= 0)
+            return points.Contains(Key(type, id));
+        foreach (long key in points)
+            if (key >> 32 == (long)type)
+                return true;
+        return false;
     }
 }

@@ -4,4 +4,11 @@ public class ShareModel : Singleton<ShareModel>
     public int State;
     public int activeID;
     public int value;
+
+    public void Update(GC_Share_Msg msg)
+    {
+        State = msg.state;
+        activeID = msg.activeID;
+        value = msg.value;
+    }
 }

@@ -85,6 +85,13 @@ public class UserModel : Singleton<UserModel>
         EventDispatcher.Instance.DispatchEvent(new BaseEvent(GameEvent.Game_Account_Update));
     }
 
+    public void AddSkins(List<int> list)
+    {
+        foreach (int id in list)
+            if (!skins.Contains(id))
+                skins.Add(id);
+    }
+
     /// <summary>The skins the player's elements wear.</summary>
     public List<int> getAllUseSkin()
     {

@@ -15,19 +15,33 @@ public class DataManager : MonoBehaviour
     public HomeLocalData homeLocalData = new HomeLocalData();
     public bool isLevelUpEdit;
 
+    void Awake()
+    {
+        instant = this;
+    }
+
+    /// <summary>Calls call after time seconds of game time.</summary>
     public void DelayFuncHandle(float time, Action call)
     {
-        throw new NotImplementedException("#11");
+        StartCoroutine(Delay(time, call));
     }
 
+    private IEnumerator Delay(float time, Action call)
+    {
+        yield return new WaitForSeconds(time);
+        call();
+    }
+
+    /// <summary>Runs the coroutine func(arg) on this object.</summary>
     public void DelayFuncHandle(Func<int, IEnumerator> func, int arg)
     {
-        throw new NotImplementedException("#11");
+        StartCoroutine(func(arg));
     }
 
+    /// <summary>Runs the coroutine func(time, call) on this object.</summary>
     public void DelayFuncHandle(Func<float, Action, IEnumerator> func, float time, Action call)
     {
-        throw new NotImplementedException("#11");
+        StartCoroutine(func(time, call));
     }
 
     /// <summary>Downloads a head image; offline it is a blank placeholder named after its URL.</summary>

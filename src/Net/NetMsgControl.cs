@@ -85,6 +85,26 @@ public class NetMsgControl : Singleton<NetMsgControl>
         }
     }
 
+    /// <summary>The goods and skins a reward answer brings go to the account.</summary>
+    private static void OnReward(GC_Reward_Msg msg)
+    {
+        Singleton<UserModel>.Instance.AddSkins(msg.skins);
+        Singleton<UserModel>.Instance.UpdateGoods(msg.goods);
+    }
+
+    /// <summary>
+    /// Handles a reward answer: show gets its reward list (the reward panel compares it with what
+    /// the player held), then the goods go to the account.
+    /// </summary>
+    private static Action<object> Reward(Action<List<ShowItemInfo>> show)
+    {
+        return a =>
+        {
+            show(((GC_Reward_Msg)a).rewardList);
+            OnReward((GC_Reward_Msg)a);
+        };
+    }
+
     private void ShowDisConnect()
     {
         if (!DisConnectView.Instance.IsOpen)
@@ -112,12 +132,12 @@ public class NetMsgControl : Singleton<NetMsgControl>
 
     public void RequestDailyTaskShowInfo(Action ok, Action fail, bool wait)
     {
-        Send(new CG_DailyTaskShowInfo_Msg(), null, ok, fail);
+        Send(new CG_DailyTaskShowInfo_Msg(), a => NewTaskView.Instance.dailyTasks = ((GC_TaskList_Msg)a).tasks, ok, fail);
     }
 
     public void RequestAchieveTaskList(Action ok, Action fail, bool wait)
     {
-        Send(new CG_AchieveTaskList_Msg(), null, ok, fail);
+        Send(new CG_AchieveTaskList_Msg(), a => NewTaskView.Instance.achievements = ((GC_TaskList_Msg)a).tasks, ok, fail);
     }
 
     public void RequestAllActive(Action ok, Action fail, bool wait)
@@ -148,62 +168,85 @@ public class NetMsgControl : Singleton<NetMsgControl>
 
     public void RequestDayRechargeActivity(Action ok)
     {
-        throw new NotImplementedException("#6");
+        Send(new CG_DayRechargeActivity_Msg(), a => Singleton<ActivityModel>.Instance.InitDRData((GC_DayRechargeActivity_Msg)a), ok);
     }
 
     public void RequestActiveSevenDays(Action ok)
     {
-        throw new NotImplementedException("#6");
+        Send(new CG_ActiveSevenDays_Msg(), a => Singleton<ActivityModel>.Instance.InitSevenDayData((GC_Show_SevenDaysActivity_Msg)a), ok);
     }
 
     public void RequestActiveDaySignIn(Action ok)
     {
-        throw new NotImplementedException("#6");
+        Send(new CG_ActiveDaySignIn_Msg(), a => Singleton<ActivityModel>.Instance.InitEveryDayData((GC_Show_DaySignInActivity_Msg)a), ok);
     }
 
     public void RequestActivityShareInfo(Action ok)
     {
-        throw new NotImplementedException("#6");
+        Send(new CG_ActivityShareInfo_Msg(), a => Singleton<ShareModel>.Instance.Update((GC_Share_Msg)a), ok);
     }
 
     public void RequestActiveVip(Action ok)
     {
-        throw new NotImplementedException("#6");
+        Send(new CG_ActiveVip_Msg(), a => Singleton<ActivityModel>.Instance.UpdateVipInfo((GC_Show_Card_Msg)a), ok);
     }
 
     public void RequestActiveNewYear(Action ok)
     {
-        throw new NotImplementedException("#6");
+        Send(new CG_ActiveNewYear_Msg(), a => Singleton<ActivityModel>.Instance.UpdateNewYearInfo((GC_Show_NewYearActivity_Msg)a), ok);
     }
 
     public void RequestNewYearSkin(Action ok)
     {
-        throw new NotImplementedException("#6");
+        Send(new CG_NewYearSkin_Msg(), a => Singleton<ActivityModel>.Instance.InitGiftState((GC_Show_NewYearGiftActivity_Msg)a), ok);
     }
 
     public void RequestActiveSevenDaysReward(int day, Action ok)
     {
-        throw new NotImplementedException("#6");
+        Send(new CG_ActiveSevenDaysReward_Msg { day = day }, Reward(Singleton<ActivityModel>.Instance.ShowGetReward), ok);
     }
 
     public void RequestActiveDaySignInReward(int month, int day, Action ok)
     {
-        throw new NotImplementedException("#6");
+        Send(new CG_ActiveDaySignInReward_Msg { month = month, day = day }, Reward(Singleton<ActivityModel>.Instance.ShowGetReward), ok);
     }
 
     public void RequestDayRechargeGetBoxReward(Action ok, Action fail)
     {
-        throw new NotImplementedException("#6");
+        Send(new CG_DayRechargeGetBoxReward_Msg(), Reward(Singleton<ActivityModel>.Instance.showDrReward), ok, fail);
     }
 
     public void RequestNewYearReward(int day, Action ok)
     {
-        throw new NotImplementedException("#6");
+        Send(new CG_NewYearReward_Msg { day = day }, Reward(Singleton<ActivityModel>.Instance.ShowGetReward), ok);
     }
 
     public void RequestCDKCard(string code, Action ok, Action fail, bool wait)
     {
-        throw new NotImplementedException("#6");
+        Send(new CG_CDKCard_Msg { code = code }, Reward(Singleton<ActivityModel>.Instance.ShowGetReward), ok, fail);
+    }
+
+    /// <summary>Tells the server a paid purchase; the goods it gives go to the account.</summary>
+    public void RequestRecharge(int kind, string productId, Action ok)
+    {
+        Send(new CG_Recharge_Msg { kind = kind, productId = productId }, a => OnReward((GC_Reward_Msg)a), ok);
+    }
+
+    /// <summary>Today's reward of a card (1 month, 2 year): shown, and the card's red point rechecked.</summary>
+    public void RequestGetCardReward(int type, Action ok)
+    {
+        Send(new CG_GetCardReward_Msg { type = type }, a =>
+        {
+            OnReward((GC_Reward_Msg)a);
+            Singleton<ActivityModel>.Instance.GetVipReward(new GC_Reward_Card_Msg { rewardList = ((GC_Reward_Msg)a).rewardList });
+            Singleton<ActivityModel>.Instance.ReMoveVipRedPt(type);
+        }, ok);
+    }
+
+    /// <summary>Today's gift of the skin gift activity.</summary>
+    public void RequestNewYearSkinGift(Action ok)
+    {
+        Send(new CG_NewYearSkinGift_Msg(), Reward(Singleton<ActivityModel>.Instance.ShowGetReward), ok);
     }
 
     public void RequestActiveLotteryData(Action ok)

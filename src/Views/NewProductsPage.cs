@@ -1,11 +1,32 @@
 using System;
 
-/// <summary>The new products page.</summary>
+/// <summary>The new products page: its activity's name and dates.</summary>
 public class NewProductsPage : AItemBase
 {
+    public const int ActivityId = (int)ActivePageType.NewProductsPage;
+
+    private UILabel Label_Name;
+    private UILabel Label_Time;
+
+    public override void setObj(UnityEngine.GameObject obj)
+    {
+        base.setObj(obj);
+        Label_Name = UIUtility.GetComponent<UILabel>(Trans, "Label_Name");
+        Label_Time = UIUtility.GetComponent<UILabel>(Trans, "Label_Time");
+    }
 
     public void RefreshContent(Action callBack = null)
     {
-        throw new NotImplementedException("#6");
+        RefreshLabel();
+        if (callBack != null)
+            callBack();
+    }
+
+    public override void RefreshLabel()
+    {
+        base.RefreshLabel();
+        TActivitySummary summary = Singleton<ActivityModel>.Instance.GetSummaryDataByID(ActivityId);
+        UIUtility.Safe_NGUI(ref Label_Name, StrUtil.GetText(summary.name));
+        UIUtility.Safe_NGUI(ref Label_Time, Singleton<ActivityModel>.Instance.GetActiveLeftTime(ActivityId));
     }
 }

@@ -1,11 +1,25 @@
 using System;
 
 /// <summary>The seven-day login page.</summary>
-public class SevenDayPage : AItemBase
+public class SevenDayPage : DayClaimPage
 {
-
-    public void RefreshContent(Action callBack = null)
+    protected override int CurDay
     {
-        throw new NotImplementedException("#6");
+        get { return Singleton<ActivityModel>.Instance.SevenCurDay; }
+    }
+
+    protected override bool Claimed
+    {
+        get { return Singleton<ActivityModel>.Instance.IsGetCurSeverDayReward; }
+    }
+
+    protected override string LeftTime()
+    {
+        return Singleton<ActivityModel>.Instance.GetLeftTime();
+    }
+
+    protected override void Claim(Action done)
+    {
+        Singleton<ActivityModel>.Instance.GetSevenDayReward(done);
     }
 }

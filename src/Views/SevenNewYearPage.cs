@@ -1,11 +1,25 @@
 using System;
 
 /// <summary>The holiday seven-day page.</summary>
-public class SevenNewYearPage : AItemBase
+public class SevenNewYearPage : DayClaimPage
 {
-
-    public void RefreshContent(Action callBack = null)
+    protected override int CurDay
     {
-        throw new NotImplementedException("#6");
+        get { return Singleton<ActivityModel>.Instance.SevenNewYearCurDay; }
+    }
+
+    protected override bool Claimed
+    {
+        get { return Singleton<ActivityModel>.Instance.IsGetCurSeverNewYearReward; }
+    }
+
+    protected override string LeftTime()
+    {
+        return Singleton<ActivityModel>.Instance.GetActiveLeftTime(8);
+    }
+
+    protected override void Claim(Action done)
+    {
+        Singleton<ActivityModel>.Instance.GetSevenNewYearReward(done);
     }
 }

@@ -9,6 +9,10 @@ public class ServerState
     public ServerPlayer newPlayer = new ServerPlayer();
     public List<ServerPlayer> players = new List<ServerPlayer>();
     public List<ServerActivity> activities = new List<ServerActivity>();
+    public ServerActivityRewards rewards = new ServerActivityRewards();
+    public List<ServerCdk> cdks = new List<ServerCdk>();
+    /// <summary>The share event running (a TEvaluationSharing id).</summary>
+    public int shareId = 1;
 }
 
 /// <summary>A player on the server.</summary>
@@ -34,6 +38,8 @@ public class ServerPlayer
     public int enableLayout;
     public bool needForceLayout;
     public long battleId;
+    /// <summary>First top-up: 0 not yet, 1 claimable, 2 claimed.</summary>
+    public int firstRecharge;
     public long guildId;
     public int pveLevel;
     public List<ActivityStateBean> dailyTasks = new List<ActivityStateBean>();
@@ -45,8 +51,8 @@ public class ServerPlayer
     public List<int> sevenDayClaimed = new List<int>();
     /// <summary>The days of this month's sign-in claimed.</summary>
     public List<int> signInClaimed = new List<int>();
-    /// <summary>Today's top-up (in diamonds bought), its tiers, and its box: 0 not reached, 1 claimable, 2 claimed.</summary>
-    public int rechargeToday;
+    /// <summary>The daily top-up tiers bought today, and the box: 0 not reached, 1 claimable, 2 claimed.</summary>
+    public List<int> rechargeBought = new List<int>();
     public int dayRechargeBox;
     /// <summary>The month and year cards' end times (ms), and whether today's card rewards are claimed.</summary>
     public long monthCardEnd;
@@ -59,6 +65,9 @@ public class ServerPlayer
     /// <summary>The skin gift: the daily gift and the skin purchase (1 available, 2 done).</summary>
     public int skinGiftDayState = 1;
     public int skinGiftBuyState = 1;
+    /// <summary>The share event: 0 not shared, 1 shared; and the rating it shows.</summary>
+    public int shareState;
+    public int shareValue;
 
     public long Get(int type)
     {

@@ -57,6 +57,14 @@ public class UIInput : MonoBehaviour
     public List<EventDelegate> onChange = new List<EventDelegate>();
     string mValue = "";
 
+    // The label is the child "Label", as NGUI's input prefab has it.
+    void Awake()
+    {
+        if (label != null) return;
+        Transform child = transform.Find("Label");
+        if (child != null) label = child.GetComponent<UILabel>();
+    }
+
     public string value
     {
         get { return mValue; }

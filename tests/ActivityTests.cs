@@ -1,0 +1,149 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+// The activity centre's claims through ActivityModel, and the rules they rest on.
+[Collection("engine")]
+public class ActivityTests
+{
+    ActivityModel model;
+
+    public ActivityTests()
+    {
+        Sandbox.Fresh();
+        Sandbox.LoginAs(1001);
+        model = Singleton<ActivityModel>.Instance;
+        Singleton<NetMsgControl>.Instance.RequestAllActive(null, null, true);
+        Sandbox.Tick(2);
+    }
+
+    // Loads a page's state, claims through the model, and gives the rewards the panel showed.
+    List<string> Claim(Action<Action> load, Action<Action> claim)
+    {
+        load(null);
+        Sandbox.Tick(2);
+        bool done = false;
+        claim(() => done = true);
+        Sandbox.Tick(2);
+        Assert.True(done);
+        List<string> shown = new List<string>();
+        foreach (Transform item in GetRewardTwoView.Instance.Trans.Find("grid"))
+            if (item.gameObject.activeSelf) shown.Add(item.Find("Label_num").GetComponent<UILabel>().text);
+        UICamera.Notify(GetRewardTwoView.Instance.Trans.Find("Button_sure").gameObject, "OnClick", null);
+        return shown;
+    }
+
+    long Diamonds { get { return Singleton<UserModel>.Instance.GetAccountTypeNum(AccountType.Diamond); } }
+
+    [Fact]
+    public void SevenDayClaimsTodayOnce()
+    {
+        NetMsgControl net = Singleton<NetMsgControl>.Instance;
+        Assert.Equal(new[] { "+7" }, Claim(net.RequestActiveSevenDays, model.GetSevenDayReward).ToArray());
+        Assert.True(model.IsGetCurSeverDayReward);
+        Assert.False(Singleton<RedPointModel>.Instance.HaveRedPt(RedPointType.SevenDay));
+        Assert.Equal(87, Diamonds);
+
+        bool again = false;
+        net.RequestActiveSevenDaysReward(2, () => again = true);
+        Sandbox.Tick(2);
+        Assert.False(again);
+        Assert.Equal(87, Diamonds);
+    }
+
+    [Fact]
+    public void SignInClaimsTodaysRow()
+    {
+        List<string> shown = Claim(Singleton<NetMsgControl>.Instance.RequestActiveDaySignIn, model.GetEveryDayReward);
+        TActivityDaySignIn today = model.GetEveryDayList().Find(r => r.day == DateTime.UtcNow.Day);
+        Assert.Equal(new[] { model.getValueByNum((GoodsType)int.Parse(today.reward.Split('_')[0]), int.Parse(today.reward.Split('_')[2]), false) }, shown.ToArray());
+        Assert.True(model.IsGetCurEveryDayReward);
+    }
+
+    [Fact]
+    public void DailyTopUpBoxClaimsOnceThenIsOpened()
+    {
+        Claim(Singleton<NetMsgControl>.Instance.RequestDayRechargeActivity, done => model.sendGetDrRechargeBox(done));
+        Assert.False(model.CanGetDrBox);
+        Assert.Equal(1, Singleton<UserModel>.Instance.GetResourceNum(GoodsType.LOTTERY));
+    }
+
+    [Fact]
+    public void MonthCardClaimsItsDailyReward()
+    {
+        NetMsgControl net = Singleton<NetMsgControl>.Instance;
+        Assert.Equal(new[] { "+30" }, Claim(net.RequestActiveVip, done => net.RequestGetCardReward(1, done)).ToArray());
+        net.RequestActiveVip(null);
+        Sandbox.Tick(2);
+        Assert.True(model.IsGetCurMonth);
+        Assert.False(Singleton<RedPointModel>.Instance.HaveRedPt(RedPointType.MonthVip));
+    }
+
+    [Fact]
+    public void HolidayAndSkinGiftClaims()
+    {
+        NetMsgControl net = Singleton<NetMsgControl>.Instance;
+        Assert.Equal(new[] { "+30" }, Claim(net.RequestActiveNewYear, model.GetSevenNewYearReward).ToArray());
+        Assert.Equal(new[] { "+25" }, Claim(net.RequestNewYearSkin, net.RequestNewYearSkinGift).ToArray());
+    }
+
+    [Fact]
+    public void GiftCodeRedeemsOnce()
+    {
+        NetMsgControl net = Singleton<NetMsgControl>.Instance;
+        Assert.Equal(new[] { "+100" }, Claim(done => { }, done => net.RequestCDKCard("GIFT1", done, null, true)).ToArray());
+        bool failed = false;
+        net.RequestCDKCard("GIFT1", null, () => failed = true, true);
+        Sandbox.Tick(2);
+        Assert.True(failed);
+        Assert.Equal(180, Diamonds);
+    }
+
+    [Fact]
+    public void ActiveListShowsOpenActivitiesClaimableFirstThenBySort()
+    {
+        List<TActivityBtnState> list = model.getAllActiveList(true);
+        List<int> ids = list.ConvertAll(b => b.summary.ID);
+        Assert.DoesNotContain(2, ids);
+        Assert.DoesNotContain(1, ids);
+        int firstIdle = list.FindIndex(b => !b.state);
+        Assert.True(list.GetRange(0, firstIdle).TrueForAll(b => b.state));
+        Assert.True(list.GetRange(firstIdle, list.Count - firstIdle).TrueForAll(b => !b.state));
+        List<TActivityBtnState> idle = list.GetRange(firstIdle, list.Count - firstIdle);
+        for (int i = 1; i < idle.Count; i++) Assert.True(idle[i - 1].summary.sort <= idle[i].summary.sort);
+    }
+
+    [Fact]
+    public void RedPointsFollowTheClaimStateAndTheOpenFlag()
+    {
+        RedPointModel red = Singleton<RedPointModel>.Instance;
+        model.InitSevenDayData(new GC_Show_SevenDaysActivity_Msg { day = 3, state = 1 });
+        Assert.True(red.HaveRedPt(RedPointType.SevenDay));
+        model.InitSevenDayData(new GC_Show_SevenDaysActivity_Msg { day = 3, state = 2 });
+        Assert.False(red.HaveRedPt(RedPointType.SevenDay));
+
+        model.InitEveryDayData(new GC_Show_DaySignInActivity_Msg { month = 1, day = 1, state = 1 });
+        Assert.True(red.HaveRedPt(RedPointType.EveryDay));
+
+        model.InitDRData(new GC_DayRechargeActivity_Msg { stateList = new List<ActivityStateBean>(), state = 2 });
+        Assert.False(red.HaveRedPt(RedPointType.DayRecharge));
+        model.InitDRData(new GC_DayRechargeActivity_Msg { stateList = new List<ActivityStateBean>(), state = 1 });
+        Assert.True(red.HaveRedPt(RedPointType.DayRecharge));
+
+        model.UpdateVipInfo(new GC_Show_Card_Msg { endTime = TimeUtility.LastSrvTimeNow() + 90000000, beans = new List<ActivityStateBean> { new ActivityStateBean { state = 2 }, new ActivityStateBean { state = 1 } } });
+        Assert.Equal(2, model.MonthCurDay);
+        Assert.True(red.HaveRedPt(RedPointType.MonthVip));
+
+        model.InitData(new GC_Show_Activity_Msg { activityList = new List<Activity> { new Activity { id = 4, isOpen = 0 } } });
+        model.InitSevenDayData(new GC_Show_SevenDaysActivity_Msg { day = 3, state = 1 });
+        Assert.False(red.HaveRedPt(RedPointType.SevenDay));
+    }
+
+    [Fact]
+    public void ActiveLeftTimeShowsTheSummaryDatesOrTheTipsAlone()
+    {
+        Assert.Equal("2026年12月1日 - 1月31日", model.GetActiveLeftTime(4));
+        Assert.Equal("tip", model.GetActiveLeftTime(99, "tip"));
+    }
+}
