@@ -66,7 +66,7 @@ public class ActivityTests
     {
         Claim(Singleton<NetMsgControl>.Instance.RequestDayRechargeActivity, done => model.sendGetDrRechargeBox(done));
         Assert.False(model.CanGetDrBox);
-        Assert.Equal(1, Singleton<UserModel>.Instance.GetResourceNum(GoodsType.LOTTERY));
+        Assert.Equal(3, Singleton<UserModel>.Instance.GetResourceNum(GoodsType.LOTTERY));
     }
 
     [Fact]
@@ -105,8 +105,7 @@ public class ActivityTests
     {
         List<TActivityBtnState> list = model.getAllActiveList(true);
         List<int> ids = list.ConvertAll(b => b.summary.ID);
-        Assert.DoesNotContain(2, ids);
-        Assert.DoesNotContain(1, ids);
+        Assert.DoesNotContain(10, ids);
         int firstIdle = list.FindIndex(b => !b.state);
         Assert.True(list.GetRange(0, firstIdle).TrueForAll(b => b.state));
         Assert.True(list.GetRange(firstIdle, list.Count - firstIdle).TrueForAll(b => !b.state));

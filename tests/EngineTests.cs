@@ -18,6 +18,7 @@ public class EngineTests
         GameObject child = new GameObject("spark");
         child.transform.SetParent(effect.transform);
         ParticleSystem particles = child.AddComponent<ParticleSystem>();
+        particles.loop = true;
         particles.Play();
         effect.AddComponent<LotteryEffectCtr>();
 

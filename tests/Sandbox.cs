@@ -30,6 +30,7 @@ public static class Sandbox
     // Every Singleton starts anew, as in a new run of the game.
     static void ReleaseSingletons()
     {
+        typeof(EventDispatcher).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         foreach (Type t in typeof(UIMgr).Assembly.GetTypes())
         {
             if (t.IsAbstract || t.IsGenericTypeDefinition || t.GetConstructor(Type.EmptyTypes) == null || !t.IsClass) continue;
@@ -72,6 +73,9 @@ public static class Sandbox
     // Enters the game server as the seed's account uid and loads its role.
     public static void LoginAs(long uid)
     {
+        // The game's root, switched off so that it builds no login screen of its own.
+        GameObject root = new GameObject("GameManager");
+        root.AddComponent<GameManager>().enabled = false;
         bool isNew;
         string text;
         GameServer.Instance.Enter(uid, out isNew, out text);

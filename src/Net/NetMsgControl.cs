@@ -90,6 +90,8 @@ public class NetMsgControl : Singleton<NetMsgControl>
     {
         Singleton<UserModel>.Instance.AddSkins(msg.skins);
         Singleton<UserModel>.Instance.UpdateGoods(msg.goods);
+        if (msg.ad != null)
+            Singleton<AdsMgr>.Instance.UpdateValue(msg.ad);
     }
 
     /// <summary>
@@ -127,6 +129,7 @@ public class NetMsgControl : Singleton<NetMsgControl>
             Singleton<ElementModel>.Instance.Init(msg.elements);
             Singleton<UserModel>.Instance.OnRole(msg);
             Singleton<UnionModel>.Instance.MyUnionID = msg.guildId;
+            Singleton<AdsMgr>.Instance.UpdateValue(msg.ad);
         }, ok, fail);
     }
 
@@ -226,6 +229,12 @@ public class NetMsgControl : Singleton<NetMsgControl>
         Send(new CG_CDKCard_Msg { code = code }, Reward(Singleton<ActivityModel>.Instance.ShowGetReward), ok, fail);
     }
 
+    /// <summary>Buys a fish shop row with fish; the shop shows what it gave.</summary>
+    public void RequestFishShopBuy(int id, Action ok)
+    {
+        Send(new CG_FishShopBuy_Msg { id = id }, Reward(Singleton<FishShopMgr>.Instance.ShowReward), ok);
+    }
+
     /// <summary>Tells the server a paid purchase; the goods it gives go to the account.</summary>
     public void RequestRecharge(int kind, string productId, Action ok)
     {
@@ -251,32 +260,41 @@ public class NetMsgControl : Singleton<NetMsgControl>
 
     public void RequestActiveLotteryData(Action ok)
     {
-        throw new NotImplementedException("#7");
+        Send(new CG_ActiveLotteryData_Msg(), a =>
+        {
+            Singleton<LotteryMgr>.Instance.InitBoxDoneList((GC_Show_LuckDrawInfo_Msg)a);
+            // Also reads the box table, which the page's boxes look up even before the first draw.
+            Singleton<LotteryMgr>.Instance.checkBoxRedPt();
+        }, ok);
     }
 
     public void RequestActiveFishShop(Action ok)
     {
-        throw new NotImplementedException("#7");
+        Send(new CG_ActiveFishShop_Msg(), a => Singleton<FishShopMgr>.Instance.InitData(((GC_FishShop_Msg)a).ids), ok);
     }
 
     public void RequestActiveLotteryReward(Action ok, Action fail, bool wait)
     {
-        throw new NotImplementedException("#7");
+        Send(new CG_ActiveLotteryReward_Msg(), a => OnReward((GC_Reward_Msg)a), ok, fail);
     }
 
     public void RequestActiveDoLottery(int type, int useType, Action ok)
     {
-        throw new NotImplementedException("#7");
+        Send(new CG_ActiveDoLottery_Msg { type = type, useType = useType }, a =>
+        {
+            Singleton<UserModel>.Instance.UpdateGoods(((GC_LotteryDraw_Msg)a).goods);
+            Singleton<LotteryMgr>.Instance.SetLotteryReward(((GC_LotteryDraw_Msg)a).list);
+        }, ok);
     }
 
     public void RequestBuyResource(int id, int count, Action ok)
     {
-        throw new NotImplementedException("#7");
+        Send(new CG_BuyResource_Msg { id = id, count = count }, a => OnReward((GC_Reward_Msg)a), ok);
     }
 
     public void RequestActiveLotteryRewardCount(int boxId, Action ok)
     {
-        throw new NotImplementedException("#7");
+        Send(new CG_ActiveLotteryRewardCount_Msg { boxId = boxId }, Reward(list => Singleton<UIMgr>.Instance.ShowRewardPanel(RewardFrom.Get, list, -3300)), ok);
     }
 
     public void RequestFirstRechargeReward(Action ok, Action fail, bool wait)
@@ -284,9 +302,10 @@ public class NetMsgControl : Singleton<NetMsgControl>
         throw new NotImplementedException("#8");
     }
 
+    /// <summary>The goods an ad gives (a goods type and amount of an ad offer); the ad counters come with it.</summary>
     public void RequestAdsReward(int type, int value, Action ok, Action fail = null, bool wait = false)
     {
-        throw new NotImplementedException("#8");
+        Send(new CG_AdsReward_Msg { type = type, value = value }, a => OnReward((GC_Reward_Msg)a), ok, fail);
     }
 
     public void RequestFriendApply(long uid, Action ok)

@@ -6,4 +6,6 @@ public class GC_Reward_Msg
     public List<ShowItemInfo> rewardList = new List<ShowItemInfo>();
     public List<ShowItemInfo> goods = new List<ShowItemInfo>();
     public List<int> skins = new List<int>();
+    /// <summary>The ad counters after an ad reward; null for other rewards.</summary>
+    public GC_Ad_Info_Msg ad;
 }

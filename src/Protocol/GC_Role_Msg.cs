@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-/// <summary>The player's role: account, goods, elements, skins, layouts, and the server time (ms).</summary>
+/// <summary>The player's role: account, goods, elements, skins, layouts, ad counters, and the server time (ms).</summary>
 public class GC_Role_Msg
 {
     public long uid;
@@ -21,4 +21,5 @@ public class GC_Role_Msg
     public List<ElementInfo> elements = new List<ElementInfo>();
     public List<int> skins = new List<int>();
     public List<DefenseLayout> layouts = new List<DefenseLayout>();
+    public GC_Ad_Info_Msg ad = new GC_Ad_Info_Msg();
 }

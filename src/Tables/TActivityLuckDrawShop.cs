@@ -1,4 +1,4 @@
-/// <summary>A fish shop row: what it gives ("type_id_amount", or "type_id_share%" of a store), and its price in small or big fish.</summary>
+/// <summary>A fish shop row: what it gives ("type_id_amount"; with conver above 0, that share of the goods type's store), its order, and its price in small or big fish (priceType 12 or 13).</summary>
 public class TActivityLuckDrawShop
 {
     public int ID;
@@ -6,4 +6,5 @@ public class TActivityLuckDrawShop
     public string goods;
     public int priceType;
     public int price;
+    public float conver;
 }

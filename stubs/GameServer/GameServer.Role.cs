@@ -23,12 +23,18 @@ public partial class GameServer
             skins = new List<int>(player.skins),
             layouts = player.layouts,
             serverTime = Now(),
+            ad = AdInfo(),
         };
         foreach (KeyValuePair<string, long> g in player.goods)
             msg.goods.Add(new ShowItemInfo { itemType = int.Parse(g.Key), itemNum = (int)g.Value });
         foreach (ServerElement e in player.elements)
             msg.elements.Add(new ElementInfo { id = (int)e.onlyId, code = e.code, level = e.level, useSkin = e.useSkin, upgradeEnd = e.upgradeEnd, isVision = e.isVision });
         return msg;
+    }
+
+    private GC_Ad_Info_Msg AdInfo()
+    {
+        return new GC_Ad_Info_Msg { adCount = player.adCount, adCar = player.adCar, adLuck = player.adLuck, freeCar = player.freeCar, freeLuck = player.freeLuck, adAward = player.adAward };
     }
 
     /// <summary>The role; a first entry takes the name, head and country it brings.</summary>

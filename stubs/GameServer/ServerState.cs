@@ -65,6 +65,17 @@ public class ServerPlayer
     /// <summary>The skin gift: the daily gift and the skin purchase (1 available, 2 done).</summary>
     public int skinGiftDayState = 1;
     public int skinGiftBuyState = 1;
+    /// <summary>The lottery: draws made, the boxes claimed, and the drawn rows not yet given.</summary>
+    public int lotteryCount;
+    public List<int> lotteryBoxes = new List<int>();
+    public List<ActivityStateBean> lotteryPending = new List<ActivityStateBean>();
+    /// <summary>Ads: watched today, ad doubles and ad draws left, free doubles and free draws left, first top-up ad reward (1 claimable).</summary>
+    public int adCount;
+    public int adCar = 3;
+    public int adLuck = 3;
+    public int freeCar = 1;
+    public int freeLuck = 1;
+    public int adAward;
     /// <summary>The share event: 0 not shared, 1 shared; and the rating it shows.</summary>
     public int shareState;
     public int shareValue;

@@ -85,7 +85,10 @@ namespace UnityEngine
         {
             if (!activeInHierarchy) return;
             foreach (Component c in Components.ToArray())
+            {
                 if (c is Behaviour b) b.OnBecameActive();
+                else if (c is ParticleSystem ps && ps.playOnAwake) ps.Play();
+            }
             foreach (Transform child in transform.Children.ToArray())
                 if (child.gameObject.activeSelf) child.gameObject.Activate();
         }

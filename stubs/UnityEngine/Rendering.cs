@@ -67,13 +67,20 @@ namespace UnityEngine
         public Vector3 WorldToScreenPoint(Vector3 position) { return position; }
     }
 
+    // Plays when its object becomes active (playOnAwake) and stops after its duration unless it loops.
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
+        public bool playOnAwake = true;
+        public bool loop;
+        public float duration = 1f;
+        bool playing;
+        float startTime;
 
-        public void Play() { isPlaying = true; }
+        public bool isPlaying { get { return playing && (loop || Time.time < startTime + duration); } }
 
-        public void Stop() { isPlaying = false; }
+        public void Play() { playing = true; startTime = Time.time; }
+
+        public void Stop() { playing = false; }
     }
 
     public class Animator : Behaviour

@@ -1,5 +1,5 @@
-/// <summary>What an ad reward is for (3 is the shop's ad pack).</summary>
+/// <summary>The goods an ad gives (an ad reward is a goods type and amount): 抽卡 is a lottery ticket.</summary>
 public enum AdsContantType
 {
-    抽卡 = 2,
+    抽卡 = 11,
 }
