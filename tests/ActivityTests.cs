@@ -12,7 +12,7 @@ public class ActivityTests
     public ActivityTests()
     {
         Sandbox.Fresh();
-        Sandbox.LoginAs(1001);
+        Sandbox.LoginAs(100101);
         model = Singleton<ActivityModel>.Instance;
         Singleton<NetMsgControl>.Instance.RequestAllActive(null, null, true);
         Sandbox.Tick(2);

@@ -17,8 +17,8 @@ public class FrameworkTests
         public int selected;
 
         public override void Refresh<T>(T data) { text = data.ToString(); m_gameobj.name = text; }
-        public override void InSelect() { selected++; }
-        public override void NoSelect() { selected--; }
+        public override void InSelect() { selected = 1; }
+        public override void NoSelect() { selected = 0; }
     }
 
     static GameObject Grid()

@@ -9,7 +9,7 @@ public class LotteryTests
     public LotteryTests()
     {
         Sandbox.Fresh();
-        Sandbox.LoginAs(1001);
+        Sandbox.LoginAs(100101);
         Singleton<NetMsgControl>.Instance.RequestAllActive(null, null, true);
         Sandbox.Tick(2);
     }

@@ -15,7 +15,7 @@ public class NetworkTests
     {
         bool isNew;
         string text;
-        Assert.Null(GameServer.Instance.Enter(1001, out isNew, out text));
+        Assert.Null(GameServer.Instance.Enter(100101, out isNew, out text));
         bool ok = false;
         Singleton<NetMsgControl>.Instance.RequestLoadingRole("1", "", "", () => ok = true, null, true);
         Assert.Single(NetMsgControl.MsgTypeTempDict);
@@ -47,7 +47,7 @@ public class NetworkTests
     [Fact]
     public void DroppedConnectionOpensTheDisconnectView()
     {
-        Sandbox.LoginAs(1001);
+        Sandbox.LoginAs(100101);
         GameServer.Instance.Disconnect();
         bool failed = false;
         Singleton<NetMsgControl>.Instance.RequestLoadingRole("1", "", "", null, () => failed = true, true);
@@ -64,7 +64,7 @@ public class NetworkTests
         Assert.Equal("账号不存在", LoginCenter.Instance.Login(ReLoginType.PCLogin, "nobody", "123456", out uid, out token));
         Assert.Equal("密码错误", LoginCenter.Instance.Login(ReLoginType.PCLogin, "tester", "654321", out uid, out token));
         Assert.Null(LoginCenter.Instance.Login(ReLoginType.PCLogin, "tester", "123456", out uid, out token));
-        Assert.True(LoginCenter.Instance.CheckToken(1001, token));
+        Assert.True(LoginCenter.Instance.CheckToken(100101, token));
         Assert.Null(LoginCenter.Instance.Login(ReLoginType.UUID, "Android123", "Android123", out uid, out token));
         Assert.True(uid > 0);
     }

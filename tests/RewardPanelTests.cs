@@ -9,7 +9,7 @@ public class RewardPanelTests
     public RewardPanelTests()
     {
         Sandbox.Fresh();
-        Sandbox.LoginAs(1001);
+        Sandbox.LoginAs(100101);
     }
 
     static List<ShowItemInfo> Rewards(int stone)

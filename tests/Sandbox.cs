@@ -76,6 +76,7 @@ public static class Sandbox
         // The game's root, switched off so that it builds no login screen of its own.
         GameObject root = new GameObject("GameManager");
         root.AddComponent<GameManager>().enabled = false;
+        root.AddComponent<UnityAdsHelper>();
         bool isNew;
         string text;
         GameServer.Instance.Enter(uid, out isNew, out text);

@@ -33,5 +33,9 @@ public class UISelectGridGroup<T> : UIGridGroup<T> where T : ASelectItemBase, ne
         base.DefaultRefresh(list, onItem, onNew, startIndex);
         if (selectIndex >= (list == null ? 0 : list.Count - startIndex))
             selectIndex = -1;
+        // Every item but the selected one shows itself unselected.
+        for (int i = 0; i < itemList.Count; i++)
+            if (i != selectIndex)
+                itemList[i].NoSelect();
     }
 }

@@ -64,6 +64,13 @@ public class GameManager : MonoBehaviour
         wasConnected = IsConnect;
     }
 
+    /// <summary>Back from another app (an ad): an ad that did not end gets its tip.</summary>
+    void OnApplicationFocus(bool focus)
+    {
+        if (focus)
+            Singleton<AdsMgr>.Instance.ShowFaliedTips();
+    }
+
     /// <summary>The login view, whose buttons come once the update check is done.</summary>
     private void ShowLogin()
     {

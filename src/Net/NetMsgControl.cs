@@ -130,6 +130,7 @@ public class NetMsgControl : Singleton<NetMsgControl>
             Singleton<UserModel>.Instance.OnRole(msg);
             Singleton<UnionModel>.Instance.MyUnionID = msg.guildId;
             Singleton<AdsMgr>.Instance.UpdateValue(msg.ad);
+            Singleton<RechargeModel>.Instance.OnRole(msg);
         }, ok, fail);
     }
 
@@ -235,10 +236,16 @@ public class NetMsgControl : Singleton<NetMsgControl>
         Send(new CG_FishShopBuy_Msg { id = id }, Reward(Singleton<FishShopMgr>.Instance.ShowReward), ok);
     }
 
-    /// <summary>Tells the server a paid purchase; the goods it gives go to the account.</summary>
+    /// <summary>Tells the server a paid purchase; the goods it gives go to the account, and the shop shows the pack bought.</summary>
     public void RequestRecharge(int kind, string productId, Action ok)
     {
-        Send(new CG_Recharge_Msg { kind = kind, productId = productId }, a => OnReward((GC_Reward_Msg)a), ok);
+        Send(new CG_Recharge_Msg { kind = kind, productId = productId }, a =>
+        {
+            OnReward((GC_Reward_Msg)a);
+            Singleton<RechargeModel>.Instance.OnRecharge(kind, productId);
+            if (ShopTreasureView.Instance.IsOpen)
+                ShopTreasureView.Instance.RefreshChildItem();
+        }, ok);
     }
 
     /// <summary>Today's reward of a card (1 month, 2 year): shown, and the card's red point rechecked.</summary>
@@ -297,15 +304,24 @@ public class NetMsgControl : Singleton<NetMsgControl>
         Send(new CG_ActiveLotteryRewardCount_Msg { boxId = boxId }, Reward(list => Singleton<UIMgr>.Instance.ShowRewardPanel(RewardFrom.Get, list, -3300)), ok);
     }
 
+    /// <summary>The first top-up reward: shown, then the first top-up view shows it claimed.</summary>
     public void RequestFirstRechargeReward(Action ok, Action fail, bool wait)
     {
-        throw new NotImplementedException("#8");
+        Send(new CG_FirstRechargeReward_Msg(), a =>
+        {
+            GC_Reward_Msg msg = (GC_Reward_Msg)a;
+            Singleton<UIMgr>.Instance.ShowRewardPanel(RewardFrom.Recharge, msg.rewardList, -3300);
+            OnReward(msg);
+            Singleton<RechargeModel>.Instance.FirstRecharge = msg.firstRecharge;
+            if (FristRechargeView.Instance.IsOpen)
+                FristRechargeView.Instance.Refresh();
+        }, ok, fail);
     }
 
     /// <summary>The goods an ad gives (a goods type and amount of an ad offer); the ad counters come with it.</summary>
     public void RequestAdsReward(int type, int value, Action ok, Action fail = null, bool wait = false)
     {
-        Send(new CG_AdsReward_Msg { type = type, value = value }, a => OnReward((GC_Reward_Msg)a), ok, fail);
+        Send(new CG_AdsReward_Msg { type = type, value = value, sign = Singleton<AdsMgr>.Instance.GetAdsMD5() }, a => OnReward((GC_Reward_Msg)a), ok, fail);
     }
 
     public void RequestFriendApply(long uid, Action ok)

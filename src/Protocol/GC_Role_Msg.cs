@@ -22,4 +22,6 @@ public class GC_Role_Msg
     public List<int> skins = new List<int>();
     public List<DefenseLayout> layouts = new List<DefenseLayout>();
     public GC_Ad_Info_Msg ad = new GC_Ad_Info_Msg();
+    public int firstRecharge;
+    public List<int> boughtPacks = new List<int>();
 }

@@ -40,7 +40,11 @@ public class NewHomeView : APanelBase
         DiamondEffect.SetActive(false);
         AddButton("Button_Active", () => Singleton<UIMgr>.Instance.ShowUI(UIPanelName.ActiveCenterView));
         AddButton("Button_FirstRecharge", () => Singleton<UIMgr>.Instance.ShowUI(UIPanelName.FristRechargeView));
-        AddButton("Button_Shop", () => Singleton<UIMgr>.Instance.ShowUI(UIPanelName.ShopTreasureView));
+        AddButton("Button_Shop", () => Singleton<UIMgr>.Instance.ShowUI(UIPanelName.ShopTreasureView, panel =>
+        {
+            ShopTreasureView.Instance.closeOtherShopView();
+            ShopTreasureView.Instance.RefreshContent(true);
+        }));
         AddButton("Button_Union", () => Singleton<UIMgr>.Instance.ShowUI(UIPanelName.UnionCenterView));
         AddButton("Button_Log", () => Singleton<UIMgr>.Instance.ShowUI(UIPanelName.LogView));
         AddButton("Button_Edit", () => DataManager.instant.TransformMode(TransformModeType.ToEditMode));
@@ -119,9 +123,14 @@ public class NewHomeView : APanelBase
         }
     }
 
+    public const float DiamondEffectTime = 1.5f;
+
+    /// <summary>Plays the diamonds-arrived effect over the home view, and the goods labels show the new diamonds.</summary>
     public void ShowDiamondEffect()
     {
-        throw new NotImplementedException("#8");
+        DiamondEffect.SetActive(true);
+        RefreshLabel();
+        DataManager.instant.DelayFuncHandle(DiamondEffectTime, () => DiamondEffect.SetActive(false));
     }
 
     public override void OnClick(GameObject obj)

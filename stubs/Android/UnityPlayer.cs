@@ -58,6 +58,8 @@ namespace com.unity3d.player
             AdLoaded = false;
             Console.WriteLine("[Android] playing an ad" + (SkipAds ? ", skipped" : ""));
             UnityPlayer.UnitySendMessage(AdsListener, "AdsPlayDone", SkipAds ? "0" : "1");
+            // The ad's own screen closes and the game has the focus again.
+            Frame.Post(() => Application.SendFocus(true));
         }
 
         public void WXShareImg(string path, int scene)

@@ -28,6 +28,7 @@ public class ServerActivityRewards
     public string dayRechargeBox = "";
     public string skinGift = "";
     public string share = "";
+    public string firstRecharge = "";
 }
 
 public partial class GameServer

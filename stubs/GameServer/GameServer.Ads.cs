@@ -22,6 +22,9 @@ public partial class GameServer
 
     private object On(CG_AdsReward_Msg m)
     {
+        string uid = player.uid.ToString();
+        if (m.sign == null || UnityAdsHelper.Decrypt(m.sign, uid.Substring(uid.Length - 6)) != uid)
+            return Error("广告校验失败");
         if (!IsAdOffer(m.type, m.value))
             return Error("广告奖励无效");
         if (m.type == (int)GoodsType.LOTTERY)

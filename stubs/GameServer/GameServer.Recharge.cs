@@ -1,4 +1,4 @@
-// Stand-in for the game's server: what a paid purchase gives.
+// Stand-in for the game's server: what a paid purchase gives, and the first top-up reward.
 public partial class GameServer
 {
     private object On(CG_Recharge_Msg m)
@@ -8,12 +8,14 @@ public partial class GameServer
             case 1:
                 {
                     TTreasure pack = System.Array.Find(Table<TTreasure>(), t => t.ID.ToString() == m.productId);
-                    if (pack == null)
+                    if (pack == null || (pack.buyType != 1 && pack.buyType != 2))
                         return Error("商品不存在");
-                    GC_Reward_Msg msg = Grant(pack.contain);
+                    // A pack's first purchase gives its goods twice.
+                    bool first = !player.boughtPacks.Contains(pack.ID);
+                    player.boughtPacks.Add(pack.ID);
                     if (player.firstRecharge == 0)
                         player.firstRecharge = 1;
-                    return msg;
+                    return Grant(first ? pack.contain + "|" + pack.contain : pack.contain);
                 }
             case 2:
                 {
@@ -35,5 +37,20 @@ public partial class GameServer
             default:
                 return Error("商品不存在");
         }
+    }
+
+    /// <summary>The first top-up reward, once: after the first purchase, or after enough ads.</summary>
+    private object On(CG_FirstRechargeReward_Msg m)
+    {
+        if (player.firstRecharge != 1 && player.adAward != 1)
+            return Error(player.firstRecharge == 2 || player.adAward == 2 ? "该活动已完成" : "首充后才能领取");
+        if (player.firstRecharge == 1)
+            player.firstRecharge = 2;
+        if (player.adAward == 1)
+            player.adAward = 2;
+        GC_Reward_Msg msg = Grant(State.rewards.firstRecharge);
+        msg.ad = AdInfo();
+        msg.firstRecharge = player.firstRecharge;
+        return msg;
     }
 }

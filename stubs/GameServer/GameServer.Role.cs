@@ -24,6 +24,8 @@ public partial class GameServer
             layouts = player.layouts,
             serverTime = Now(),
             ad = AdInfo(),
+            firstRecharge = player.firstRecharge,
+            boughtPacks = new List<int>(player.boughtPacks),
         };
         foreach (KeyValuePair<string, long> g in player.goods)
             msg.goods.Add(new ShowItemInfo { itemType = int.Parse(g.Key), itemNum = (int)g.Value });

@@ -40,6 +40,8 @@ public class ServerPlayer
     public long battleId;
     /// <summary>First top-up: 0 not yet, 1 claimable, 2 claimed.</summary>
     public int firstRecharge;
+    /// <summary>The treasure packs bought before (their first purchase gave double).</summary>
+    public List<int> boughtPacks = new List<int>();
     public long guildId;
     public int pveLevel;
     public List<ActivityStateBean> dailyTasks = new List<ActivityStateBean>();

@@ -39,6 +39,14 @@ namespace UnityEngine
             logCallbacks = handler;
         }
 
+        // Unity's OnApplicationFocus message, to every behaviour of the scene.
+        public static void SendFocus(bool focus)
+        {
+            foreach (GameObject root in GameObject.Roots.ToArray())
+                foreach (MonoBehaviour mb in root.GetComponentsInChildren<MonoBehaviour>())
+                    mb.SendEngineMessage("OnApplicationFocus", focus);
+        }
+
         internal static void Report(string message, string stackTrace, LogType type)
         {
             LogCallback call = logCallbacks;
