@@ -19,6 +19,7 @@ public static class UIPanelName
     public const string FristRechargeView = "FristRechargeView";
     public const string GetRewardTwoView = "GetRewardTwoView";
     public const string HandbookView = "HandbookView";
+    public const string InfoView = "InfoView";
     public const string LoginTipsView = "LoginTipsView";
     public const string LogView = "LogView";
     public const string NewAttackingView = "NewAttackingView";

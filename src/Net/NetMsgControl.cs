@@ -236,6 +236,12 @@ public class NetMsgControl : Singleton<NetMsgControl>
         Send(new CG_FishShopBuy_Msg { id = id }, Reward(Singleton<FishShopMgr>.Instance.ShowReward), ok);
     }
 
+    /// <summary>Removes a friend on the server and from the friend list.</summary>
+    public void RequestFriendRemove(long uid, Action ok)
+    {
+        Send(new CG_FriendRemove_Msg { uid = uid }, a => Singleton<FriendModel>.Instance.RemoveFriend(uid), ok);
+    }
+
     /// <summary>Tells the server a paid purchase; the goods it gives go to the account, and the shop shows the pack bought.</summary>
     public void RequestRecharge(int kind, string productId, Action ok)
     {
@@ -326,27 +332,27 @@ public class NetMsgControl : Singleton<NetMsgControl>
 
     public void RequestFriendApply(long uid, Action ok)
     {
-        throw new NotImplementedException("#9");
+        Send(new CG_FriendApply_Msg { uid = uid }, null, ok);
     }
 
     public void RequestFriendRecommend(Action ok)
     {
-        throw new NotImplementedException("#9");
+        Send(new CG_FriendRecommend_Msg(), a => Singleton<FriendModel>.Instance.SetRecommends(((GC_FriendList_Msg)a).list), ok);
     }
 
     public void RequestFriendSearch(long uid, Action ok)
     {
-        throw new NotImplementedException("#9");
+        Send(new CG_FriendSearch_Msg { uid = uid }, a => Singleton<FriendModel>.Instance.SearchFriend = ((GC_FriendList_Msg)a).list[0], ok);
     }
 
     public void RequestFriendGive(long uid, Action ok)
     {
-        throw new NotImplementedException("#9");
+        Send(new CG_FriendGive_Msg { uid = uid }, null, ok);
     }
 
     public void RequestFriendList(Action ok)
     {
-        throw new NotImplementedException("#9");
+        Send(new CG_FriendList_Msg(), a => Singleton<FriendModel>.Instance.SetFriends(((GC_FriendList_Msg)a).list, ((GC_FriendList_Msg)a).given), ok);
     }
 
     public void RequestFriendCheckList(Action ok, Action fail = null, bool wait = false)
@@ -356,17 +362,17 @@ public class NetMsgControl : Singleton<NetMsgControl>
 
     public void RequestGuildInfo(long guildId, Action ok, Action fail = null, bool wait = false)
     {
-        throw new NotImplementedException("#9");
+        Send(new CG_GuildInfo_Msg { guildId = guildId }, a => Singleton<UnionModel>.Instance.Guilds[guildId] = (GC_GuildInfo_Msg)a, ok, fail);
     }
 
     public void RequestGuildBoxInfo(Action ok = null)
     {
-        throw new NotImplementedException("#9");
+        Send(new CG_GuildBoxInfo_Msg(), a => Singleton<UnionModel>.Instance.Box = (GC_GuildBox_Msg)a, ok);
     }
 
     public void RequestGuildCheckList(Action ok, Action fail, bool wait)
     {
-        throw new NotImplementedException("#9");
+        Send(new CG_GuildCheckList_Msg(), a => Singleton<UnionModel>.Instance.CheckList = ((GC_FriendList_Msg)a).list, ok, fail);
     }
 
     public void RequestAccelerateUpgradeElement(long onlyId, int a, int accelerateType, Action ok, Action fail)

@@ -1,16 +1,28 @@
 using System;
+using System.Collections.Generic;
 
-/// <summary>The guild log tab.</summary>
-public class UnionLogPage : AItemBase
+/// <summary>The guild log tab; seeing it clears the log's red point.</summary>
+public class UnionLogPage : PlayerListPage
 {
-
-    public void RefreshContent(Action callBack = null)
+    protected override string Title
     {
-        throw new NotImplementedException("#9");
+        get { return "公会日志"; }
     }
 
+    protected override List<string> Rows()
+    {
+        return Singleton<UnionModel>.Instance.MyUnion.logs.ConvertAll(l => StrUtil.GetText("{0}: {1}", l.name, l.content));
+    }
+
+    public override void RefreshContent(Action callBack = null)
+    {
+        base.RefreshContent(callBack);
+        CheckUnionRedPt();
+    }
+
+    /// <summary>The log on show counts as seen.</summary>
     public void CheckUnionRedPt()
     {
-        throw new NotImplementedException("#9");
+        Singleton<UnionModel>.Instance.SeenLogs = Singleton<UnionModel>.Instance.MyUnion.logs.Count;
     }
 }

@@ -1,11 +1,16 @@
-using System;
+using System.Collections.Generic;
 
-/// <summary>The guild members tab.</summary>
-public class UnionMemberListPage : AItemBase
+/// <summary>The guild members tab: each member with its job.</summary>
+public class UnionMemberListPage : PlayerListPage
 {
-
-    public void RefreshContent(Action callBack = null)
+    protected override string Title
     {
-        throw new NotImplementedException("#9");
+        get { return Singleton<UnionModel>.Instance.MyUnion.name; }
+    }
+
+    protected override List<string> Rows()
+    {
+        string[] jobs = { "成员", "长老", "会长" };
+        return Singleton<UnionModel>.Instance.MyUnion.members.ConvertAll(m => StrUtil.GetText("{0}  {1}  奖杯:{2}", m.player.name, StrUtil.GetText(jobs[(int)m.job]), m.player.cup));
     }
 }

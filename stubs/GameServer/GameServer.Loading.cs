@@ -36,7 +36,7 @@ public partial class GameServer
     {
         GC_FriendList_Msg msg = new GC_FriendList_Msg();
         foreach (long uid in player.friendRequests)
-            msg.list.Add(Info(State.players.Find(p => p.uid == uid)));
+            msg.list.Add(FullInfo(Player(uid)));
         return msg;
     }
 

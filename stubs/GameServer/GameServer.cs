@@ -126,6 +126,15 @@ public partial class GameServer
             p.uid = uid;
             State.players.Add(p);
             isNew = true;
+            // The template's friends and guild take the new player in.
+            foreach (long f in p.friends)
+                State.players.Find(x => x.uid == f).friends.Add(uid);
+            ServerGuild guild = State.guilds.Find(g => g.id == p.guildId);
+            if (guild != null)
+            {
+                guild.members.Add(uid);
+                guild.jobs.Add((int)GuildMemberJob.Normal);
+            }
         }
         if (p.banned)
         {

@@ -11,6 +11,9 @@ public class ServerState
     public List<ServerActivity> activities = new List<ServerActivity>();
     public ServerActivityRewards rewards = new ServerActivityRewards();
     public List<ServerCdk> cdks = new List<ServerCdk>();
+    public List<ServerGuild> guilds = new List<ServerGuild>();
+    /// <summary>The system gold a friend's gift gives.</summary>
+    public int friendGift = 50;
     /// <summary>The share event running (a TEvaluationSharing id).</summary>
     public int shareId = 1;
 }
@@ -48,6 +51,9 @@ public class ServerPlayer
     public List<ActivityStateBean> achievements = new List<ActivityStateBean>();
     public List<ActivityStateBean> mails = new List<ActivityStateBean>();
     public List<long> friendRequests = new List<long>();
+    public List<long> friends = new List<long>();
+    /// <summary>The friends given a gift today.</summary>
+    public List<long> given = new List<long>();
     /// <summary>The day of the seven-day login (1 to 7) and the days claimed.</summary>
     public int sevenDay = 1;
     public List<int> sevenDayClaimed = new List<int>();
