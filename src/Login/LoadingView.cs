@@ -3,8 +3,8 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// On the loading screen: enters a mode, opens its view, closes the login view and puts the loading
-/// screen away.
+/// On the loading screen: enters a mode with its view (the login view closes with the other panels)
+/// and puts the loading screen away.
 /// </summary>
 public class LoadingView : MonoBehaviour
 {
@@ -31,8 +31,7 @@ public class LoadingView : MonoBehaviour
 
     private void Enter(ModeType mode, string panelName, bool isPlayTween)
     {
-        Singleton<UIMgr>.Instance.CloseUI(UIPanelName.WXLoginView);
-        Singleton<UIMgr>.Instance.ShowUI(panelName, null, null, isPlayTween);
+        DataManager.instant.TransformMode(mode == ModeType.attackMode ? TransformModeType.ToNormalAttackMode : TransformModeType.ToHomeMode);
         gameObject.SetActive(false);
     }
 }

@@ -1,29 +1,196 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using UnityEngine;
 
-/// <summary>The shared part of the modes: their entities, orders and control flag.</summary>
+/// <summary>
+/// The shared part of the modes: the board's units, the decisions waiting (orders), and the turn
+/// loop of CheckModeState: the cat goes a square, the guards use their skills, attack, and go;
+/// then the cat has reached the box, or is gone, or the next decision is awaited.
+/// </summary>
 public class BaseMode
 {
+    /// <summary>The longest a phase may take before the turn goes on without it.</summary>
+    public const float PhaseTimeout = 10f;
+
     public List<object> orders = new List<object>();
     public bool canControl;
+    public CheckModeState state = CheckModeState.none;
+    public List<int> steps = new List<int>();
+    public Cat cat;
+    protected GameObject root;
+
+    /// <summary>The units the mode's board starts with (the cat among them for a battle).</summary>
+    protected virtual List<UnitsData> Layout()
+    {
+        return new List<UnitsData>();
+    }
+
+    public virtual void Enter()
+    {
+    }
+
+    public virtual void Exit()
+    {
+        DeleteAllEntity();
+    }
 
     public void ResetParam()
     {
-        throw new NotImplementedException("#11");
+        orders.Clear();
+        steps.Clear();
+        state = CheckModeState.waitDecision;
+        canControl = true;
     }
 
     public void DeleteAllEntity()
     {
-        throw new NotImplementedException("#11");
+        DataManager.instant.StopAllCoroutines();
+        if (root != null)
+            UnityEngine.Object.Destroy(root);
+        root = null;
+        cat = null;
+        DataManager.instant.currentUnitsData.Clear();
+        DataManager.instant.nextUnitsData.Clear();
     }
 
     public void CreatAllEntity()
     {
-        throw new NotImplementedException("#11");
+        root = new GameObject("Board");
+        foreach (UnitsData data in Layout())
+        {
+            UnitsData copy = new UnitsData();
+            copy.Init(data.x, data.y, data.direction, data.type, data.level, data.isUpdate, data.isRest, data.onlyId, data.useSkin, data.IsVision);
+            Units unit = Units.Create(copy, root.transform);
+            if (unit is Cat)
+                cat = (Cat)unit;
+        }
     }
 
+    /// <summary>Each guard marks the squares it watches.</summary>
     public void ShowDangerPoints()
     {
-        throw new NotImplementedException("#11");
+        foreach (KeyValuePair<Units, UnitsData> pair in DataManager.instant.currentUnitsData)
+            if (pair.Key is GardO)
+                ((GardO)pair.Key).DrawMarkPoint(new Vector3(pair.Value.x, pair.Value.y, pair.Value.direction), true);
+    }
+
+    protected List<Gard> Gards()
+    {
+        List<Gard> list = new List<Gard>();
+        foreach (Units u in DataManager.instant.currentUnitsData.Keys)
+            if (u is Gard)
+                list.Add((Gard)u);
+        return list;
+    }
+
+    protected bool CatOnBox()
+    {
+        UnitsData c = DataManager.instant.currentUnitsData[cat];
+        foreach (UnitsData u in DataManager.instant.currentUnitsData.Values)
+            if (u.type == (int)BattleUnit.Box && u.x == c.x && u.y == c.y)
+                return true;
+        return false;
+    }
+
+    /// <summary>Called every frame: a waiting decision starts the next turn.</summary>
+    public virtual void Tick()
+    {
+        foreach (Gard g in Gards())
+            if (g is GardO && ((GardO)g).bullet == null)
+                ((GardO)g).bullet = NewBullet(g);
+        if (state == CheckModeState.waitDecision && orders.Count > 0)
+        {
+            int direction = (int)orders[0];
+            orders.RemoveAt(0);
+            DataManager.instant.StartCoroutine(Turn(direction));
+        }
+    }
+
+    private static GameObject NewBullet(Gard g)
+    {
+        GameObject bullet = new GameObject("bullet");
+        bullet.transform.SetParent(g.transform, false);
+        return bullet;
+    }
+
+    private static IEnumerator WaitAll(List<Gard> gards, Func<Gard, bool> update)
+    {
+        List<Gard> left = new List<Gard>(gards);
+        float end = Time.time + PhaseTimeout;
+        while (left.Count > 0 && Time.time < end)
+        {
+            left.RemoveAll(g => g == null || update(g));
+            if (left.Count > 0)
+                yield return null;
+        }
+    }
+
+    protected IEnumerator Turn(int direction)
+    {
+        Dictionary<Units, UnitsData> units = DataManager.instant.currentUnitsData;
+        state = CheckModeState.catGo;
+        UnitsData c = units[cat];
+        steps.Add(direction);
+        if (Board.CanMoveFowrd(c.x, c.y, direction, true, 1))
+        {
+            int x, y;
+            Board.Next(c.x, c.y, direction, out x, out y);
+            UnitsData next = new UnitsData();
+            next.Init(x, y, direction, c.type, c.level, c.isUpdate, c.isRest, c.onlyId, c.useSkin, c.IsVision);
+            units[cat] = next;
+            while (!cat.MoveTo(x, y, 0))
+                yield return null;
+        }
+        if (CatOnBox())
+        {
+            state = CheckModeState.success;
+            OnEnd(true);
+            yield break;
+        }
+        state = CheckModeState.fastItem;
+        state = CheckModeState.gardSkill;
+        yield return WaitAll(Gards(), g => g.CheckMode_GardDoSkill());
+        if (!cat.dead)
+        {
+            state = CheckModeState.gardAttack;
+            List<Gard> attackers = Gards().FindAll(g => g.CanAttack(units[g].x, units[g].y, units[g].direction));
+            foreach (Gard g in attackers)
+            {
+                DataManager.instant.nextUnitsData[g] = g.AttackRule();
+                g.isCheckMode_GardAttack = g.isCheckMode_GardAttack_Move = g.isCheckMode_GardAttack_Attack = true;
+            }
+            yield return WaitAll(attackers, g => g.CheckMode_GardAttackUpdate());
+        }
+        if (!cat.dead)
+        {
+            state = CheckModeState.gardGo;
+            List<Gard> gards = Gards();
+            foreach (Gard g in gards)
+            {
+                UnitsData next = g.GoRule();
+                DataManager.instant.nextUnitsData[g] = next;
+                g.isCheckMode_GardGo = true;
+                g.isCheckMode_GardGo_Move = next.x != units[g].x || next.y != units[g].y;
+                g.isCheckMode_GardGo_Turn = next.direction != units[g].direction;
+            }
+            yield return WaitAll(gards, g => g.CheckMode_GardGoUpdate());
+            foreach (Gard g in gards)
+                g.CountDownFrozen();
+        }
+        state = CheckModeState.slowItem;
+        if (cat.dead)
+        {
+            state = CheckModeState.failReload;
+            OnEnd(false);
+            yield break;
+        }
+        state = CheckModeState.waitDecision;
+    }
+
+    /// <summary>The battle is over: the cat reached the box, or it is gone.</summary>
+    protected virtual void OnEnd(bool success)
+    {
+        canControl = false;
     }
 }

@@ -1,13 +1,17 @@
-using System;
+using UnityEngine;
 
-/// <summary>The attacker.</summary>
+/// <summary>The attacker: it moves a square a turn; a hit ends it.</summary>
 public class Cat : Units
 {
     public bool isInvisible;
     public bool afterIsHide;
+    public bool dead;
+    public int damageTaken;
 
     public void CheckMode_Die(int damage)
     {
-        throw new NotImplementedException("#11");
+        damageTaken = damage;
+        dead = true;
+        EffectManager.instant.showEffet(EffectType.Die_Cat, transform, 0, true);
     }
 }

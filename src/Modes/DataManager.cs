@@ -52,13 +52,44 @@ public class DataManager : MonoBehaviour
         done(tex);
     }
 
+    /// <summary>The current mode's steps start again from zero, and the label shows it.</summary>
     public void ToZeroStep(UILabel label)
     {
-        throw new NotImplementedException("#11");
+        BaseMode mode = ModeManager.instant.currentMode;
+        mode.steps.Clear();
+        UIUtility.Safe_NGUI(ref label, mode.steps.Count);
     }
 
+    void Update()
+    {
+        if (ModeManager.instant.currentMode != null)
+            ModeManager.instant.currentMode.Tick();
+    }
+
+    /// <summary>Leaves the current mode and enters the next one with its view; the other panels close.</summary>
     public void TransformMode(TransformModeType type)
     {
-        throw new NotImplementedException("#11");
+        switch (type)
+        {
+            case TransformModeType.ToHomeMode:
+                Enter(new HomeMode(), UIPanelName.NewHomeView);
+                break;
+            case TransformModeType.ToNormalAttackMode:
+                Enter(new AttackMode(), UIPanelName.NewAttackingView);
+                break;
+            case TransformModeType.ToReplayMode:
+                Enter(new ReplayMode(), UIPanelName.NewReplayView);
+                break;
+            default:
+                throw new NotImplementedException("#12");
+        }
+    }
+
+    private void Enter(BaseMode mode, string panelName)
+    {
+        foreach (APanelBase panel in Singleton<UIMgr>.Instance.OpenPanels.ToArray())
+            panel.CloseUINow();
+        ModeManager.instant.ChangeMode(mode);
+        Singleton<UIMgr>.Instance.ShowUI(panelName);
     }
 }

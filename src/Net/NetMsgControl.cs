@@ -242,6 +242,24 @@ public class NetMsgControl : Singleton<NetMsgControl>
         Send(new CG_FriendRemove_Msg { uid = uid }, a => Singleton<FriendModel>.Instance.RemoveFriend(uid), ok);
     }
 
+    /// <summary>
+    /// Tells the server how the battle ended and the cat's moves; its answer gives the stars and
+    /// what they won (PlayerModel for PVP, PVEModel.win for PVE).
+    /// </summary>
+    public void RequestAttackEnd(bool success, List<int> steps, Action ok)
+    {
+        Send(new CG_AttackEnd_Msg { success = success, steps = new List<int>(steps) }, a =>
+        {
+            GC_AttackResult_Msg msg = (GC_AttackResult_Msg)a;
+            Singleton<PlayerModel>.Instance.Stars = msg.stars;
+            Singleton<PlayerModel>.Instance.AtttackRecordID = msg.recordId;
+            DataManager.instant.getGold = msg.gold;
+            PVEModel.Instance.win = new PVEWin { star = msg.stars, reward = new List<PVERewardItem> { new PVERewardItem { itemType = (int)AccountType.GrowGold, itemNum = msg.gold } } };
+            Singleton<UserModel>.Instance.BattleId = 0;
+            Singleton<UserModel>.Instance.UpdateGoods(msg.goods);
+        }, ok);
+    }
+
     /// <summary>Tells the server a paid purchase; the goods it gives go to the account, and the shop shows the pack bought.</summary>
     public void RequestRecharge(int kind, string productId, Action ok)
     {
@@ -392,17 +410,23 @@ public class NetMsgControl : Singleton<NetMsgControl>
 
     public void RequestSearchOpponent(int type, long uid, Action ok, Action fail = null, bool wait = false)
     {
-        throw new NotImplementedException("#11");
+        Send(new CG_SearchOpponent_Msg { type = type, uid = uid }, a => Singleton<PlayerModel>.Instance.OnOpponent((GC_Opponent_Msg)a), ok, fail);
     }
 
     public void RequestOther(long id, Action ok)
     {
-        throw new NotImplementedException("#11");
+        Send(new CG_Other_Msg { id = id }, a => ReplayMode.record = (GC_Replay_Msg)a, ok);
     }
 
     public void RequestPVEBegin(int type, int level, Action ok)
     {
-        throw new NotImplementedException("#11");
+        Send(new CG_PVEBegin_Msg { type = type, level = level }, a =>
+        {
+            Singleton<PlayerModel>.Instance.OnOpponent((GC_Opponent_Msg)a);
+            PVEModel.Instance.Type = type;
+            PVEModel.Instance.Level = level;
+            AttackMode.attackType = AttackType1.PVE;
+        }, ok);
     }
 
     public void RequestOnekeyLayout(int pos, Action ok, Action fail, bool wait)

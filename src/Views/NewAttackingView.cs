@@ -1,20 +1,39 @@
-using System;
-using System.Collections.Generic;
+using UnityEngine;
 
-/// <summary>The panel of a running attack: steps and leaving.</summary>
+/// <summary>The panel of a running attack: the opponent, the moves made, and leaving.</summary>
 public class NewAttackingView : APanelBase
 {
+    private UIAnchor rightAnchor;
+    private UILabel Label_Name;
+    private UILabel Label_Step;
+    private GameObject Button_Leave;
+
     public static NewAttackingView Instance
     {
         get { return Singleton<NewAttackingView>.Instance; }
     }
 
-    private UIAnchor rightAnchor;
-
     public override void Init()
     {
         base.Init();
         rightAnchor = GetComponent<UIAnchor>("Right");
+        Label_Name = GetComponent<UILabel>("Label_Name");
+        Label_Step = GetComponent<UILabel>("Label_Step");
+        Button_Leave = UIUtility.BindClickEvent(Trans, "Button_Leave", OnClick);
+    }
+
+    public override void Refresh()
+    {
+        base.Refresh();
+        RefreshAnchor();
+        RefreshLabel();
+    }
+
+    public override void RefreshLabel()
+    {
+        base.RefreshLabel();
+        UIUtility.Safe_NGUI(ref Label_Name, Singleton<PlayerModel>.Instance.PlayerInfo.name);
+        UIUtility.Safe_NGUI(ref Label_Step, StrUtil.GetText("步数:{0}", AttackMode.instant.steps.Count));
     }
 
     /// <summary>Shifts the right panel off a notch on the devices listed for it.</summary>
@@ -24,5 +43,12 @@ public class NewAttackingView : APanelBase
             return;
         rightAnchor.pixelOffset.Set(Singleton<AnchorMgr>.Instance.IsScapeRight ? -75 : 0, 0);
         rightAnchor.enabled = true;
+    }
+
+    public override void OnClick(GameObject obj)
+    {
+        base.OnClick(obj);
+        if (CanClick() && obj.Equals(Button_Leave))
+            AttackMode.instant.Leave();
     }
 }

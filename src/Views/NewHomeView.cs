@@ -49,7 +49,7 @@ public class NewHomeView : APanelBase
         AddButton("Button_Log", () => Singleton<UIMgr>.Instance.ShowUI(UIPanelName.LogView));
         AddButton("Button_Edit", () => DataManager.instant.TransformMode(TransformModeType.ToEditMode));
         AddButton("Button_Attack", BattleInterface.NormalSearchOpponet);
-        AddButton("Button_PVE", () => Singleton<NetMsgControl>.Instance.RequestPVEBegin(PVEModel.Instance.Type, PVEModel.Instance.Level + 1, null));
+        AddButton("Button_PVE", () => Singleton<NetMsgControl>.Instance.RequestPVEBegin(PVEModel.Instance.Type, PVEModel.Instance.Level + 1, () => DataManager.instant.TransformMode(TransformModeType.ToNormalAttackMode)));
         GameObject otherLog = AddButton("Button_OtherLog", () => Singleton<UIMgr>.Instance.ShowUI(UIPanelName.ViewOtherLog));
         GameObject logWindow = AddButton("Button_LogWindow", () => ExceptionWindow.instance.ShowOrHideExceptionWindow());
         otherLog.SetActive(MonoSingleton<BuildMgr>.Instance.IsShowTestUI);

@@ -12,6 +12,9 @@ public class ServerState
     public ServerActivityRewards rewards = new ServerActivityRewards();
     public List<ServerCdk> cdks = new List<ServerCdk>();
     public List<ServerGuild> guilds = new List<ServerGuild>();
+    public List<ServerPveLevel> pveLevels = new List<ServerPveLevel>();
+    public List<ServerBattle> records = new List<ServerBattle>();
+    public long nextBattleId;
     /// <summary>The system gold a friend's gift gives.</summary>
     public int friendGift = 50;
     /// <summary>The share event running (a TEvaluationSharing id).</summary>
@@ -41,6 +44,7 @@ public class ServerPlayer
     public int enableLayout;
     public bool needForceLayout;
     public long battleId;
+    public ServerBattle battle;
     /// <summary>First top-up: 0 not yet, 1 claimable, 2 claimed.</summary>
     public int firstRecharge;
     /// <summary>The treasure packs bought before (their first purchase gave double).</summary>
