@@ -91,13 +91,21 @@ public class ElementModel : Singleton<ElementModel>
         return elements.FindAll(e => e.type == type);
     }
 
+    /// <summary>The elements with an upgrade request on its way.</summary>
+    private readonly HashSet<long> upgradeList = new HashSet<long>();
+
+    public void AddUpgradeList(long onlyId)
+    {
+        upgradeList.Add(onlyId);
+    }
+
     public bool IsInUpgradeList(long onlyId)
     {
-        throw new NotImplementedException("#10");
+        return upgradeList.Contains(onlyId);
     }
 
     public void RemoveUpgradeList(long onlyId)
     {
-        throw new NotImplementedException("#10");
+        upgradeList.Remove(onlyId);
     }
 }

@@ -23,7 +23,7 @@ public class HomeMode : BaseMode
             go.transform.position = new Vector3(i % 4 * 4, 0, i / 4 * 4);
             Entity entity = go.AddComponent<Entity>();
             entity.info = info;
-            UIUtility.Safe_NGUI(ref HeadTag.Create(go.transform, "NameTag").StateLabel, StrUtil.GetText(info.Name) + " Lv" + info.Level);
+            entity.Refresh();
             entities.Add(entity);
             i++;
         }

@@ -260,6 +260,34 @@ public class NetMsgControl : Singleton<NetMsgControl>
         }, ok);
     }
 
+    /// <summary>Starts an element's next level.</summary>
+    public void RequestUpgradeElement(long onlyId, Action ok)
+    {
+        Send(new CG_UpgradeElement_Msg { onlyId = onlyId }, a => OnElement((GC_Element_Msg)a), ok);
+    }
+
+    /// <summary>An element the server changed goes to the model, its cost to the account, and to the open guard menu.</summary>
+    private static void OnElement(GC_Element_Msg msg)
+    {
+        Singleton<ElementModel>.Instance.UpdateElement(msg.element);
+        Singleton<UserModel>.Instance.UpdateGoods(msg.goods);
+        Entity entity = HomeMode.instant == null ? null : HomeMode.instant.GetEntity(msg.element.id);
+        if (entity != null)
+            entity.Refresh();
+        if (CultivateChooseView.Instance.IsOpen)
+            CultivateChooseView.Instance.refreshItemName(msg.element);
+    }
+
+    /// <summary>An element in a new skin: the skins owned and the skin view follow.</summary>
+    private static void OnSkin(GC_Element_Msg msg)
+    {
+        Singleton<UserModel>.Instance.AddSkins(msg.skins);
+        Singleton<ElementModel>.Instance.UpdateElement(msg.element);
+        Singleton<UserModel>.Instance.UpdateGoods(msg.goods);
+        if (CultivateSkinView.Instance.IsOpen)
+            CultivateSkinView.Instance.RefreshByServer(msg.element);
+    }
+
     /// <summary>Tells the server a paid purchase; the goods it gives go to the account, and the shop shows the pack bought.</summary>
     public void RequestRecharge(int kind, string productId, Action ok)
     {
@@ -395,17 +423,22 @@ public class NetMsgControl : Singleton<NetMsgControl>
 
     public void RequestAccelerateUpgradeElement(long onlyId, int a, int accelerateType, Action ok, Action fail)
     {
-        throw new NotImplementedException("#10");
+        Singleton<ElementModel>.Instance.AddUpgradeList(onlyId);
+        Send(new CG_AccelerateUpgradeElement_Msg { onlyId = onlyId, kind = a, accelerateType = accelerateType }, a2 =>
+        {
+            Singleton<ElementModel>.Instance.RemoveUpgradeList(onlyId);
+            OnElement((GC_Element_Msg)a2);
+        }, ok, fail);
     }
 
     public void RequestUseSkinFunction(long onlyId, int skinId, bool b, Action ok)
     {
-        throw new NotImplementedException("#10");
+        Send(new CG_UseSkinFunction_Msg { onlyId = onlyId, skinId = skinId, use = b }, a => OnSkin((GC_Element_Msg)a), ok);
     }
 
     public void RequestBuySkinFunction(int skinId, long onlyId, Action ok)
     {
-        throw new NotImplementedException("#10");
+        Send(new CG_BuySkinFunction_Msg { skinId = skinId, onlyId = onlyId }, a => OnSkin((GC_Element_Msg)a), ok);
     }
 
     public void RequestSearchOpponent(int type, long uid, Action ok, Action fail = null, bool wait = false)

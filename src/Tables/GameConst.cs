@@ -54,6 +54,9 @@ public static class GameConst
             root.transform.SetParent(parent, false);
             model = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Model/" + skin.prefab));
             model.transform.SetParent(root.transform, false);
+            // A skin's model draws with a skinned mesh.
+            if (model.GetComponentInChildren<SkinnedMeshRenderer>() == null)
+                new GameObject("mesh").AddComponent<SkinnedMeshRenderer>().transform.SetParent(model.transform, false);
         }
     }
 

@@ -93,6 +93,7 @@ public partial class GameServer
             return Error("未登录");
         try
         {
+            FinishUpgrades();
             return handler.Invoke(this, new[] { request });
         }
         catch (TargetInvocationException e)

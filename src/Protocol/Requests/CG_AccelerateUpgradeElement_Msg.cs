@@ -2,6 +2,7 @@
 public class CG_AccelerateUpgradeElement_Msg
 {
     public long onlyId;
-    public int a;
+    /// <summary>1 a building under construction (level 0), 2 an upgrade.</summary>
+    public int kind;
     public int accelerateType;
 }

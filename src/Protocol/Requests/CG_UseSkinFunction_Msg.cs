@@ -3,5 +3,5 @@ public class CG_UseSkinFunction_Msg
 {
     public long onlyId;
     public int skinId;
-    public bool b;
+    public bool use;
 }
