@@ -62,9 +62,9 @@ public class NewSolutionView : APanelBase
         head = UIUtility.GetComponent<UITexture>(Trans, "Head");
 
         accountGroup.AddAccounts(AccountType.Diamond, AccountBaseGroup.CreateAccountItem(AccountType.Diamond, m_gameobj));
-        accountGroup.AddAccounts(AccountType.Worker,AccountBaseGroup.CreateAccountItem(AccountType.GrowGold, m_gameobj));
-        accountGroup.AddAccounts(AccountType.Worker, AccountBaseGroup.CreateAccountItem(AccountType.Stone, m_gameobj));
-        accountGroup.AddAccounts(AccountType.Worker, AccountBaseGroup.CreateAccountItem(AccountType.SystemGold, m_gameobj));
+        accountGroup.AddAccounts(AccountType.GrowGold,AccountBaseGroup.CreateAccountItem(AccountType.GrowGold, m_gameobj));
+        accountGroup.AddAccounts(AccountType.Stone, AccountBaseGroup.CreateAccountItem(AccountType.Stone, m_gameobj));
+        accountGroup.AddAccounts(AccountType.SystemGold, AccountBaseGroup.CreateAccountItem(AccountType.SystemGold, m_gameobj));
 
         lb_return = UIUtility.GetComponent<UILabel>(Return_Btn.transform, "Label");
         lb_replay = UIUtility.GetComponent<UILabel>(Replay_Btn.transform, "Label");

@@ -6,6 +6,11 @@ public class MapModel : Singleton<MapModel>
 {
     public int EditEnableLayout;
     public EditType EditType;
+    /// <summary>The map of the layout being edited, and its units.</summary>
+    public int mapId;
+    public List<UnitsData> Layout = new List<UnitsData>();
+    /// <summary>The layout saved for check mode, whose check adds its solution.</summary>
+    public DefenseLayout Saved;
 
     /// <summary>The damage a guard of this skin deals at a level (kind "2"), with the skin's bonus.</summary>
     public int CalcMaxDamage(int level, int useSkin, string kind)
@@ -31,23 +36,53 @@ public class MapModel : Singleton<MapModel>
         return (int)Math.Round(baseValue * (1 + bonus));
     }
 
+    /// <summary>
+    /// Loads the layout of a slot (1 to 3) to edit; an empty slot starts as a new layout of its
+    /// map. The edit board, if open, shows it.
+    /// </summary>
     public void InitNewLayout(int index)
     {
-        throw new NotImplementedException("#12");
+        DefenseLayout slot = Singleton<UserModel>.Instance.GetDefenseInfo(index);
+        InitNewMap(slot.mapId);
+        if (slot.units.Count > 0)
+            Layout = slot.units.ConvertAll(u => u.Clone());
+        EditMode mode = ModeManager.instant.currentMode as EditMode;
+        if (mode != null)
+            mode.Rebuild();
     }
 
+    /// <summary>A new layout of a map: its door in the middle of the bottom row, its box in the middle of the top row.</summary>
     public void InitNewMap(int mapId)
     {
-        throw new NotImplementedException("#12");
+        this.mapId = mapId;
+        TMap map = Singleton<TMapManager>.Instance.GetItem(mapId, true);
+        int x = Board.Step * (map.width / 2);
+        Layout = new List<UnitsData> { Piece(BattleUnit.Door, x, 0, WorldDiretion.up), Piece(BattleUnit.Box, x, Board.Step * (map.height - 1), WorldDiretion.down) };
     }
 
+    private static UnitsData Piece(BattleUnit type, int x, int y, WorldDiretion d)
+    {
+        UnitsData u = new UnitsData();
+        u.Init(x, y, (int)d, (int)type, 1, 0, 0, 0, Singleton<TSelfSkinMgr>.Instance.getDefaultSkin((int)type).ID, false);
+        return u;
+    }
+
+    /// <summary>The board as it stands becomes the layout of slot index, to check.</summary>
     public void SaveLayout(int index)
     {
-        throw new NotImplementedException("#12");
+        Save(index, EditType.Edit);
     }
 
+    /// <summary>The layout of a map advance or a map change goes to slot 1.</summary>
     public void SaveLevelUpLayout()
     {
-        throw new NotImplementedException("#12");
+        Save(1, NewMapEdittView.subMode == NewMapEditMode.LevelUp ? EditType.LevelUp : EditType.TestChangeMap);
+    }
+
+    private void Save(int index, EditType type)
+    {
+        EditType = type;
+        Layout = new List<UnitsData>(DataManager.instant.currentUnitsData.Values).ConvertAll(u => u.Clone());
+        Saved = new DefenseLayout { pos = index, mapId = mapId, units = Layout, solution = new List<int>() };
     }
 }

@@ -124,13 +124,15 @@ public class UserModel : Singleton<UserModel>
         }
     }
 
+    /// <summary>The slot pos (1 to 3) is the enabled layout now.</summary>
     public void OnRetEnableLayout(int pos)
     {
-        throw new NotImplementedException("#12");
+        CurEnableLayout = pos;
     }
 
-    public DefenseInfo GetDefenseInfo(int pos)
+    /// <summary>The layout of slot pos (1 to 3); an empty one on the current map when the slot has none.</summary>
+    public DefenseLayout GetDefenseInfo(int pos)
     {
-        throw new NotImplementedException("#12");
+        return layouts.Find(l => l.pos == pos) ?? new DefenseLayout { pos = pos, mapId = MapId, units = new List<UnitsData>(), solution = new List<int>() };
     }
 }

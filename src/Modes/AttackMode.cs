@@ -7,11 +7,8 @@ using UnityEngine;
 /// </summary>
 public class AttackMode : BaseMode
 {
-    public const float SwipeLength = 50f;
-
     public static AttackMode instant;
     public static AttackType1 attackType;
-    private Vector3 downAt;
 
     public override void Enter()
     {
@@ -24,30 +21,12 @@ public class AttackMode : BaseMode
 
     protected override List<UnitsData> Layout()
     {
-        List<UnitsData> units = new List<UnitsData>(Singleton<PlayerModel>.Instance.Layout);
-        UnitsData door = units.Find(u => u.type == (int)BattleUnit.Door);
-        UnitsData c = new UnitsData();
-        c.Init(door.x, door.y, door.direction, (int)BattleUnit.Cat, 1, 0, 0, 0, CatSkin(), false);
-        units.Add(c);
-        return units;
+        return WithCat(Singleton<PlayerModel>.Instance.Layout);
     }
 
-    private static int CatSkin()
-    {
-        return Singleton<TSelfSkinMgr>.Instance.getDefaultSkin((int)BattleUnit.Cat).ID;
-    }
-
-    /// <summary>A swipe on the screen (pressed, moved, released) is a move that way.</summary>
     public override void Tick()
     {
-        if (Input.GetMouseButtonDown(0))
-            downAt = Input.mousePosition;
-        if (Input.GetMouseButtonUp(0) && canControl)
-        {
-            Vector3 d = Input.mousePosition - downAt;
-            if (Mathf.Abs(d.x) >= SwipeLength || Mathf.Abs(d.y) >= SwipeLength)
-                orders.Add((int)(Mathf.Abs(d.x) > Mathf.Abs(d.y) ? (d.x > 0 ? WorldDiretion.right : WorldDiretion.left) : (d.y > 0 ? WorldDiretion.up : WorldDiretion.down)));
-        }
+        ReadSwipe();
         base.Tick();
         if (NewAttackingView.Instance.IsOpen)
             NewAttackingView.Instance.RefreshLabel();

@@ -12,6 +12,8 @@ public class BaseMode
 {
     /// <summary>The longest a phase may take before the turn goes on without it.</summary>
     public const float PhaseTimeout = 10f;
+    /// <summary>The shortest drag on the screen that is a swipe.</summary>
+    public const float SwipeLength = 50f;
 
     public List<object> orders = new List<object>();
     public bool canControl;
@@ -19,6 +21,7 @@ public class BaseMode
     public List<int> steps = new List<int>();
     public Cat cat;
     protected GameObject root;
+    private Vector3 downAt;
 
     /// <summary>The units the mode's board starts with (the cat among them for a battle).</summary>
     protected virtual List<UnitsData> Layout()
@@ -52,6 +55,7 @@ public class BaseMode
         cat = null;
         DataManager.instant.currentUnitsData.Clear();
         DataManager.instant.nextUnitsData.Clear();
+        DataManager.instant.currentRestUnitsData.Clear();
     }
 
     public void CreatAllEntity()
@@ -64,6 +68,36 @@ public class BaseMode
             Units unit = Units.Create(copy, root.transform);
             if (unit is Cat)
                 cat = (Cat)unit;
+            if (copy.isRest == 1)
+            {
+                DataManager.instant.currentUnitsData.Remove(unit);
+                DataManager.instant.currentRestUnitsData[unit] = copy;
+                unit.gameObject.AddComponent<HighlightableObject>();
+            }
+        }
+    }
+
+    /// <summary>The units with the cat at the door, in its default skin.</summary>
+    protected static List<UnitsData> WithCat(List<UnitsData> layout)
+    {
+        List<UnitsData> units = new List<UnitsData>(layout);
+        UnitsData door = units.Find(u => u.type == (int)BattleUnit.Door);
+        UnitsData c = new UnitsData();
+        c.Init(door.x, door.y, door.direction, (int)BattleUnit.Cat, 1, 0, 0, 0, Singleton<TSelfSkinMgr>.Instance.getDefaultSkin((int)BattleUnit.Cat).ID, false);
+        units.Add(c);
+        return units;
+    }
+
+    /// <summary>A swipe on the screen (pressed, moved, released) is a move that way.</summary>
+    protected void ReadSwipe()
+    {
+        if (Input.GetMouseButtonDown(0))
+            downAt = Input.mousePosition;
+        if (Input.GetMouseButtonUp(0) && canControl)
+        {
+            Vector3 d = Input.mousePosition - downAt;
+            if (Mathf.Abs(d.x) >= SwipeLength || Mathf.Abs(d.y) >= SwipeLength)
+                orders.Add((int)(Mathf.Abs(d.x) > Mathf.Abs(d.y) ? (d.x > 0 ? WorldDiretion.right : WorldDiretion.left) : (d.y > 0 ? WorldDiretion.up : WorldDiretion.down)));
         }
     }
 
@@ -72,7 +106,10 @@ public class BaseMode
     {
         foreach (KeyValuePair<Units, UnitsData> pair in DataManager.instant.currentUnitsData)
             if (pair.Key is GardO)
+            {
+                ((GardO)pair.Key).ClearMarks();
                 ((GardO)pair.Key).DrawMarkPoint(new Vector3(pair.Value.x, pair.Value.y, pair.Value.direction), true);
+            }
     }
 
     protected List<Gard> Gards()

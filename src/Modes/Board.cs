@@ -73,6 +73,16 @@ public static class Board
         return true;
     }
 
+    /// <summary>
+    /// The square under a point of the screen: the board is drawn from (200, 150), a square 100
+    /// pixels wide; the row under it (y = −2) is the rest bar of the guards not placed.
+    /// </summary>
+    public static void ScreenSquare(Vector3 p, out int x, out int y)
+    {
+        x = Step * Mathf.RoundToInt((p.x - 200) / 100);
+        y = Step * Mathf.RoundToInt((p.y - 150) / 100);
+    }
+
     /// <summary>Where a square is in the world: the board lies on the ground (x, z).</summary>
     public static Vector3 World(int x, int y)
     {

@@ -73,6 +73,23 @@ public class DataManager : MonoBehaviour
         {
             case TransformModeType.ToHomeMode:
                 Enter(new HomeMode(), UIPanelName.NewHomeView);
+                if (Singleton<UserModel>.Instance.NeedForceLayout)
+                    Singleton<UIMgr>.Instance.ShowUI(UIPanelName.NewForceLayoutNotifityView);
+                break;
+            case TransformModeType.ToEditMode:
+                Enter(new EditMode(), UIPanelName.NewEditView);
+                break;
+            case TransformModeType.ToCultivateEditMode:
+                Enter(new EditMode { change = Singleton<CultivateModel>.Instance.curTEle }, UIPanelName.NewEditView);
+                break;
+            case TransformModeType.ToCheckMode:
+                Enter(new CheckMode(), UIPanelName.NewAttackingView);
+                break;
+            case TransformModeType.ToMapEditMode:
+                Enter(new MapEditMode(), UIPanelName.NewMapEdittView);
+                break;
+            case TransformModeType.ToWatchResulut:
+                Enter(new SolutionMode(), UIPanelName.NewSolutionView);
                 break;
             case TransformModeType.ToNormalAttackMode:
                 Enter(new AttackMode(), UIPanelName.NewAttackingView);
@@ -80,8 +97,6 @@ public class DataManager : MonoBehaviour
             case TransformModeType.ToReplayMode:
                 Enter(new ReplayMode(), UIPanelName.NewReplayView);
                 break;
-            default:
-                throw new NotImplementedException("#12");
         }
     }
 

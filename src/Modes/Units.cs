@@ -20,13 +20,19 @@ public class Units : MonoBehaviour
     {
         TElement ele = Singleton<TElementManager>.Instance.GetItem(data.type, true);
         GameObject go = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Entity/" + data.type));
-        go.name = ele.elementName + "_" + data.x + "_" + data.y;
         go.transform.SetParent(parent, false);
-        go.transform.position = Board.World(data.x, data.y);
         Units unit = (Units)go.AddComponent(typeof(Units).Assembly.GetType(ele.component));
+        unit.Place(data);
         UIUtility.Safe_NGUI(ref unit.LevelTag.StateLabel, "Lv" + data.level);
         DataManager.instant.currentUnitsData[unit] = data;
         return unit;
+    }
+
+    /// <summary>Puts the unit on the square of data, named after its element and square.</summary>
+    public void Place(UnitsData data)
+    {
+        gameObject.name = Singleton<TElementManager>.Instance.GetItem(data.type, true).elementName + "_" + data.x + "_" + data.y;
+        transform.position = Board.World(data.x, data.y);
     }
 
     /// <summary>Moves toward the square (x, y), offset sideways by offset; true once there.</summary>

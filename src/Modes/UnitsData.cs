@@ -25,4 +25,9 @@ public class UnitsData
         this.useSkin = useSkin;
         IsVision = isVision;
     }
+
+    public UnitsData Clone()
+    {
+        return (UnitsData)MemberwiseClone();
+    }
 }

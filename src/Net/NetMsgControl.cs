@@ -122,16 +122,20 @@ public class NetMsgControl : Singleton<NetMsgControl>
 
     public void RequestLoadingRole(string image, string name, string countryCode, Action ok, Action fail, bool wait)
     {
-        Send(new CG_LoadingRole_Msg { image = image, name = name, countryCode = countryCode }, a =>
-        {
-            GC_Role_Msg msg = (GC_Role_Msg)a;
-            TimeUtility.SetSrvTime(msg.serverTime);
-            Singleton<ElementModel>.Instance.Init(msg.elements);
-            Singleton<UserModel>.Instance.OnRole(msg);
-            Singleton<UnionModel>.Instance.MyUnionID = msg.guildId;
-            Singleton<AdsMgr>.Instance.UpdateValue(msg.ad);
-            Singleton<RechargeModel>.Instance.OnRole(msg);
-        }, ok, fail);
+        Send(new CG_LoadingRole_Msg { image = image, name = name, countryCode = countryCode }, OnRole, ok, fail);
+    }
+
+    /// <summary>The role goes to the models; its rewards to rewardList.</summary>
+    private static void OnRole(object a)
+    {
+        GC_Role_Msg msg = (GC_Role_Msg)a;
+        TimeUtility.SetSrvTime(msg.serverTime);
+        Singleton<ElementModel>.Instance.Init(msg.elements);
+        Singleton<UserModel>.Instance.OnRole(msg);
+        Singleton<UnionModel>.Instance.MyUnionID = msg.guildId;
+        Singleton<AdsMgr>.Instance.UpdateValue(msg.ad);
+        Singleton<RechargeModel>.Instance.OnRole(msg);
+        rewardList = msg.rewardList;
     }
 
     public void RequestDailyTaskShowInfo(Action ok, Action fail, bool wait)
@@ -462,34 +466,47 @@ public class NetMsgControl : Singleton<NetMsgControl>
         }, ok);
     }
 
+    /// <summary>A random layout of the player's guards in slot pos, which becomes the enabled one.</summary>
     public void RequestOnekeyLayout(int pos, Action ok, Action fail, bool wait)
     {
-        throw new NotImplementedException("#12");
+        Send(new CG_OnekeyLayout_Msg { pos = pos }, OnRole, ok, fail);
     }
 
     public void RequestEnableLayout(int pos, Action ok)
     {
-        throw new NotImplementedException("#12");
+        Send(new CG_EnableLayout_Msg { pos = pos }, OnRole, ok);
     }
 
+    /// <summary>Asks for the next map; the layout of it to edit starts new (newMapid).</summary>
     public void RequestChangeMap(Action ok)
     {
-        throw new NotImplementedException("#12");
+        Send(new CG_ChangeMap_Msg(), a =>
+        {
+            newMapid = ((DefenseLayout)a).mapId;
+            Singleton<MapModel>.Instance.InitNewMap(newMapid);
+        }, ok);
     }
 
+    /// <summary>A random layout of the guards ids on a map (0: the map being changed to) in newDefense.</summary>
     public void RequestGetOneKeyLayout(int mapId, List<int> ids, Action ok, Action fail, bool wait)
     {
-        throw new NotImplementedException("#12");
+        Send(new CG_GetOneKeyLayout_Msg { mapId = mapId, ids = ids }, a => newDefense = (DefenseLayout)a, ok, fail);
     }
 
     public void RequestSaveMap(DefenseLayout layout, Action ok, Action fail, bool wait)
     {
-        throw new NotImplementedException("#12");
+        Send(new CG_SaveMap_Msg { layout = layout }, OnRole, ok, fail);
     }
 
     public void RequestFinishAdvanceMap(DefenseLayout layout, Action ok, Action fail, bool wait)
     {
-        throw new NotImplementedException("#12");
+        Send(new CG_FinishAdvanceMap_Msg { layout = layout }, OnRole, ok, fail);
+    }
+
+    /// <summary>Reports a player (type 1: from a battle's solution).</summary>
+    public void RequestReport(int type, long uid, Action ok)
+    {
+        Send(new CG_Report_Msg { type = type, uid = uid }, null, ok);
     }
 
     public void RequestDoubleGold(int useType, Action ok)

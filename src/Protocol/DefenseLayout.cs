@@ -5,6 +5,6 @@ public class DefenseLayout
 {
     public int pos;
     public int mapId;
-    public List<UnitsData> units;
-    public List<int> solution;
+    public List<UnitsData> units = new List<UnitsData>();
+    public List<int> solution = new List<int>();
 }

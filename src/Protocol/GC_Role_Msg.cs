@@ -24,4 +24,6 @@ public class GC_Role_Msg
     public GC_Ad_Info_Msg ad = new GC_Ad_Info_Msg();
     public int firstRecharge;
     public List<int> boughtPacks = new List<int>();
+    /// <summary>What a layout answer gave (the forced layout's reward).</summary>
+    public List<NetRewardItem> rewardList = new List<NetRewardItem>();
 }

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-/// <summary>The panel of a running attack: the opponent, the moves made, and leaving.</summary>
+/// <summary>The panel of a running attack or layout check: the opponent, the moves made, and leaving.</summary>
 public class NewAttackingView : APanelBase
 {
     private UIAnchor rightAnchor;
@@ -32,8 +32,9 @@ public class NewAttackingView : APanelBase
     public override void RefreshLabel()
     {
         base.RefreshLabel();
-        UIUtility.Safe_NGUI(ref Label_Name, Singleton<PlayerModel>.Instance.PlayerInfo.name);
-        UIUtility.Safe_NGUI(ref Label_Step, StrUtil.GetText("步数:{0}", AttackMode.instant.steps.Count));
+        bool check = ModeManager.instant.currentMode is CheckMode;
+        UIUtility.Safe_NGUI(ref Label_Name, check ? StrUtil.GetText("验证布局") : Singleton<PlayerModel>.Instance.PlayerInfo.name);
+        UIUtility.Safe_NGUI(ref Label_Step, StrUtil.GetText("步数:{0}", ModeManager.instant.currentMode.steps.Count));
     }
 
     /// <summary>Shifts the right panel off a notch on the devices listed for it.</summary>
@@ -48,7 +49,11 @@ public class NewAttackingView : APanelBase
     public override void OnClick(GameObject obj)
     {
         base.OnClick(obj);
-        if (CanClick() && obj.Equals(Button_Leave))
+        if (!CanClick() || !obj.Equals(Button_Leave))
+            return;
+        if (ModeManager.instant.currentMode is CheckMode)
+            DataManager.instant.TransformMode(TransformModeType.ToEditMode);
+        else
             AttackMode.instant.Leave();
     }
 }

@@ -65,14 +65,21 @@ public partial class GameServer
             defender = Player(m.uid);
         else
         {
-            List<ServerPlayer> pool = State.players.FindAll(p => p.uid != player.uid && !p.banned && p.layouts.Count > p.enableLayout && p.layouts[p.enableLayout].units.Count > 0);
+            List<ServerPlayer> pool = State.players.FindAll(p => p.uid != player.uid && !p.banned && Defense(p) != null);
             defender = pool.Count == 0 ? null : pool[random.Next(pool.Count)];
         }
-        if (defender == null || defender.layouts.Count <= defender.enableLayout || defender.layouts[defender.enableLayout].units.Count == 0)
+        DefenseLayout layout = defender == null ? null : Defense(defender);
+        if (layout == null)
             return Error("没有找到对手");
-        DefenseLayout layout = defender.layouts[defender.enableLayout];
         ServerBattle b = new ServerBattle { defender = defender.uid, mapId = layout.mapId, units = layout.units, rewards = Rewards((int)defender.Get((int)AccountType.GrowGold) / 5) };
         return Start(b, defender);
+    }
+
+    /// <summary>The enabled layout of a player, when it has units.</summary>
+    private static DefenseLayout Defense(ServerPlayer p)
+    {
+        DefenseLayout l = p.layouts.Find(x => x.pos == p.enableLayout);
+        return l == null || l.units.Count == 0 ? null : l;
     }
 
     private object On(CG_PVEBegin_Msg m)

@@ -21,7 +21,7 @@ public partial class GameServer
             battleId = player.battleId,
             guildId = player.guildId,
             skins = new List<int>(player.skins),
-            layouts = player.layouts,
+            layouts = player.layouts.ConvertAll(CopyLayout),
             serverTime = Now(),
             ad = AdInfo(),
             firstRecharge = player.firstRecharge,
@@ -32,6 +32,11 @@ public partial class GameServer
         foreach (ServerElement e in player.elements)
             msg.elements.Add(new ElementInfo { id = (int)e.onlyId, code = e.code, level = e.level, useSkin = e.useSkin, upgradeEnd = e.upgradeEnd, isVision = e.isVision });
         return msg;
+    }
+
+    private static DefenseLayout CopyLayout(DefenseLayout l)
+    {
+        return new DefenseLayout { pos = l.pos, mapId = l.mapId, units = l.units.ConvertAll(u => u.Clone()), solution = new List<int>(l.solution) };
     }
 
     private GC_Ad_Info_Msg AdInfo()

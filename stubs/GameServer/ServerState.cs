@@ -15,6 +15,8 @@ public class ServerState
     public List<ServerPveLevel> pveLevels = new List<ServerPveLevel>();
     public List<ServerBattle> records = new List<ServerBattle>();
     public long nextBattleId;
+    /// <summary>The players reported, and from where.</summary>
+    public List<CG_Report_Msg> reports = new List<CG_Report_Msg>();
     /// <summary>The system gold a friend's gift gives.</summary>
     public int friendGift = 50;
     /// <summary>The share event running (a TEvaluationSharing id).</summary>
@@ -40,8 +42,10 @@ public class ServerPlayer
     public long violetEndTime;
     public List<ServerElement> elements = new List<ServerElement>();
     public List<int> skins = new List<int>();
+    /// <summary>The layout slots (pos 1 to 3), the enabled one, and the map a map change goes to (0: none).</summary>
     public List<DefenseLayout> layouts = new List<DefenseLayout>();
-    public int enableLayout;
+    public int enableLayout = 1;
+    public int pendingMap;
     public bool needForceLayout;
     public long battleId;
     public ServerBattle battle;
