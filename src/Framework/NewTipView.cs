@@ -77,7 +77,7 @@ public class NewTipView : APanelBase
         UIUtility.Safe_NGUI(ref Label_Cost, num);
     }
 
-    /// <summary>Runs call when the dialog is closed with its close button or its mask.</summary>
+    /// <summary>Runs call when the dialog is closed other than by OK: cancel, its close button or its mask.</summary>
     public void CloseBtnEvent(Action call)
     {
         closeCall = call;
@@ -99,12 +99,16 @@ public class NewTipView : APanelBase
         base.OnClick(obj);
         if (!CanClick())
             return;
-        Action call = obj.Equals(Button_Ok) ? okCall : obj.Equals(Button_Cancel) ? cancelCall : closeCall;
+        bool ok = obj.Equals(Button_Ok);
+        Action call = ok ? okCall : obj.Equals(Button_Cancel) ? cancelCall : null;
+        Action close = ok ? null : closeCall;
         okCall = null;
         cancelCall = null;
         closeCall = null;
         CloseUI();
         if (call != null)
             call();
+        if (close != null)
+            close();
     }
 }
