@@ -12,6 +12,8 @@ public class UserModel : Singleton<UserModel>
     public int Cup;
     public int CurEnableLayout;
     public bool NeedForceLayout;
+    /// <summary>The defences since the last login; HasExitPerfect when an attacker took all three stars.</summary>
+    public List<DefenseRecordInfo> BeAttacked = new List<DefenseRecordInfo>();
     public bool HasExitPerfect;
     public long BattleId;
     public UserInfoData UserInfo = new UserInfoData();
@@ -63,6 +65,8 @@ public class UserModel : Singleton<UserModel>
         BattleId = msg.battleId;
         skins = msg.skins;
         layouts = msg.layouts;
+        BeAttacked = msg.beAttacked;
+        HasExitPerfect = BeAttacked.Exists(r => r.start == 3);
         UserInfo.uid = msg.uid;
         UserInfo.image = msg.image;
         UserInfo.doubleCard = msg.doubleCard;

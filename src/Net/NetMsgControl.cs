@@ -509,28 +509,60 @@ public class NetMsgControl : Singleton<NetMsgControl>
         Send(new CG_Report_Msg { type = type, uid = uid }, null, ok);
     }
 
+    /// <summary>Doubles the last attack's gold (useType: 0 a double card, 1 free, 2 an ad); mul gets the multiplier.</summary>
     public void RequestDoubleGold(int useType, Action ok)
     {
-        throw new NotImplementedException("#13");
+        Send(new CG_DoubleGold_Msg { useType = useType }, OnDouble, ok);
     }
 
     public void RequestPVEDouble(int type, int level, int star, int useType, Action ok)
     {
-        throw new NotImplementedException("#13");
+        Send(new CG_PVEDouble_Msg { type = type, level = level, star = star, useType = useType }, OnDouble, ok);
     }
 
+    private static void OnDouble(object a)
+    {
+        GC_Double_Msg msg = (GC_Double_Msg)a;
+        mul = msg.mul;
+        Singleton<UserModel>.Instance.UserInfo.doubleCard = msg.doubleCard;
+        Singleton<UserModel>.Instance.UpdateGoods(msg.goods);
+    }
+
+    /// <summary>Pays for a lost attack's solution and plays it on the defender's layout.</summary>
     public void RequestSeeSolution(long recordId, Action ok)
     {
-        throw new NotImplementedException("#13");
+        Send(new CG_SeeSolution_Msg { recordId = recordId }, OnSolution, ok);
     }
 
     public void RequestPVESeeSolution(int type, int level, Action ok)
     {
-        throw new NotImplementedException("#13");
+        Send(new CG_PVESeeSolution_Msg { type = type, level = level }, OnSolution, ok);
     }
 
+    private static void OnSolution(object a)
+    {
+        SolutionMode.record = (GC_Replay_Msg)a;
+        NewSolutionView.FromTo = 2;
+        NewSolutionView.UserName = Singleton<PlayerModel>.Instance.PlayerInfo.name;
+        NewSolutionView.ID = Singleton<PlayerModel>.Instance.PlayerInfo.uid.ToString();
+        DataManager.instant.TransformMode(TransformModeType.ToWatchResulut);
+    }
+
+    /// <summary>The player's own logs, for LogView.</summary>
+    public void RequestLogs(Action ok)
+    {
+        Send(new CG_Logs_Msg(), a => LogView.logs = (GC_Log_Msg)a, ok);
+    }
+
+    /// <summary>Another player's logs (the test UI), for TestOtherLogs.</summary>
     public void RequestTestLog(long uid, int type, Action ok)
     {
-        throw new NotImplementedException("#13");
+        Send(new CG_TestLog_Msg { uid = uid, type = type }, a => LogView.logs = (GC_Log_Msg)a, ok);
+    }
+
+    /// <summary>Leaves an expression on an attack's record, for its defender.</summary>
+    public void RequestRemind(long recordId, int expressId, Action ok)
+    {
+        Send(new CG_Remind_Msg { recordId = recordId, expressId = expressId }, null, ok);
     }
 }

@@ -16,5 +16,4 @@ public class DefenseRecordInfo
     public int canCounterattack;
     public int status;
     public int expressId;
-    public string expressName;
 }

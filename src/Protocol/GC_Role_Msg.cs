@@ -26,4 +26,6 @@ public class GC_Role_Msg
     public List<int> boughtPacks = new List<int>();
     /// <summary>What a layout answer gave (the forced layout's reward).</summary>
     public List<NetRewardItem> rewardList = new List<NetRewardItem>();
+    /// <summary>The defences since the last login.</summary>
+    public List<DefenseRecordInfo> beAttacked = new List<DefenseRecordInfo>();
 }

@@ -1,7 +1,8 @@
 // Stand-in for the game's server: battles. A match picks another player with a layout; a PVE level
 // comes from the seed. The end of a battle is scored from the cat's moves: reaching the box in as
 // few moves as the shortest way is 3 stars, within three more 2 stars, else 1; not reaching it is 0.
-// Every battle is recorded, for the logs and replays.
+// Every battle is recorded, for the logs and replays. A type-2 search (counterattack) names a
+// defence record of the player, answered once, or a player.
 using System.Collections.Generic;
 
 /// <summary>A battle in progress or recorded.</summary>
@@ -18,6 +19,12 @@ public class ServerBattle
     public bool success;
     public int stars;
     public long time;
+    /// <summary>The defence's solution; whether the gold was doubled; the defender's diamonds from solution views; the message left (an expression); whether it was answered by a counterattack.</summary>
+    public List<int> solution = new List<int>();
+    public bool doubled;
+    public int diamond;
+    public int expressId;
+    public bool counterattacked;
 }
 
 /// <summary>A PVE level: its map and layout.</summary>
@@ -26,6 +33,7 @@ public class ServerPveLevel
     public int level;
     public int mapId;
     public List<UnitsData> units = new List<UnitsData>();
+    public List<int> solution = new List<int>();
     public int gold;
 }
 
@@ -61,7 +69,15 @@ public partial class GameServer
             return Start(player.battle, Player(player.battle.defender));
         }
         ServerPlayer defender;
-        if (m.type == (int)AttackType.BackAttack)
+        ServerBattle answered = m.type == (int)AttackType.BackAttack ? State.records.Find(r => r.id == m.uid && r.defender == player.uid) : null;
+        if (answered != null)
+        {
+            if (answered.counterattacked)
+                return Error("已经反击过了");
+            answered.counterattacked = true;
+            defender = Player(answered.attacker);
+        }
+        else if (m.type == (int)AttackType.BackAttack)
             defender = Player(m.uid);
         else
         {
@@ -71,7 +87,7 @@ public partial class GameServer
         DefenseLayout layout = defender == null ? null : Defense(defender);
         if (layout == null)
             return Error("没有找到对手");
-        ServerBattle b = new ServerBattle { defender = defender.uid, mapId = layout.mapId, units = layout.units, rewards = Rewards((int)defender.Get((int)AccountType.GrowGold) / 5) };
+        ServerBattle b = new ServerBattle { defender = defender.uid, mapId = layout.mapId, units = layout.units, solution = layout.solution, rewards = Rewards((int)defender.Get((int)AccountType.GrowGold) / 5) };
         return Start(b, defender);
     }
 
@@ -87,7 +103,7 @@ public partial class GameServer
         ServerPveLevel level = State.pveLevels.Find(l => l.level == m.level);
         if (level == null)
             return Error("关卡未开放");
-        return Start(new ServerBattle { pveLevel = level.level, mapId = level.mapId, units = level.units, rewards = Rewards(level.gold) }, null);
+        return Start(new ServerBattle { pveLevel = level.level, mapId = level.mapId, units = level.units, solution = level.solution, rewards = Rewards(level.gold) }, null);
     }
 
     /// <summary>The fewest moves from the door to the box, walls, edges and guards and items in the way.</summary>
@@ -163,7 +179,13 @@ public partial class GameServer
         ServerBattle b = State.records.Find(r => r.id == m.id);
         if (b == null)
             return Error("战斗记录不存在");
-        GC_Replay_Msg msg = new GC_Replay_Msg { id = b.id, mapId = b.mapId, steps = b.steps, units = new List<UnitsData>(b.units) };
+        return Replay(b, b.steps);
+    }
+
+    /// <summary>A battle's map and layout with the cat at the door, and moves to play on it.</summary>
+    private static GC_Replay_Msg Replay(ServerBattle b, List<int> steps)
+    {
+        GC_Replay_Msg msg = new GC_Replay_Msg { id = b.id, mapId = b.mapId, steps = steps, units = new List<UnitsData>(b.units) };
         UnitsData door = b.units.Find(u => u.type == (int)BattleUnit.Door);
         UnitsData cat = new UnitsData();
         cat.Init(door.x, door.y, door.direction, (int)BattleUnit.Cat, 1, 0, 0, 0, 10101, false);

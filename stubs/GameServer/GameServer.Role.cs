@@ -44,7 +44,7 @@ public partial class GameServer
         return new GC_Ad_Info_Msg { adCount = player.adCount, adCar = player.adCar, adLuck = player.adLuck, freeCar = player.freeCar, freeLuck = player.freeLuck, adAward = player.adAward };
     }
 
-    /// <summary>The role; a first entry takes the name, head and country it brings.</summary>
+    /// <summary>The role and the defences since the last login; a first entry takes the name, head and country it brings.</summary>
     private object On(CG_LoadingRole_Msg m)
     {
         if (string.IsNullOrEmpty(player.name))
@@ -53,6 +53,9 @@ public partial class GameServer
             player.image = m.image ?? "";
         if (string.IsNullOrEmpty(player.country))
             player.country = m.countryCode ?? "";
-        return RoleMsg();
+        GC_Role_Msg msg = RoleMsg();
+        msg.beAttacked = State.records.FindAll(r => r.defender == player.uid && r.time > player.lastLogin).ConvertAll(r => Log(r, true, player));
+        player.lastLogin = Now();
+        return msg;
     }
 }

@@ -45,6 +45,8 @@ public class ServerPlayer
     /// <summary>The layout slots (pos 1 to 3), the enabled one, and the map a map change goes to (0: none).</summary>
     public List<DefenseLayout> layouts = new List<DefenseLayout>();
     public int enableLayout = 1;
+    /// <summary>When the player last loaded the role (ms).</summary>
+    public long lastLogin;
     public int pendingMap;
     public bool needForceLayout;
     public long battleId;

@@ -24,6 +24,12 @@ namespace UnityEngine
 
         public Transform GetChild(int index) { return Children[index]; }
 
+        public void SetSiblingIndex(int index)
+        {
+            _parent.Children.Remove(this);
+            _parent.Children.Insert(index, this);
+        }
+
         public IEnumerator GetEnumerator() { return Children.ToArray().GetEnumerator(); }
 
         public Vector3 position

@@ -1,0 +1,4 @@
+/// <summary>The request of NetMsgControl.RequestLogs.</summary>
+public class CG_Logs_Msg
+{
+}
