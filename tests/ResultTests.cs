@@ -149,7 +149,13 @@ public class ResultTests
         for (int i = 0; i < 3000 && SolutionMode.instant.state != CheckModeState.success; i++)
             Sandbox.Tick();
         Assert.Equal(CheckModeState.success, SolutionMode.instant.state);
-        Assert.True(Find(NewSolutionView.Instance, "ReportBtn").activeSelf);
+
+        // Reporting the defender of a PVP solution.
+        Sandbox.Click("ReportBtn");
+        Sandbox.Click("Button_Ok");
+        Sandbox.Tick(2);
+        Assert.Equal(100201, GameServer.Instance.State.reports[0].uid);
+        Assert.Equal(1, GameServer.Instance.State.reports[0].type);
     }
 
     [Fact]
