@@ -284,6 +284,28 @@ public class LayoutTests
     }
 
     [Fact]
+    public void LevelUpLayoutIsCheckedThenAdvancesTheMapOnlyWithTheCupsOfTheNextLevel()
+    {
+        NewMapEdittView.subMode = NewMapEditMode.LevelUp;
+        Singleton<MapModel>.Instance.InitNewMap(1);
+        DataManager.instant.TransformMode(TransformModeType.ToMapEditMode);
+        Drag(0, -2, 10, 14);
+        Sandbox.Click("SaveBtn");
+        Assert.Equal(EditType.LevelUp, Singleton<MapModel>.Instance.EditType);
+        // Level 3 asks 300 cups; the player has 40.
+        Steer(ModeManager.instant.currentMode, Solution);
+        Assert.IsType<EditMode>(ModeManager.instant.currentMode);
+        Assert.Equal(2, GameServer.Instance.CurrentPlayer.mapLevel);
+
+        GameServer.Instance.CurrentPlayer.cup = 300;
+        DataManager.instant.TransformMode(TransformModeType.ToCheckMode);
+        Steer(ModeManager.instant.currentMode, Solution);
+        Assert.Equal(3, Singleton<UserModel>.Instance.MapLevel);
+        Assert.Equal(1, Singleton<UserModel>.Instance.CurEnableLayout);
+        Assert.Contains(Singleton<UserModel>.Instance.GetDefenseInfo(1).units, u => u.onlyId == 11 && u.x == 10);
+    }
+
+    [Fact]
     public void WatchingASolutionPlaysItToTheBoxAndReturnGoesBackToEditing()
     {
         Edit();
