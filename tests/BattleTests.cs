@@ -33,16 +33,6 @@ public class BattleTests
         return AttackMode.instant;
     }
 
-    static void Play(AttackMode mode, params int[] moves)
-    {
-        foreach (int m in moves)
-        {
-            mode.orders.Add(m);
-            for (int i = 0; i < 300 && (mode.orders.Count > 0 || mode.state != CheckModeState.waitDecision) && mode.canControl; i++)
-                Sandbox.Tick();
-        }
-    }
-
     static T Unit<T>(int x, int y) where T : Units
     {
         foreach (KeyValuePair<Units, UnitsData> p in DataManager.instant.currentUnitsData)
@@ -58,7 +48,7 @@ public class BattleTests
         AttackMode mode = AttackMode.instant;
         Assert.Equal("A", Singleton<PlayerModel>.Instance.PlayerInfo.name);
         long gold = Singleton<UserModel>.Instance.GrowGold;
-        Play(mode, Up, Up, Up, Left, Up, Up, Right, Up, Up, Up);
+        Sandbox.Steer(mode, Up, Up, Up, Left, Up, Up, Right, Up, Up, Up);
         Sandbox.Tick(3);
         Assert.Equal(CheckModeState.success, mode.state);
         Assert.True(NewResultView.Instance.IsOpen);
@@ -79,12 +69,12 @@ public class BattleTests
     {
         AttackMode mode = Attack(U(0, 4, Right, 201), U(12, 4, Left, 201));
         GardO left = Unit<GardO>(0, 4), right = Unit<GardO>(12, 4);
-        Play(mode, Up);
+        Sandbox.Steer(mode, Up);
         Assert.False(left.isLockEnemy);
-        Play(mode, Up);
+        Sandbox.Steer(mode, Up);
         Assert.True(left.isLockEnemy);
         Assert.Equal("1", left.IceAttackTag.StateLabel.text);
-        Play(mode, Right);
+        Sandbox.Steer(mode, Right);
         Assert.True(mode.cat.dead);
         Assert.Equal(CheckModeState.failReload, mode.state);
 
@@ -96,15 +86,15 @@ public class BattleTests
         // The guard at (4,4) stands on the line of the one at (0,4), which sees the cat at (2,4).
         AttackMode mode = Attack(U(0, 4, Right, 201), U(4, 4, Up, 201));
         GardO watcher = Unit<GardO>(0, 4), other = Unit<GardO>(4, 4);
-        Play(mode, Left, Left, Up, Up);
+        Sandbox.Steer(mode, Left, Left, Up, Up);
         Assert.True(watcher.isLockEnemy);
-        Play(mode, Up);
+        Sandbox.Steer(mode, Up);
         Assert.Equal(0, other.frozenTime);
-        Play(mode, Up);
+        Sandbox.Steer(mode, Up);
         Assert.False(mode.cat.dead);
         Assert.Equal(1, other.frozenTime);
         Assert.Equal(GlobalDefine.frozenColor, other.MainModelSkin.material.color);
-        Play(mode, Up);
+        Sandbox.Steer(mode, Up);
         Assert.Equal(0, other.frozenTime);
     }
 
@@ -112,7 +102,7 @@ public class BattleTests
     public void CatLeavingTheLineInTimeSurvives()
     {
         AttackMode mode = Attack(U(0, 4, Right, 201));
-        Play(mode, Up, Up, Up, Up);
+        Sandbox.Steer(mode, Up, Up, Up, Up);
         Assert.False(mode.cat.dead);
         Assert.Equal(CheckModeState.waitDecision, mode.state);
     }
@@ -121,16 +111,16 @@ public class BattleTests
     public void BlockerStopsTheLookUnlessLockedAndHiddenCatsAreNotSeen()
     {
         AttackMode mode = Attack(U(0, 4, Right, 201), U(2, 4, Up, 301));
-        Play(mode, Up, Up);
+        Sandbox.Steer(mode, Up, Up);
         Assert.False(Unit<GardO>(0, 4).isLockEnemy);
 
         mode = Attack(U(0, 4, Right, 201));
         mode.cat.isInvisible = true;
-        Play(mode, Up, Up);
+        Sandbox.Steer(mode, Up, Up);
         Assert.False(Unit<GardO>(0, 4).isLockEnemy);
         mode.cat.isInvisible = false;
         mode.cat.afterIsHide = true;
-        Play(mode, Left);
+        Sandbox.Steer(mode, Left);
         Assert.False(Unit<GardO>(0, 4).isLockEnemy);
     }
 

@@ -55,17 +55,6 @@ public class LayoutTests
         return null;
     }
 
-    static void Steer(BaseMode mode, params int[] moves)
-    {
-        foreach (int m in moves)
-        {
-            mode.orders.Add(m);
-            for (int i = 0; i < 300 && (mode.orders.Count > 0 || mode.state != CheckModeState.waitDecision) && mode.canControl; i++)
-                Sandbox.Tick();
-        }
-        Sandbox.Tick(3);
-    }
-
     [Fact]
     public void EditedLayoutIsCheckedBySteeringTheCatThenSavedWithItsSolution()
     {
@@ -78,7 +67,7 @@ public class LayoutTests
 
         Sandbox.Click("SaveBtn");
         Assert.IsType<CheckMode>(ModeManager.instant.currentMode);
-        Steer(ModeManager.instant.currentMode, Solution);
+        Sandbox.Steer(ModeManager.instant.currentMode, Solution);
         Sandbox.Tick(3);
 
         Assert.IsType<HomeMode>(ModeManager.instant.currentMode);
@@ -98,12 +87,12 @@ public class LayoutTests
         Drag(0, 4, 0, 4);
         Sandbox.Click("SaveBtn");
         BaseMode check = ModeManager.instant.currentMode;
-        Steer(check, Up, Up, Right);
+        Sandbox.Steer(check, Up, Up, Right);
         Assert.Equal(CheckModeState.failReload, check.state);
         Sandbox.Click("Button_Ok");
         Assert.NotSame(check, ModeManager.instant.currentMode);
         Assert.IsType<CheckMode>(ModeManager.instant.currentMode);
-        Steer(ModeManager.instant.currentMode, Up, Up, Right);
+        Sandbox.Steer(ModeManager.instant.currentMode, Up, Up, Right);
         Sandbox.Click("Button_Cancel");
         Assert.IsType<EditMode>(ModeManager.instant.currentMode);
         Assert.Equal(8, GameServer.Instance.CurrentPlayer.layouts.Find(l => l.pos == 1).units.Find(u => u.onlyId == 11).y);
@@ -193,7 +182,7 @@ public class LayoutTests
         Sandbox.Click("Button_Ok");
         Sandbox.Tick(2);
         Sandbox.Click("SaveBtn");
-        Steer(ModeManager.instant.currentMode, Solution);
+        Sandbox.Steer(ModeManager.instant.currentMode, Solution);
         Assert.True(NewForceRewardView.Instance.IsOpen);
         Assert.Equal("100", Label(NewForceRewardView.Instance, "Dimand"));
         Assert.Equal(diamonds + 100, Singleton<UserModel>.Instance.GetAccountTypeNum(AccountType.Diamond));
@@ -293,13 +282,13 @@ public class LayoutTests
         Sandbox.Click("SaveBtn");
         Assert.Equal(EditType.LevelUp, Singleton<MapModel>.Instance.EditType);
         // Level 3 asks 300 cups; the player has 40.
-        Steer(ModeManager.instant.currentMode, Solution);
+        Sandbox.Steer(ModeManager.instant.currentMode, Solution);
         Assert.IsType<EditMode>(ModeManager.instant.currentMode);
         Assert.Equal(2, GameServer.Instance.CurrentPlayer.mapLevel);
 
         GameServer.Instance.CurrentPlayer.cup = 300;
         DataManager.instant.TransformMode(TransformModeType.ToCheckMode);
-        Steer(ModeManager.instant.currentMode, Solution);
+        Sandbox.Steer(ModeManager.instant.currentMode, Solution);
         Assert.Equal(3, Singleton<UserModel>.Instance.MapLevel);
         Assert.Equal(1, Singleton<UserModel>.Instance.CurEnableLayout);
         Assert.Contains(Singleton<UserModel>.Instance.GetDefenseInfo(1).units, u => u.onlyId == 11 && u.x == 10);

@@ -16,25 +16,13 @@ public class ResultTests
         Sandbox.LoginAs(100101);
     }
 
-    static void Play(params int[] moves)
-    {
-        AttackMode mode = AttackMode.instant;
-        foreach (int m in moves)
-        {
-            mode.orders.Add(m);
-            for (int i = 0; i < 300 && (mode.orders.Count > 0 || mode.state != CheckModeState.waitDecision) && mode.canControl; i++)
-                Sandbox.Tick();
-        }
-        Sandbox.Tick(3);
-    }
-
     static NewResultView Attack(params int[] moves)
     {
         BattleInterface.NormalSearchOpponet();
         Sandbox.Tick(2);
         if (moves.Length == 0)
             AttackMode.instant.Leave();
-        Play(moves);
+        Sandbox.Steer(AttackMode.instant, moves);
         return NewResultView.Instance;
     }
 
@@ -44,7 +32,7 @@ public class ResultTests
         Sandbox.Tick(2);
         if (moves.Length == 0)
             AttackMode.instant.Leave();
-        Play(moves);
+        Sandbox.Steer(AttackMode.instant, moves);
         return NewResultView.Instance;
     }
 

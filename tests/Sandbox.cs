@@ -62,6 +62,18 @@ public static class Sandbox
         }
     }
 
+    // Gives a battle's mode its moves one at a time, each played out, then a few frames more.
+    public static void Steer(BaseMode mode, params int[] moves)
+    {
+        foreach (int m in moves)
+        {
+            mode.orders.Add(m);
+            for (int i = 0; i < 300 && (mode.orders.Count > 0 || mode.state != CheckModeState.waitDecision) && mode.canControl; i++)
+                Tick();
+        }
+        Tick(3);
+    }
+
     public static void Click(string name)
     {
         GameObject go = GameObject.Find(name);

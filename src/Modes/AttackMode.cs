@@ -13,10 +13,7 @@ public class AttackMode : BaseMode
     public override void Enter()
     {
         instant = this;
-        Board.SetMap(Singleton<PlayerModel>.Instance.MapId);
-        CreatAllEntity();
-        ResetParam();
-        ShowDangerPoints();
+        Build(Singleton<PlayerModel>.Instance.MapId);
     }
 
     protected override List<UnitsData> Layout()

@@ -46,6 +46,15 @@ public class BaseMode
         canControl = true;
     }
 
+    /// <summary>Builds the board of a map from Layout(), ready for the first decision, with the guards' marks.</summary>
+    protected void Build(int mapId)
+    {
+        Board.SetMap(mapId);
+        CreatAllEntity();
+        ResetParam();
+        ShowDangerPoints();
+    }
+
     public void DeleteAllEntity()
     {
         DataManager.instant.StopAllCoroutines();

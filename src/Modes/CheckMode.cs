@@ -11,10 +11,7 @@ public class CheckMode : BaseMode
 
     public override void Enter()
     {
-        Board.SetMap(Singleton<MapModel>.Instance.Saved.mapId);
-        CreatAllEntity();
-        ResetParam();
-        ShowDangerPoints();
+        Build(Singleton<MapModel>.Instance.Saved.mapId);
     }
 
     protected override List<UnitsData> Layout()

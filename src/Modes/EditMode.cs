@@ -25,10 +25,7 @@ public class EditMode : BaseMode
     public void Rebuild()
     {
         DeleteAllEntity();
-        Board.SetMap(Singleton<MapModel>.Instance.mapId);
-        CreatAllEntity();
-        ResetParam();
-        ShowDangerPoints();
+        Build(Singleton<MapModel>.Instance.mapId);
         if (View.IsOpen)
             RefreshStepDamage();
     }
@@ -147,9 +144,10 @@ public class EditMode : BaseMode
         }
         int k = 0;
         foreach (KeyValuePair<Units, UnitsData> p in rest)
+        {
             p.Value.x = Board.Step * k++;
-        foreach (KeyValuePair<Units, UnitsData> p in rest)
             p.Key.Place(p.Value);
+        }
         unit.Place(d);
         alreadyDrag = true;
         CheckMode.IsChange = true;

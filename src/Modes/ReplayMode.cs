@@ -9,13 +9,10 @@ public class ReplayMode : BaseMode
 
     public override void Enter()
     {
-        Board.SetMap(record.mapId);
-        CreatAllEntity();
-        ResetParam();
+        Build(record.mapId);
         canControl = false;
         foreach (int step in record.steps)
             orders.Add(step);
-        ShowDangerPoints();
     }
 
     protected override List<UnitsData> Layout()

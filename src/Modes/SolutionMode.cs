@@ -25,12 +25,9 @@ public class SolutionMode : BaseMode
             DefenseLayout slot = Singleton<UserModel>.Instance.GetDefenseInfo(NewEditView.laskClickPos);
             record = new GC_Replay_Msg { mapId = slot.mapId, units = WithCat(slot.units), steps = slot.solution };
         }
-        Board.SetMap(record.mapId);
-        CreatAllEntity();
-        ResetParam();
+        Build(record.mapId);
         canControl = false;
         orders.AddRange(record.steps.ConvertAll(s => (object)s));
-        ShowDangerPoints();
     }
 
     protected override List<UnitsData> Layout()
