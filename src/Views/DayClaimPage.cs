@@ -5,7 +5,7 @@ using UnityEngine;
 /// A page that gives one reward a day (the seven-day login, the holiday seven days): the day, the
 /// time left, and a claim button that turns to "claimed".
 /// </summary>
-public abstract class DayClaimPage : AItemBase
+public abstract class DayClaimPage : ActivityPage
 {
     private UILabel Label_Day;
     private UILabel Label_Time;
@@ -28,13 +28,6 @@ public abstract class DayClaimPage : AItemBase
         Button_Get = UIUtility.Control("Button_Get", m_gameobj);
         Label_Get = UIUtility.GetComponent<UILabel>(Button_Get.transform, "Label_Get");
         UIUtility.BindClickEvent(Button_Get, OnClick);
-    }
-
-    public void RefreshContent(Action callBack = null)
-    {
-        RefreshLabel();
-        if (callBack != null)
-            callBack();
     }
 
     public override void RefreshLabel()

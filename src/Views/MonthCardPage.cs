@@ -1,8 +1,7 @@
-using System;
 using UnityEngine;
 
 /// <summary>The month and year cards: owned or not, the days left, and each card's daily claim.</summary>
-public class MonthCardPage : AItemBase
+public class MonthCardPage : ActivityPage
 {
     private UILabel Label_Days;
     private GameObject Button_Month;
@@ -20,13 +19,6 @@ public class MonthCardPage : AItemBase
         Label_Year = UIUtility.GetComponent<UILabel>(Button_Year.transform, "Label");
         UIUtility.BindClickEvent(Button_Month, OnClick);
         UIUtility.BindClickEvent(Button_Year, OnClick);
-    }
-
-    public void RefreshContent(Action callBack = null)
-    {
-        RefreshLabel();
-        if (callBack != null)
-            callBack();
     }
 
     private static string CardText(bool own, bool got)

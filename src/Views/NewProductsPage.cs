@@ -1,7 +1,6 @@
-using System;
 
 /// <summary>The new products page: its activity's name and dates.</summary>
-public class NewProductsPage : AItemBase
+public class NewProductsPage : ActivityPage
 {
     public const int ActivityId = (int)ActivePageType.NewProductsPage;
 
@@ -13,13 +12,6 @@ public class NewProductsPage : AItemBase
         base.setObj(obj);
         Label_Name = UIUtility.GetComponent<UILabel>(Trans, "Label_Name");
         Label_Time = UIUtility.GetComponent<UILabel>(Trans, "Label_Time");
-    }
-
-    public void RefreshContent(Action callBack = null)
-    {
-        RefreshLabel();
-        if (callBack != null)
-            callBack();
     }
 
     public override void RefreshLabel()

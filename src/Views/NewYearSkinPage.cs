@@ -1,8 +1,7 @@
-using System;
 using UnityEngine;
 
 /// <summary>The skin gift: today's free gift, and the skin pack bought through the store.</summary>
-public class NewYearSkinPage : AItemBase
+public class NewYearSkinPage : ActivityPage
 {
     /// <summary>The store id of the skin pack.</summary>
     public const string SkinPackStoreId = "skin_gift_pack";
@@ -21,13 +20,6 @@ public class NewYearSkinPage : AItemBase
         Label_Buy = UIUtility.GetComponent<UILabel>(Button_Buy.transform, "Label");
         UIUtility.BindClickEvent(Button_Gift, OnClick);
         UIUtility.BindClickEvent(Button_Buy, OnClick);
-    }
-
-    public void RefreshContent(Action callBack = null)
-    {
-        RefreshLabel();
-        if (callBack != null)
-            callBack();
     }
 
     public override void RefreshLabel()

@@ -6,7 +6,7 @@ using UnityEngine;
 public abstract class PlayerListPage : AItemBase
 {
     private UILabel Label_Title;
-    private UIGridGroup<PlayerRow> rows;
+    private UIGridGroup<InfoLine> rows;
 
     protected abstract string Title { get; }
 
@@ -16,7 +16,7 @@ public abstract class PlayerListPage : AItemBase
     {
         base.setObj(obj);
         Label_Title = UIUtility.GetComponent<UILabel>(Trans, "Label_Title");
-        rows = new UIGridGroup<PlayerRow>();
+        rows = new UIGridGroup<InfoLine>();
         rows.setObj(UIUtility.Control("grid", m_gameobj));
     }
 
@@ -26,22 +26,5 @@ public abstract class PlayerListPage : AItemBase
         rows.DefaultRefresh(Rows());
         if (callBack != null)
             callBack();
-    }
-}
-
-/// <summary>A row of text of a player list.</summary>
-public class PlayerRow : AItemBase
-{
-    private UILabel label;
-
-    public override void setObj(GameObject obj)
-    {
-        base.setObj(obj);
-        label = UIUtility.GetComponent<UILabel>(Trans, "Label");
-    }
-
-    public override void Refresh<T>(T data)
-    {
-        UIUtility.Safe_NGUI(ref label, data);
     }
 }

@@ -1,8 +1,7 @@
-using System;
 using UnityEngine;
 
 /// <summary>The share page: whether the player has shared, and a button to the share view.</summary>
-public class SharePage : AItemBase
+public class SharePage : ActivityPage
 {
     private UILabel Label_State;
     private GameObject Button_Share;
@@ -13,13 +12,6 @@ public class SharePage : AItemBase
         Label_State = UIUtility.GetComponent<UILabel>(Trans, "Label_State");
         Button_Share = UIUtility.Control("Button_Share", m_gameobj);
         UIUtility.BindClickEvent(Button_Share, OnClick);
-    }
-
-    public void RefreshContent(Action callBack = null)
-    {
-        RefreshLabel();
-        if (callBack != null)
-            callBack();
     }
 
     public override void RefreshLabel()
