@@ -106,14 +106,21 @@ public partial class GameServer
         return Start(new ServerBattle { pveLevel = level.level, mapId = level.mapId, units = level.units, solution = level.solution, rewards = Rewards(level.gold) }, null);
     }
 
+    /// <summary>The wall squares of a map, as x·100 + y.</summary>
+    private static HashSet<int> Walls(TMap map)
+    {
+        HashSet<int> walls = new HashSet<int>();
+        if (!string.IsNullOrEmpty(map.walls))
+            foreach (string w in map.walls.Split('|'))
+                walls.Add(int.Parse(w.Split('_')[0]) * 100 + int.Parse(w.Split('_')[1]));
+        return walls;
+    }
+
     /// <summary>The fewest moves from the door to the box, walls, edges and guards and items in the way.</summary>
     private int ShortestWay(ServerBattle b)
     {
         TMap map = System.Array.Find(Table<TMap>(), t => t.ID == b.mapId);
-        HashSet<int> blocked = new HashSet<int>();
-        if (!string.IsNullOrEmpty(map.walls))
-            foreach (string w in map.walls.Split('|'))
-                blocked.Add(int.Parse(w.Split('_')[0]) * 100 + int.Parse(w.Split('_')[1]));
+        HashSet<int> blocked = Walls(map);
         UnitsData door = null, box = null;
         foreach (UnitsData u in b.units)
         {

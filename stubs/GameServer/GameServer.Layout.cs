@@ -134,10 +134,11 @@ public partial class GameServer
         int mid = 2 * (map.width / 2);
         l.units.Add(Piece((int)BattleUnit.Door, mid, 0, (int)WorldDiretion.up, 0, 40201));
         l.units.Add(Piece((int)BattleUnit.Box, mid, 2 * (map.height - 1), (int)WorldDiretion.down, 0, 40101));
+        HashSet<int> walls = Walls(map);
         List<int> free = new List<int>();
-        for (int x = 0; x < map.width; x++)
-            for (int y = 1; y < map.height - 1; y++)
-                if (string.IsNullOrEmpty(map.walls) || System.Array.IndexOf(map.walls.Split('|'), 2 * x + "_" + 2 * y) < 0)
+        for (int x = 0; x < 2 * map.width; x += 2)
+            for (int y = 2; y < 2 * (map.height - 1); y += 2)
+                if (!walls.Contains(x * 100 + y))
                     free.Add(x * 100 + y);
         int limit = GuardLimit(player.mapLevel);
         foreach (ServerElement e in player.elements)
@@ -146,7 +147,7 @@ public partial class GameServer
                 continue;
             int square = free[random.Next(free.Count)];
             free.Remove(square);
-            UnitsData u = Piece(e.code, 2 * (square / 100), 2 * (square % 100), random.Next(4), e.onlyId, e.useSkin);
+            UnitsData u = Piece(e.code, square / 100, square % 100, random.Next(4), e.onlyId, e.useSkin);
             u.level = e.level;
             l.units.Add(u);
         }
