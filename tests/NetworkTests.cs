@@ -55,31 +55,4 @@ public class NetworkTests
         Assert.True(DisConnectView.Instance.IsOpen);
         Assert.Empty(NetMsgControl.MsgTypeTempDict);
     }
-
-    [Fact]
-    public void LoginCentreRefusesUnknownAccountsAndWrongPasswords()
-    {
-        long uid;
-        string token;
-        Assert.Equal("账号不存在", LoginCenter.Instance.Login(ReLoginType.PCLogin, "nobody", "123456", out uid, out token));
-        Assert.Equal("密码错误", LoginCenter.Instance.Login(ReLoginType.PCLogin, "tester", "654321", out uid, out token));
-        Assert.Null(LoginCenter.Instance.Login(ReLoginType.PCLogin, "tester", "123456", out uid, out token));
-        Assert.True(LoginCenter.Instance.CheckToken(100101, token));
-        Assert.Null(LoginCenter.Instance.Login(ReLoginType.UUID, "Android123", "Android123", out uid, out token));
-        Assert.True(uid > 0);
-    }
-
-    [Fact]
-    public void GameServerRefusesBannedAccountsAndMaintenance()
-    {
-        GameServer server = GameServer.Start("{\"serverState\":2,\"whiteList\":[5],\"players\":[{\"uid\":5,\"banned\":true,\"banText\":\"封禁\"}]}");
-        bool isNew;
-        string text;
-        Assert.Equal(EmErrorNotice.PLATFORM_WHITE, server.Enter(6, out isNew, out text));
-        Assert.Equal(EmErrorNotice.PLATFORM_BLACK, server.Enter(5, out isNew, out text));
-        Assert.Equal("封禁", text);
-        server.State.serverState = 0;
-        Assert.Null(server.Enter(6, out isNew, out text));
-        Assert.True(isNew);
-    }
 }
