@@ -5,20 +5,33 @@ using Xunit;
 [Collection("engine")]
 public class LoginTests
 {
-    [Fact]
-    public void GuestLoadsFromAnEmptySandboxToTheHomeView()
+    static void StartGame()
     {
-        Sandbox.Fresh(filled: false);
         GameObject root = new GameObject("GameManager");
         root.AddComponent<GameManager>();
         root.AddComponent<UnityAdsHelper>();
         Frame.Run(6f);
+    }
+
+    [Fact]
+    public void GuestLoadsFromAnEmptySandboxToTheHomeView()
+    {
+        Sandbox.Fresh(filled: false);
+        StartGame();
 
         Sandbox.Click("Button_Guest");
         Sandbox.Click("Button_Ok");
         Frame.Run(10f);
         Assert.Equal("100%", GameObject.Find("Label_slider").GetComponent<UILabel>().text);
         Assert.True(LoginServerTest.isFirstLogin);
+        Assert.Equal("请输入名字", GameObject.Find("input_name").GetComponent<UIInput>().label.text);
+
+        // A guest who left at the name step is asked again on the next start.
+        Sandbox.Restart();
+        StartGame();
+        Sandbox.Click("Button_Guest");
+        Frame.Run(10f);
+        Assert.True(GameObject.Find("input_name") != null);
 
         GameObject.Find("input_name").GetComponent<UIInput>().value = "小猫";
         Sandbox.Click("Button_Name");
@@ -34,6 +47,41 @@ public class LoginTests
     }
 
     [Fact]
+    public void MaintenanceBringsBackTheLoginButtons()
+    {
+        Sandbox.Fresh(filled: false);
+        GameServer.Instance.State.serverState = 1;
+        StartGame();
+        Sandbox.Click("Button_Guest");
+        Sandbox.Click("Button_Ok");
+        Frame.Run(10f);
+        Assert.Equal("52%", GameObject.Find("Label_slider").GetComponent<UILabel>().text);
+
+        GameServer.Instance.State.serverState = 0;
+        Sandbox.Click("Button_Guest");
+        Frame.Run(10f);
+        Assert.True(GameObject.Find("input_name") != null);
+    }
+
+    [Fact]
+    public void ErrorLogsReachTheLogWindow()
+    {
+        Sandbox.Fresh();
+        MonoSingleton<BuildMgr>.Instance.IsShowTestUI = true;
+        GameObject window = new GameObject("ExceptionWindow");
+        window.AddComponent<UIPanel>();
+        new GameObject("Area").AddComponent<UITextList>().transform.SetParent(window.transform);
+        window.AddComponent<ExceptionWindow>();
+        Frame.Step();
+
+        GameObject button = new GameObject("Button_Guest");
+        UIEventListener.Get(button).onClick = go => new UULogin().OnUUIDCallBack(string.Empty, null);
+        Sandbox.Click("Button_Guest");
+        Sandbox.Click("Button_Guest");
+        Assert.Equal(2, window.GetComponentInChildren<UITextList>().paragraphs.FindAll(p => p.Contains("错误：UUID获取失败")).Count);
+    }
+
+    [Fact]
     public void PhoneLoginChecksTheNumberAndTheCode()
     {
         Sandbox.Fresh();
@@ -42,6 +90,7 @@ public class LoginTests
         Transform view = PhoneLoginView.Instance.Trans;
         UIInput number = view.Find("input_phone").GetComponent<UIInput>();
         UIInput code = view.Find("input_code").GetComponent<UIInput>();
+        Assert.Equal("请输入手机号码", number.label.text);
 
         Assert.False(PhoneLoginView.Instance.CheckPhoneNum());
         number.value = "2";

@@ -12,8 +12,7 @@ public static class Sandbox
 
     public static void Fresh(string seedFile = "seed.json", bool filled = true)
     {
-        Frame.Clear();
-        ReleaseSingletons();
+        Restart();
         string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
         Application.persistentDataPath = dir;
         if (filled)
@@ -27,9 +26,10 @@ public static class Sandbox
         NetMsgControl.MsgTypeTempDict.Clear();
     }
 
-    // Every Singleton starts anew, as in a new run of the game.
-    static void ReleaseSingletons()
+    // A new run of the game on the same device and servers: an empty scene, every Singleton anew.
+    public static void Restart()
     {
+        Frame.Clear();
         typeof(EventDispatcher).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         foreach (Type t in typeof(UIMgr).Assembly.GetTypes())
         {

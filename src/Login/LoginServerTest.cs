@@ -63,16 +63,13 @@ public class LoginServerTest
     /// <summary>Enters the game server with the account the login centre accepted.</summary>
     public void EnterGameServer(bool isFirst, Action ok, Action<EmErrorNotice, string> fail)
     {
-        if (!LoginCenter.Instance.CheckToken(uid, token))
-        {
-            fail(0, null);
-            return;
-        }
-        bool isNew;
-        string text;
-        EmErrorNotice? notice = GameServer.Instance.Enter(uid, out isNew, out text);
+        bool isNew = false;
+        string text = null;
+        EmErrorNotice? notice = LoginCenter.Instance.CheckToken(uid, token) ? GameServer.Instance.Enter(uid, out isNew, out text) : 0;
         if (notice != null)
         {
+            // The login buttons come back, so that the player can try again.
+            WXLoginView.Instance.GameLoginIn();
             fail(notice.Value, text);
             return;
         }

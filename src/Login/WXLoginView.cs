@@ -79,6 +79,8 @@ public class WXLoginView : APanelBase
             if (state != CheckState.Succeed)
                 return;
             Buttons.SetActive(false);
+            // A loading that a refusal stopped leaves its waiting stage running; it goes with it.
+            GameManager.instance.loading.StopAllCoroutines();
             GameManager.instance.loading.DoLoad();
         });
     }
@@ -91,7 +93,6 @@ public class WXLoginView : APanelBase
             DebugManager.AlertMsg("请输入名字", true);
             return;
         }
-        Singleton<ReLoginMgr>.Instance.GetLastLoginType();
         Singleton<ReLoginMgr>.Instance.SaveNickName(name);
         Singleton<NetMsgControl>.Instance.RequestLoadingRole(Singleton<ReLoginMgr>.Instance.GetHeadUrl(), name, IPConnector.GetInstance().CurCountryCode, () =>
         {

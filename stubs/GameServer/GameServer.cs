@@ -126,7 +126,6 @@ public partial class GameServer
             p = JsonMapper.ToObject<ServerPlayer>(JsonMapper.ToJson(State.newPlayer));
             p.uid = uid;
             State.players.Add(p);
-            isNew = true;
             // The template's friends and guild take the new player in.
             foreach (long f in p.friends)
                 State.players.Find(x => x.uid == f).friends.Add(uid);
@@ -137,6 +136,8 @@ public partial class GameServer
                 guild.jobs.Add((int)GuildMemberJob.Normal);
             }
         }
+        // A player is new until the role has its name (one who left at the name step too).
+        isNew = string.IsNullOrEmpty(p.name);
         if (p.banned)
         {
             text = p.banText;

@@ -52,10 +52,21 @@ public class UIInput : MonoBehaviour
     public static UIInput current;
 
     public UILabel label;
-    public string defaultText = "";
     public int characterLimit;
     public List<EventDelegate> onChange = new List<EventDelegate>();
     string mValue = "";
+    string mDefaultText = "";
+
+    // An empty input shows its default text as soon as it is set.
+    public string defaultText
+    {
+        get { return mDefaultText; }
+        set
+        {
+            mDefaultText = value ?? "";
+            if (label != null && mValue.Length == 0) label.text = mDefaultText;
+        }
+    }
 
     // The label is the child "Label", as NGUI's input prefab has it.
     void Awake()
