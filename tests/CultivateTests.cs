@@ -98,7 +98,13 @@ public class CultivateTests
         entity.Refresh();
         Assert.EndsWith("升级中", entity.NameTag.StateLabel.text);
 
+        // A speed-up refused for want of diamonds leaves the cancel free to go.
+        GameServer.Instance.CurrentPlayer.Add((int)AccountType.Diamond, -80);
         Tap(12);
+        Choose("加速");
+        Sandbox.Click("Button_Upgrade");
+        Sandbox.Tick(2);
+        Assert.Equal("钻石不足", Toast());
         Choose("取消");
         Assert.True(NewTipView.Instance.IsOpen);
         Sandbox.Click("Button_Ok");
@@ -107,6 +113,29 @@ public class CultivateTests
         Assert.False(Singleton<ElementModel>.Instance.GetElementInfoById(12).IsUpgrade);
         Assert.Equal("岗哨 Lv1", entity.NameTag.StateLabel.text);
         Assert.Equal(new[] { "图鉴", "升级", "皮肤", "更换" }, Entries());
+    }
+
+    [Fact]
+    public void AnUpgradeEndsOnTheGameClockOnTheBoardInTheMenuAndOnTheServer()
+    {
+        GameServer.Instance.CurrentPlayer.Add((int)AccountType.GrowGold, 1000);
+        Singleton<NetMsgControl>.Instance.RequestUpgradeElement(12, null);
+        Sandbox.Tick(2);
+        Tap(12);
+        Frame.Run((Singleton<ElementModel>.Instance.GetElementInfoById(12).upgradeEndTime - TimeUtility.LastSrvTimeNow()) / 1000f + 1);
+        Sandbox.Tick();
+        Assert.Equal("岗哨 Lv2", HomeMode.instant.GetEntity(12).NameTag.StateLabel.text);
+        Assert.Equal(new[] { "图鉴", "升级", "皮肤", "更换" }, Entries());
+        Assert.Equal(2, GameServer.Instance.CurrentPlayer.elements.Find(e => e.onlyId == 12).level);
+    }
+
+    [Fact]
+    public void ClosingTheMenuLetsTheHomeViewSwingAgain()
+    {
+        Tap(11);
+        Assert.False(Singleton<UIMgr>.Instance.IsOnlyHomeView);
+        Sandbox.Click("Button_Close");
+        Assert.True(Singleton<UIMgr>.Instance.IsOnlyHomeView);
     }
 
     [Fact]

@@ -41,7 +41,12 @@ public class UIMgr : Singleton<UIMgr>
 
     public bool IsOnlyHomeView
     {
-        get { return openPanels.Count == 1 && openPanels[0].UIName == UIPanelName.NewHomeView; }
+        get
+        {
+            // The guard menu closes by playing its tween back: so hidden, it no longer counts.
+            List<APanelBase> shown = openPanels.FindAll(p => p != CultivateChooseView.Instance || CultivateChooseView.Instance.ItemIsShow);
+            return shown.Count == 1 && shown[0].UIName == UIPanelName.NewHomeView;
+        }
     }
 
     public APanelBase GetPanel(string panelName)

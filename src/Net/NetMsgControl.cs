@@ -83,6 +83,8 @@ public class NetMsgControl : Singleton<NetMsgControl>
             if (p.ok != null)
                 p.ok();
         }
+        foreach (GC_Element_Msg msg in GameServer.Instance.TakeFinishedUpgrades())
+            OnElement(msg);
     }
 
     /// <summary>The goods and skins a reward answer brings go to the account.</summary>
@@ -432,7 +434,13 @@ public class NetMsgControl : Singleton<NetMsgControl>
         {
             Singleton<ElementModel>.Instance.RemoveUpgradeList(onlyId);
             OnElement((GC_Element_Msg)a2);
-        }, ok, fail);
+        }, ok, () =>
+        {
+            // A refused request leaves the element off the pending list too.
+            Singleton<ElementModel>.Instance.RemoveUpgradeList(onlyId);
+            if (fail != null)
+                fail();
+        });
     }
 
     public void RequestUseSkinFunction(long onlyId, int skinId, bool b, Action ok)

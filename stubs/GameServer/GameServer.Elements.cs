@@ -15,7 +15,9 @@ public partial class GameServer
         return System.Array.Find(Table<TElementLevel>(), l => l.element == e.code && l.level == level);
     }
 
-    /// <summary>Upgrades whose time is over are done.</summary>
+    private readonly System.Collections.Generic.List<GC_Element_Msg> finished = new System.Collections.Generic.List<GC_Element_Msg>();
+
+    /// <summary>Upgrades whose time is over are done; the server tells the client of each.</summary>
     private void FinishUpgrades()
     {
         foreach (ServerElement e in player.elements)
@@ -23,7 +25,20 @@ public partial class GameServer
             {
                 e.level++;
                 e.upgradeEnd = 0;
+                finished.Add(ElementMsg(e));
             }
+    }
+
+    /// <summary>What the server sends unasked: the elements whose upgrade is over.</summary>
+    public System.Collections.Generic.List<GC_Element_Msg> TakeFinishedUpgrades()
+    {
+        if (player != null)
+            FinishUpgrades();
+        System.Collections.Generic.List<GC_Element_Msg> msgs = new System.Collections.Generic.List<GC_Element_Msg>(finished);
+        finished.Clear();
+        if (msgs.Count > 0)
+            Save();
+        return msgs;
     }
 
     private GC_Element_Msg ElementMsg(ServerElement e, params int[] goodsTypes)

@@ -174,8 +174,11 @@ public partial class GameServer
         return (T[])rows;
     }
 
+    // The server keeps time by the game's clock: the wall clock at the start, then the engine's time.
+    private static readonly long started = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+
     private static long Now()
     {
-        return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+        return started + (long)(UnityEngine.Time.realtimeSinceStartup * 1000);
     }
 }
