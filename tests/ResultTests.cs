@@ -74,11 +74,17 @@ public class ResultTests
         Click(view, "Button_Double");
         Frame.Run(1f);
         Assert.Equal("360", Label(view, "Label_GetGold"));
-        Assert.Equal("已加2倍", Label(view, "jibei"));
+        Assert.Equal("已加2倍", Label(view, "Button_Double/jibei"));
         Assert.Equal(gold + 180, Me.Get((int)AccountType.GrowGold));
         Assert.Equal(0, Singleton<AdsMgr>.Instance.FreeCarCount);
         Click(view, "Button_Double");
         Assert.Equal(gold + 180, Me.Get((int)AccountType.GrowGold));
+        Assert.False(Find(view, "Button_Double/Label").activeSelf);
+
+        // The doubled look is this result's only.
+        view = Attack(Win);
+        Assert.False(Find(view, "Button_Double/jibei").activeSelf);
+        Assert.True(Find(view, "Button_Double/Label").activeSelf);
     }
 
     [Fact]
@@ -102,7 +108,7 @@ public class ResultTests
         Sandbox.Click("Button_Ok");
         Sandbox.Tick(2);
         Assert.Equal(50, Me.Get((int)AccountType.Diamond));
-        Assert.Equal("已加2倍", Label(view, "jibei"));
+        Assert.Equal("已加2倍", Label(view, "Button_Double/jibei"));
     }
 
     [Fact]
@@ -115,7 +121,7 @@ public class ResultTests
         Sandbox.Tick(2);
         Assert.Equal(2, Me.adCar);
         Assert.Equal(2, Singleton<AdsMgr>.Instance.AdsCarCount);
-        Assert.Equal("已加2倍", Label(view, "jibei"));
+        Assert.Equal("已加2倍", Label(view, "Button_Double/jibei"));
         Assert.False(Find(view, "Button_FreeDouble").activeSelf);
     }
 
@@ -131,6 +137,7 @@ public class ResultTests
         Sandbox.Click("Button_Ok");
         Sandbox.Tick(2);
         Assert.Equal(gold - 50, Me.Get((int)AccountType.GrowGold));
+        Assert.Equal(gold - 50, Singleton<UserModel>.Instance.GrowGold);
         Assert.Equal(5, GameServer.Instance.State.players.Find(p => p.uid == 100201).Get((int)AccountType.Diamond));
         Assert.True(NewSolutionView.Instance.IsOpen);
         Sandbox.Click("PlayBtn");
@@ -272,6 +279,7 @@ public class ResultTests
     public void LogsListDefencesAndAttacksWithReplayAndOneCounterattack()
     {
         Attack(Win);
+        Click(NewResultView.Instance, "Button_Double");
         Singleton<UIMgr>.Instance.ShowUI(UIPanelName.LogView);
         Sandbox.Tick(2);
         LogView logs = LogView.Instance;
@@ -286,10 +294,15 @@ public class ResultTests
         Sandbox.Tick(2);
         Assert.Equal("测试员", Label(logs, "Grid_Defend/000/Label_Name"));
         Assert.Equal("-30", Label(logs, "Grid_Defend/000/Label_GetCup"));
+        // The defender lost the gold won, not the attacker's double.
+        Assert.Equal("180", Label(logs, "Grid_Defend/000/Label_LostGold"));
+        // A counterattack is a PVP battle, whatever the battle before it was.
+        AttackMode.attackType = AttackType1.PVE;
         Click(logs, "Grid_Defend/000/Button_BackAttack");
         Assert.IsType<AttackMode>(ModeManager.instant.currentMode);
         Assert.Equal("测试员", Singleton<PlayerModel>.Instance.PlayerInfo.name);
         Assert.Equal(AttackType.BackAttack, Singleton<PlayerModel>.Instance.Attack_Type);
+        Assert.Equal(AttackType1.PVP, AttackMode.attackType);
 
         AttackMode.instant.Leave();
         Sandbox.Tick(3);

@@ -455,7 +455,11 @@ public class NetMsgControl : Singleton<NetMsgControl>
 
     public void RequestSearchOpponent(int type, long uid, Action ok, Action fail = null, bool wait = false)
     {
-        Send(new CG_SearchOpponent_Msg { type = type, uid = uid }, a => Singleton<PlayerModel>.Instance.OnOpponent((GC_Opponent_Msg)a), ok, fail);
+        Send(new CG_SearchOpponent_Msg { type = type, uid = uid }, a =>
+        {
+            Singleton<PlayerModel>.Instance.OnOpponent((GC_Opponent_Msg)a);
+            AttackMode.attackType = AttackType1.PVP;
+        }, ok, fail);
     }
 
     public void RequestOther(long id, Action ok)
@@ -550,6 +554,7 @@ public class NetMsgControl : Singleton<NetMsgControl>
     private static void OnSolution(object a)
     {
         SolutionMode.record = (GC_Replay_Msg)a;
+        Singleton<UserModel>.Instance.UpdateGoods(SolutionMode.record.goods);
         NewSolutionView.FromTo = 2;
         NewSolutionView.UserName = Singleton<PlayerModel>.Instance.PlayerInfo.name;
         NewSolutionView.ID = Singleton<PlayerModel>.Instance.PlayerInfo.uid.ToString();

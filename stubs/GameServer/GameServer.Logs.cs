@@ -16,7 +16,7 @@ public partial class GameServer
         return new DefenseRecordInfo
         {
             id = b.id, uid = other == null ? 0 : other.uid, name = other == null ? "PVE " + b.pveLevel : other.name, image = other == null ? "" : other.image,
-            tmpcup = other == null ? 0 : other.cup, cup = sign * r.cup, gold = sign * r.gold * (b.doubled ? 2 : 1), diamond = b.diamond, deathTimes = b.success ? 0 : 1,
+            tmpcup = other == null ? 0 : other.cup, cup = sign * r.cup, gold = sign * r.gold * (b.doubled && !defence ? 2 : 1), diamond = b.diamond, deathTimes = b.success ? 0 : 1,
             start = b.stars, battleTime = b.time, canCounterattack = b.counterattacked ? 1 : 0, status = other != null && owner.friends.Contains(other.uid) ? 2 : 0, expressId = b.expressId,
         };
     }
@@ -110,7 +110,9 @@ public partial class GameServer
             defender.Add((int)AccountType.Diamond, cost / 10);
             b.diamond += cost / 10;
         }
-        return Replay(b, b.solution);
+        GC_Replay_Msg msg = Replay(b, b.solution);
+        msg.goods.Add(new ShowItemInfo { itemType = (int)AccountType.GrowGold, itemNum = (int)player.Get((int)AccountType.GrowGold) });
+        return msg;
     }
 
     private object On(CG_SeeSolution_Msg m)

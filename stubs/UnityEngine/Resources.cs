@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's Resources.Load. A prefab is read from a sparse prefab file
 // (Resources/<path>.prefab beside the program: one object a line, two spaces of indent a level,
-// "Name: Component, Component" to add components); a path with no file gives a blank placeholder
+// "Name: Component, Component" to add components, "Component(field=Child|Child)" to give a
+// GameObject[] field the objects of those names under it); a path with no file gives a blank placeholder
 // of that name. Textures and sound clips are blank placeholders named after their path.
 using System;
 using System.Collections.Generic;
@@ -42,6 +43,7 @@ namespace UnityEngine
         {
             GameObject root = null;
             List<GameObject> stack = new List<GameObject>();
+            List<Action> links = new List<Action>();
             foreach (string raw in lines)
             {
                 if (raw.Trim().Length == 0 || raw.TrimStart().StartsWith("#")) continue;
@@ -49,14 +51,34 @@ namespace UnityEngine
                 string[] parts = raw.Trim().Split(':');
                 GameObject go = GameObject.NewPlaceholder(parts[0].Trim());
                 if (parts.Length > 1)
-                    foreach (string typeName in parts[1].Split(','))
-                        go.AddComponent(FindType(typeName.Trim()));
+                    foreach (string entry in parts[1].Split(','))
+                    {
+                        string[] typeAndLinks = entry.Trim().TrimEnd(')').Split('(');
+                        Component c = go.AddComponent(FindType(typeAndLinks[0].Trim()));
+                        if (typeAndLinks.Length > 1)
+                            foreach (string link in typeAndLinks[1].Split(' ', StringSplitOptions.RemoveEmptyEntries))
+                            {
+                                string[] field = link.Split('=');
+                                links.Add(() => c.GetType().GetField(field[0]).SetValue(c, Array.ConvertAll(field[1].Split('|'), n => FindUnder(c.transform, n))));
+                            }
+                    }
                 if (depth == 0) root = go;
                 else go.transform.AttachTo(stack[depth - 1].transform);
                 if (stack.Count > depth) stack.RemoveRange(depth, stack.Count - depth);
                 stack.Add(go);
             }
+            foreach (Action link in links) link();
             return root;
+        }
+
+        static GameObject FindUnder(Transform parent, string name)
+        {
+            foreach (Transform child in parent.Children)
+            {
+                GameObject found = child.name == name ? child.gameObject : FindUnder(child, name);
+                if (found != null) return found;
+            }
+            return null;
         }
 
         static Type FindType(string name)
