@@ -62,11 +62,40 @@ public class ActivityTests
     }
 
     [Fact]
-    public void DailyTopUpBoxClaimsOnceThenIsOpened()
+    public void DailyTopUpBoxClaimsOnceThenIsOpenedAndItsRedPointGoesAtOnce()
     {
-        Claim(Singleton<NetMsgControl>.Instance.RequestDayRechargeActivity, done => model.sendGetDrRechargeBox(done));
+        Singleton<UIMgr>.Instance.ShowUI(UIPanelName.ActiveCenterView, p => ActiveCenterView.Instance.RefreshContent(ActivePageType.RechargePage));
+        Sandbox.Tick(2);
+        GameObject point = null;
+        foreach (Transform button in ActiveCenterView.Instance.Trans.Find("grid"))
+            if (button.Find("Label_Name").GetComponent<UILabel>().text == "每日充值") point = button.Find("RedPoint").gameObject;
+        Assert.True(point.activeSelf);
+        Sandbox.Click("title_icon");
+        Sandbox.Tick(2);
         Assert.False(model.CanGetDrBox);
         Assert.Equal(3, Singleton<UserModel>.Instance.GetResourceNum(GoodsType.LOTTERY));
+        Assert.False(point.activeSelf);
+    }
+
+    [Fact]
+    public void ShareThatWeChatReportsGivesItsRewardOnceAndShowsDone()
+    {
+        Singleton<UIMgr>.Instance.ShowUI(UIPanelName.ActiveCenterView, p => ActiveCenterView.Instance.RefreshContent(ActivePageType.SharePage));
+        Sandbox.Tick(2);
+        Sandbox.Click("Button_Share");
+        Sandbox.Tick(10);
+        Sandbox.Click("Button_Get");
+        Sandbox.Tick(4);
+        Assert.Equal(1, GameServer.Instance.CurrentPlayer.shareState);
+        Assert.Contains(20107, Singleton<UserModel>.Instance.Skins);
+        Assert.True(GetRewardTwoView.Instance.IsOpen);
+        Assert.True(ActiveShareView.Instance.Trans.Find("sprite_isdone").gameObject.activeSelf);
+        Assert.Equal("已分享", GameObject.Find("Label_State").GetComponent<UILabel>().text);
+
+        bool again = false;
+        Singleton<NetMsgControl>.Instance.RequestShareDone(() => again = true);
+        Sandbox.Tick(2);
+        Assert.False(again);
     }
 
     [Fact]
@@ -106,6 +135,12 @@ public class ActivityTests
         List<TActivityBtnState> list = model.getAllActiveList(true);
         List<int> ids = list.ConvertAll(b => b.summary.ID);
         Assert.DoesNotContain(10, ids);
+        // An activity whose time is over is closed.
+        GameServer.Instance.State.activities.Find(a => a.id == 8).days = 0;
+        Singleton<NetMsgControl>.Instance.RequestAllActive(null, null, true);
+        Sandbox.Tick(2);
+        list = model.getAllActiveList(true);
+        Assert.DoesNotContain(8, list.ConvertAll(b => b.summary.ID));
         int firstIdle = list.FindIndex(b => !b.state);
         Assert.True(list.GetRange(0, firstIdle).TrueForAll(b => b.state));
         Assert.True(list.GetRange(firstIdle, list.Count - firstIdle).TrueForAll(b => !b.state));

@@ -74,6 +74,7 @@ public class LotteryTests
         ActiveCenterView.Instance.lotteryPage.DoOpenBox(Singleton<TSelfNumberSettingMgr>.Instance.GetItem(32, 10));
         Sandbox.Tick(2);
         Assert.True(mgr.BoxIsDone(10));
+        Assert.Equal("active_luckDrawCaseOpen_icon_1", ActiveCenterView.Instance.lotteryPage.Trans.Find("right_box/000/sprite_box1").GetComponent<UISprite>().spriteName);
         Assert.False(red.HaveRedPt(RedPointType.Lottery, 10));
         Assert.Equal(100, Singleton<UserModel>.Instance.GetResourceNum(GoodsType.DIAMOND));
 

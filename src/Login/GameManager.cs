@@ -71,6 +71,19 @@ public class GameManager : MonoBehaviour
             Singleton<AdsMgr>.Instance.ShowFaliedTips();
     }
 
+    /// <summary>WeChat's answer to a share ("1" sent): the server is told, and the share view and page show it done.</summary>
+    void OnWXShare(string result)
+    {
+        if (result == "1")
+            Singleton<NetMsgControl>.Instance.RequestShareDone(() =>
+            {
+                if (ActiveShareView.Instance.IsOpen)
+                    ActiveShareView.Instance.Refresh();
+                if (ActiveCenterView.Instance.IsOpen)
+                    ActiveCenterView.Instance.RefreshCurOpenPage();
+            });
+    }
+
     /// <summary>The login view, whose buttons come once the update check is done.</summary>
     private void ShowLogin()
     {

@@ -18,6 +18,9 @@ public class RedPointModel : Singleton<RedPointModel>
     public void ReMoveRedPt(RedPointType type, int id = 0)
     {
         points.Remove(Key(type, id));
+        // The open activity centre's buttons show it at once.
+        if (ActiveCenterView.Instance.IsOpen)
+            ActiveCenterView.Instance.RefreshButtonRedPt();
     }
 
     /// <summary>A red point of the type and sub id; with no sub id, one of any sub id.</summary>

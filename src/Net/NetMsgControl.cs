@@ -196,6 +196,12 @@ public class NetMsgControl : Singleton<NetMsgControl>
         Send(new CG_ActivityShareInfo_Msg(), a => Singleton<ShareModel>.Instance.Update((GC_Share_Msg)a), ok);
     }
 
+    /// <summary>Tells the server of a finished share: its reward shows, then the share's state comes again.</summary>
+    public void RequestShareDone(Action ok)
+    {
+        Send(new CG_ShareDone_Msg(), Reward(Singleton<ActivityModel>.Instance.ShowGetReward), () => RequestActivityShareInfo(ok));
+    }
+
     public void RequestActiveVip(Action ok)
     {
         Send(new CG_ActiveVip_Msg(), a => Singleton<ActivityModel>.Instance.UpdateVipInfo((GC_Show_Card_Msg)a), ok);
@@ -359,7 +365,13 @@ public class NetMsgControl : Singleton<NetMsgControl>
 
     public void RequestActiveLotteryRewardCount(int boxId, Action ok)
     {
-        Send(new CG_ActiveLotteryRewardCount_Msg { boxId = boxId }, Reward(list => Singleton<UIMgr>.Instance.ShowRewardPanel(RewardFrom.Get, list, -3300)), ok);
+        // The box is claimed before its goods redraw the boxes.
+        Action<object> reward = Reward(list => Singleton<UIMgr>.Instance.ShowRewardPanel(RewardFrom.Get, list, -3300));
+        Send(new CG_ActiveLotteryRewardCount_Msg { boxId = boxId }, a =>
+        {
+            Singleton<LotteryMgr>.Instance.UpdateBoxDoneList(boxId);
+            reward(a);
+        }, ok);
     }
 
     /// <summary>The first top-up reward: shown, then the first top-up view shows it claimed.</summary>

@@ -28,7 +28,7 @@ namespace com.unity3d.player
     {
         // Setting GAME_ADS_SKIP=1 makes every ad end as skipped.
         public static bool SkipAds = Environment.GetEnvironmentVariable("GAME_ADS_SKIP") == "1";
-        // The object that holds UnityAdsHelper and hears AdsPlayDone.
+        // The object that holds UnityAdsHelper and hears AdsPlayDone; it hears OnWXShare too.
         public const string AdsListener = "GameManager";
 
         public string AdsId { get; private set; }
@@ -66,6 +66,8 @@ namespace com.unity3d.player
         {
             LastSharedImage = path;
             Console.WriteLine("[Android] WeChat share of " + path + " to scene " + scene);
+            // WeChat answers "1" once the share is sent.
+            UnityPlayer.UnitySendMessage(AdsListener, "OnWXShare", "1");
         }
 
         public void CopyToClipboard(string text)

@@ -36,12 +36,15 @@ public partial class GameServer
     public const int SkinGoods = 7;
     private long activityStart = Now();
 
-    /// <summary>The activities; an activity has a red point when something in it can be claimed.</summary>
+    /// <summary>The activities, an ended one closed; a running one has a red point when something in it can be claimed.</summary>
     private object On(CG_AllActive_Msg m)
     {
         GC_Show_Activity_Msg msg = new GC_Show_Activity_Msg { activityList = new List<Activity>() };
         foreach (ServerActivity a in State.activities)
-            msg.activityList.Add(new Activity { id = a.id, isOpen = a.isOpen, red = HasClaim(a.id) ? 1 : 0, endTime = EndTime(a) });
+        {
+            bool running = a.isOpen == 1 && EndTime(a) > Now();
+            msg.activityList.Add(new Activity { id = a.id, isOpen = running ? 1 : 0, red = running && HasClaim(a.id) ? 1 : 0, endTime = EndTime(a) });
+        }
         return msg;
     }
 
@@ -160,6 +163,16 @@ public partial class GameServer
     {
         CheckRunning(6);
         return new GC_Share_Msg { state = player.shareState, activeID = State.shareId, value = player.shareValue };
+    }
+
+    /// <summary>A finished share gives the share reward once; the share is done.</summary>
+    private object On(CG_ShareDone_Msg m)
+    {
+        CheckRunning(6);
+        if (player.shareState != 0)
+            return Error("已完该分享");
+        player.shareState = 1;
+        return Grant(State.rewards.share);
     }
 
     private GC_Show_Card_Msg CardMsg()
