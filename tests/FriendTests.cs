@@ -34,6 +34,8 @@ public class FriendTests
     [Fact]
     public void GuildTabsShowTheLogMembersAndBox()
     {
+        // The log shown on opening is seen: its tab has no red point.
+        Assert.False(RedPoint(0).activeSelf);
         Transform right = Tab(0);
         Assert.Equal(new[] { "B: x" }, Labels(right.Find("Union_LogPage"), "Label").ToArray());
         right = Tab(1);
@@ -41,6 +43,53 @@ public class FriendTests
         Assert.StartsWith("B  会长", Labels(right.Find("Union_ListPage"), "Label")[0]);
         right = Tab(2);
         Assert.Equal("10/100", right.Find("Union_BoxPage/Label_Points").GetComponent<UILabel>().text);
+        Assert.False(right.Find("Union_BoxPage/Button_Get").gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void AFullGuildBoxIsClaimedOnce()
+    {
+        GameServer.Instance.State.guilds[0].boxPoints = 100;
+        Transform box = Tab(2).Find("Union_BoxPage");
+        Assert.True(RedPoint(2).activeSelf);
+        UICamera.Notify(box.Find("Button_Get").gameObject, "OnClick", null);
+        Sandbox.Tick(4);
+        Assert.Equal("宝箱已领取", box.Find("Label_State").GetComponent<UILabel>().text);
+        Assert.False(box.Find("Button_Get").gameObject.activeSelf);
+        Assert.False(RedPoint(2).activeSelf);
+        Assert.Equal(140, Singleton<UserModel>.Instance.GetAccountTypeNum(AccountType.Diamond));
+
+        bool again = false;
+        Singleton<NetMsgControl>.Instance.RequestGuildBoxReward(() => again = true);
+        Sandbox.Tick(2);
+        Assert.False(again);
+    }
+
+    [Fact]
+    public void ARequestAcceptedMakesFriendsOnBothSidesAndARefusedOneGoes()
+    {
+        List<ServerPlayer> players = GameServer.Instance.State.players;
+        Transform requests = Tab(4).Find("Friend_RequestPage");
+        Assert.True(RedPoint(4).activeSelf);
+        UICamera.Notify(requests.Find("grid/000/Button_Agree").gameObject, "OnClick", null);
+        Sandbox.Tick(4);
+        Assert.Empty(Labels(requests, "Label_Info"));
+        Assert.False(RedPoint(4).activeSelf);
+        Assert.Contains(100203, players.Find(p => p.uid == 100101).friends);
+        Assert.Contains(100101, players.Find(p => p.uid == 100203).friends);
+
+        players.Find(p => p.uid == 100101).friendRequests.Add(100204);
+        requests = Tab(4).Find("Friend_RequestPage");
+        UICamera.Notify(requests.Find("grid/000/Button_Refuse").gameObject, "OnClick", null);
+        Sandbox.Tick(4);
+        Assert.Empty(Labels(requests, "Label_Info"));
+        Assert.Empty(players.Find(p => p.uid == 100101).friendRequests);
+        Assert.DoesNotContain(100204, players.Find(p => p.uid == 100101).friends);
+    }
+
+    static GameObject RedPoint(int tab)
+    {
+        return UnionCenterView.Instance.Trans.Find("UnionFriendControlPage/grid/" + tab.ToString("D3") + "/RedPoint").gameObject;
     }
 
     [Fact]
@@ -52,7 +101,7 @@ public class FriendTests
         Assert.False(list.Find("grid/001/Button_give").gameObject.activeSelf);
 
         Transform requests = Tab(4).Find("Friend_RequestPage");
-        Assert.Single(Labels(requests, "Label"));
+        Assert.Single(Labels(requests, "Label_Info"));
 
         Transform add = Tab(5).Find("Friend_AddPage");
         List<string> first = Labels(add, "Label_id");

@@ -72,6 +72,17 @@ public class ShopTests
     }
 
     [Fact]
+    public void FirstTopUpAdGivesTheWholePackItShows()
+    {
+        Singleton<UIMgr>.Instance.ShowUI(UIPanelName.FristRechargeView);
+        long gold = Singleton<UserModel>.Instance.GetAccountTypeNum(AccountType.SystemGold);
+        Click(FristRechargeView.Instance.Trans.Find("Button_Ads"));
+        Run(0.4f);
+        Assert.Equal(80 + 50, Diamonds);
+        Assert.Equal(gold + 500, Singleton<UserModel>.Instance.GetAccountTypeNum(AccountType.SystemGold));
+    }
+
+    [Fact]
     public void AdsReachTheirDoneSkipAndFailCallbacks()
     {
         AdsMgr ads = Singleton<AdsMgr>.Instance;

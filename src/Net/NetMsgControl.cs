@@ -424,6 +424,12 @@ public class NetMsgControl : Singleton<NetMsgControl>
         Send(new CG_FriendCheckList_Msg(), a => Singleton<FriendModel>.Instance.Requests = ((GC_FriendList_Msg)a).list, ok, fail);
     }
 
+    /// <summary>Accepts or refuses a friend request; the requests left come back.</summary>
+    public void RequestFriendCheck(long uid, bool agree, Action ok)
+    {
+        Send(new CG_FriendCheck_Msg { uid = uid, agree = agree }, a => Singleton<FriendModel>.Instance.Requests = ((GC_FriendList_Msg)a).list, ok);
+    }
+
     public void RequestGuildInfo(long guildId, Action ok, Action fail = null, bool wait = false)
     {
         Send(new CG_GuildInfo_Msg { guildId = guildId }, a => Singleton<UnionModel>.Instance.Guilds[guildId] = (GC_GuildInfo_Msg)a, ok, fail);
@@ -432,6 +438,12 @@ public class NetMsgControl : Singleton<NetMsgControl>
     public void RequestGuildBoxInfo(Action ok = null)
     {
         Send(new CG_GuildBoxInfo_Msg(), a => Singleton<UnionModel>.Instance.Box = (GC_GuildBox_Msg)a, ok);
+    }
+
+    /// <summary>Claims the guild box: its reward shows, then the box's state comes again.</summary>
+    public void RequestGuildBoxReward(Action ok)
+    {
+        Send(new CG_GuildBoxReward_Msg(), Reward(list => Singleton<UIMgr>.Instance.ShowRewardPanel(RewardFrom.Get, list, 0)), () => RequestGuildBoxInfo(ok));
     }
 
     public void RequestGuildCheckList(Action ok, Action fail, bool wait)

@@ -55,6 +55,7 @@ public class UnionCenterView : APanelBase
     public void RefreshCurOpenPage()
     {
         page.RefreshCurOpenPage(true);
+        page.RefreshButtonRedPt();
     }
 
     public override void OnClick(GameObject obj)

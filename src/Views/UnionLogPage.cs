@@ -16,8 +16,8 @@ public class UnionLogPage : PlayerListPage
 
     public override void RefreshContent(Action callBack = null)
     {
-        base.RefreshContent(callBack);
         CheckUnionRedPt();
+        base.RefreshContent(callBack);
     }
 
     /// <summary>The log on show counts as seen.</summary>

@@ -1,5 +1,5 @@
 // Stand-in for the game's server: friends (lists, gifts, recommendations, search, requests) and
-// guilds (info, join requests, box).
+// guilds (info, join requests, box and its claim).
 using System.Collections.Generic;
 
 /// <summary>A guild on the server.</summary>
@@ -16,6 +16,7 @@ public class ServerGuild
     public int boxPoints;
     public int boxTarget = 100;
     public List<long> boxClaimed = new List<long>();
+    public string boxReward = "";
 }
 
 public partial class GameServer
@@ -114,6 +115,20 @@ public partial class GameServer
         return new GC_FriendList_Msg();
     }
 
+    /// <summary>Answers a friend request: accepted, the two are friends on both sides; either way it goes.</summary>
+    private object On(CG_FriendCheck_Msg m)
+    {
+        if (!player.friendRequests.Remove(m.uid))
+            return Error("好友申请不存在");
+        ServerPlayer p = Player(m.uid);
+        if (m.agree && p != null && !player.friends.Contains(p.uid))
+        {
+            player.friends.Add(p.uid);
+            p.friends.Add(player.uid);
+        }
+        return On(new CG_FriendCheckList_Msg());
+    }
+
     private object On(CG_FriendRemove_Msg m)
     {
         if (!player.friends.Remove(m.uid))
@@ -154,5 +169,19 @@ public partial class GameServer
             return Error("您还没有公会");
         int state = g.boxClaimed.Contains(player.uid) ? 2 : g.boxPoints >= g.boxTarget ? 1 : 0;
         return new GC_GuildBox_Msg { points = g.boxPoints, target = g.boxTarget, state = state };
+    }
+
+    /// <summary>The guild box, once its points reach the target, gives its reward once to each member.</summary>
+    private object On(CG_GuildBoxReward_Msg m)
+    {
+        ServerGuild g = State.guilds.Find(x => x.id == player.guildId);
+        if (g == null)
+            return Error("您还没有公会");
+        if (g.boxClaimed.Contains(player.uid))
+            return Error("宝箱已领取");
+        if (g.boxPoints < g.boxTarget)
+            return Error("宝箱积分不足");
+        g.boxClaimed.Add(player.uid);
+        return Grant(g.boxReward);
     }
 }
