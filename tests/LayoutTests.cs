@@ -78,6 +78,18 @@ public class LayoutTests
     }
 
     [Fact]
+    public void SaveGoesToTheSlotShownOnTheMapBars()
+    {
+        Edit();
+        Sandbox.Click("MapBar1");
+        Drag(0, -2, 10, 14);
+        Sandbox.Click("SaveBtn");
+        Assert.Equal(2, Singleton<MapModel>.Instance.Saved.pos);
+        Assert.Contains(Singleton<MapModel>.Instance.Saved.units, u => u.onlyId == 13);
+        Assert.Equal(2, NewEditView.CheckBack);
+    }
+
+    [Fact]
     public void FailedCheckOffersToTryAgainOrGoBackToEditing()
     {
         // Guard 11 moves to (0,4) and turns from left to right, onto the cat's way.
@@ -150,6 +162,9 @@ public class LayoutTests
         Sandbox.Click("MapBar0");
         Assert.True(view.watchResultBtn.activeSelf);
         Drag(0, 8, 2, 8);
+        // A changed layout has no solution to show.
+        Assert.False(view.watchResultBtn.activeSelf);
+        Assert.False(view.catStep.gameObject.activeSelf);
         Sandbox.Click("MapBar0");
         Assert.True(view.watchResultBtn.activeSelf);
     }
@@ -246,6 +261,42 @@ public class LayoutTests
         Assert.Equal(diamonds - 50, GameServer.Instance.CurrentPlayer.Get((int)AccountType.Diamond));
         Assert.Equal(1, Singleton<UserModel>.Instance.CurEnableLayout);
         Assert.Empty(Singleton<UserModel>.Instance.GetDefenseInfo(2).units);
+    }
+
+    [Fact]
+    public void RefusedMapChangeGivesTheBoardBackToEditing()
+    {
+        GameServer.Instance.CurrentPlayer.Add((int)AccountType.Diamond, -GameServer.Instance.CurrentPlayer.Get((int)AccountType.Diamond));
+        Edit();
+        Sandbox.Click("ChangeMapBtn");
+        Sandbox.Click("Button_Ok");
+        Sandbox.Tick(2);
+        Assert.IsType<EditMode>(ModeManager.instant.currentMode);
+        Drag(0, 8, 2, 8);
+        Assert.Equal(2, Placed(11).x);
+    }
+
+    [Fact]
+    public void HomeOffersTheMapAdvanceOnceTheCupsReachTheNextLevelAndItMovesThePlayerOn()
+    {
+        DataManager.instant.TransformMode(TransformModeType.ToHomeMode);
+        Sandbox.Tick(2);
+        Assert.False(Shown(NewHomeView.Instance, "Button_LevelUp"));
+        GameServer.Instance.CurrentPlayer.cup = 300;
+        Singleton<NetMsgControl>.Instance.RequestLoadingRole("1", "", "", null, null, true);
+        Sandbox.Tick(2);
+        Sandbox.Click("Button_LevelUp");
+        Assert.IsType<MapEditMode>(ModeManager.instant.currentMode);
+        Assert.Equal("晋级布局模式", Label(NewMapEdittView.Instance, "TitleLabel"));
+        Assert.Equal(2, Singleton<MapModel>.Instance.mapId);
+
+        // On map 2 the cat goes straight up from the door at (8,0) to the box at (8,18).
+        Drag(0, -2, 0, 2);
+        Sandbox.Click("SaveBtn");
+        Sandbox.Steer(ModeManager.instant.currentMode, Up, Up, Up, Up, Up, Up, Up, Up, Up);
+        Assert.IsType<HomeMode>(ModeManager.instant.currentMode);
+        Assert.Equal((2, 3), (GameServer.Instance.CurrentPlayer.mapId, GameServer.Instance.CurrentPlayer.mapLevel));
+        Assert.Equal(2, Singleton<UserModel>.Instance.MapId);
     }
 
     [Fact]

@@ -30,6 +30,8 @@ public static class Sandbox
     public static void Restart()
     {
         Frame.Clear();
+        EditMode.alreadyDrag = CheckMode.IsChange = false;
+        NewEditView.CheckBack = -1;
         typeof(EventDispatcher).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         foreach (Type t in typeof(UIMgr).Assembly.GetTypes())
         {

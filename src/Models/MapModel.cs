@@ -37,11 +37,12 @@ public class MapModel : Singleton<MapModel>
     }
 
     /// <summary>
-    /// Loads the layout of a slot (1 to 3) to edit; an empty slot starts as a new layout of its
-    /// map. The edit board, if open, shows it.
+    /// Loads the layout of a slot (1 to 3) to edit, the slot a save goes to; an empty slot starts
+    /// as a new layout of its map. The edit board, if open, shows it.
     /// </summary>
     public void InitNewLayout(int index)
     {
+        EditEnableLayout = index;
         DefenseLayout slot = Singleton<UserModel>.Instance.GetDefenseInfo(index);
         InitNewMap(slot.mapId);
         if (slot.units.Count > 0)

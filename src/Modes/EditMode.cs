@@ -151,6 +151,12 @@ public class EditMode : BaseMode
         unit.Place(d);
         alreadyDrag = true;
         CheckMode.IsChange = true;
+        if (View == NewEditView.Instance)
+        {
+            // A changed layout has no step count or solution to show until it is saved again.
+            NewEditView.Instance.catStep.gameObject.SetActive(false);
+            NewEditView.Instance.watchResultBtn.SetActive(false);
+        }
         ShowDangerPoints();
         RefreshStepDamage();
     }

@@ -514,13 +514,14 @@ public class NetMsgControl : Singleton<NetMsgControl>
     }
 
     /// <summary>Asks for the next map; the layout of it to edit starts new (newMapid).</summary>
+    /// <summary>Asks for the next map; a refusal gives the board back to editing.</summary>
     public void RequestChangeMap(Action ok)
     {
         Send(new CG_ChangeMap_Msg(), a =>
         {
             newMapid = ((DefenseLayout)a).mapId;
             Singleton<MapModel>.Instance.InitNewMap(newMapid);
-        }, ok);
+        }, ok, () => EditMode.instant.canControl = true);
     }
 
     /// <summary>A random layout of the guards ids on a map (0: the map being changed to) in newDefense.</summary>

@@ -5,7 +5,8 @@ using UnityEngine;
 /// <summary>
 /// The home panel: the player's name, cups and goods, and a button for each screen (activity
 /// centre, first top-up, treasure shop, friends and guild, battle logs, layout editing, attack,
-/// PVE); with the test UI, the other player's logs and the log window too.
+/// PVE), and the map advance once the cups reach the next map; with the test UI, the other
+/// player's logs and the log window too.
 /// </summary>
 public class NewHomeView : APanelBase
 {
@@ -19,6 +20,7 @@ public class NewHomeView : APanelBase
     private UILabel Label_Stone;
     private readonly Dictionary<GameObject, Action> buttons = new Dictionary<GameObject, Action>();
     private GameObject DiamondEffect;
+    private GameObject Button_LevelUp;
 
     public static NewHomeView Instance
     {
@@ -49,6 +51,7 @@ public class NewHomeView : APanelBase
         AddButton("Button_Log", () => Singleton<UIMgr>.Instance.ShowUI(UIPanelName.LogView));
         AddButton("Button_Edit", () => DataManager.instant.TransformMode(TransformModeType.ToEditMode));
         AddButton("Button_Attack", BattleInterface.NormalSearchOpponet);
+        Button_LevelUp = AddButton("Button_LevelUp", LevelUp);
         AddButton("Button_PVE", () => Singleton<NetMsgControl>.Instance.RequestPVEBegin(PVEModel.Instance.Type, PVEModel.Instance.Level + 1, () => DataManager.instant.TransformMode(TransformModeType.ToNormalAttackMode)));
         GameObject otherLog = AddButton("Button_OtherLog", () => Singleton<UIMgr>.Instance.ShowUI(UIPanelName.ViewOtherLog));
         GameObject logWindow = AddButton("Button_LogWindow", () => ExceptionWindow.instance.ShowOrHideExceptionWindow());
@@ -101,6 +104,22 @@ public class NewHomeView : APanelBase
         UIUtility.Safe_NGUI(ref Label_Diamond, user.GetAccountTypeNum(AccountType.Diamond));
         UIUtility.Safe_NGUI(ref Label_Gold, user.GetAccountTypeNum(AccountType.GrowGold) + user.GetAccountTypeNum(AccountType.SystemGold));
         UIUtility.Safe_NGUI(ref Label_Stone, user.GetAccountTypeNum(AccountType.Stone));
+        // The highest level whose cups (setting 20) the player has, as the result view tells it.
+        List<TSelfNumberSetting> levels = Singleton<TSelfNumberSettingMgr>.Instance.GetAllItemList(20);
+        TSelfNumberSetting reached = levels.FindLast(l => user.Cup >= int.Parse(l.consume));
+        Button_LevelUp.SetActive(reached != null && reached.count > user.MapLevel);
+    }
+
+    /// <summary>The map advance: the layout of the next map, in the level-up mode of the map editor.</summary>
+    private void LevelUp()
+    {
+        TMap[] maps = Singleton<TMapManager>.Instance.GetAllItem();
+        int i = Array.FindIndex(maps, m => m.ID == Singleton<UserModel>.Instance.MapId);
+        NetMsgControl.newMapid = maps[(i + 1) % maps.Length].ID;
+        Singleton<MapModel>.Instance.InitNewMap(NetMsgControl.newMapid);
+        NewMapEdittView.subMode = NewMapEditMode.LevelUp;
+        DataManager.instant.isLevelUpEdit = true;
+        DataManager.instant.TransformMode(TransformModeType.ToMapEditMode);
     }
 
     /// <summary>Shifts the side panels off a notch, and the bottom bar up on the devices listed for it.</summary>
