@@ -144,6 +144,7 @@ public partial class GameServer
             return EmErrorNotice.PLATFORM_BLACK;
         }
         player = p;
+        finished.Clear();
         Save();
         return null;
     }
