@@ -54,10 +54,6 @@ public abstract class DayClaimPage : ActivityPage
             DebugManager.AlertMsg("今日奖励已领取", true);
             return;
         }
-        Claim(() =>
-        {
-            RefreshLabel();
-            ActiveCenterView.Instance.RefreshButtonRedPt();
-        });
+        Claim(RefreshLabel);
     }
 }

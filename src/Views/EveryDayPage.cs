@@ -43,11 +43,7 @@ public class EveryDayPage : AItemBase
             DebugManager.AlertMsg("今日奖励已领取", true);
             return;
         }
-        Singleton<ActivityModel>.Instance.GetEveryDayReward(() =>
-        {
-            RefreshLabel();
-            ActiveCenterView.Instance.RefreshButtonRedPt();
-        });
+        Singleton<ActivityModel>.Instance.GetEveryDayReward(RefreshLabel);
     }
 }
 

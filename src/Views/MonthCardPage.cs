@@ -43,11 +43,6 @@ public class MonthCardPage : ActivityPage
         int type = obj.Equals(Button_Month) ? 1 : obj.Equals(Button_Year) ? 2 : 0;
         if (type == 0)
             return;
-        Singleton<NetMsgControl>.Instance.RequestGetCardReward(type, () =>
-            Singleton<NetMsgControl>.Instance.RequestActiveVip(() =>
-            {
-                RefreshLabel();
-                ActiveCenterView.Instance.RefreshButtonRedPt();
-            }));
+        Singleton<NetMsgControl>.Instance.RequestGetCardReward(type, () => Singleton<NetMsgControl>.Instance.RequestActiveVip(RefreshLabel));
     }
 }

@@ -40,7 +40,6 @@ public class NewYearSkinPage : ActivityPage
             {
                 Singleton<ActivityModel>.Instance.UpdateGiftState(ActiveState.IsDoneAndGet);
                 RefreshLabel();
-                ActiveCenterView.Instance.RefreshButtonRedPt();
             });
         }
         else if (obj.Equals(Button_Buy) && !Singleton<ActivityModel>.Instance.IsBuySkin)
