@@ -47,6 +47,49 @@ public class LoginTests
     }
 
     [Fact]
+    public void PhonePlayerNamedOnTheFirstStartLogsInAgainWithoutTheCode()
+    {
+        Sandbox.Fresh(filled: false);
+        StartGame();
+        Sandbox.Click("Button_Phone");
+        PhoneLoginView.Instance.Trans.Find("input_phone").GetComponent<UIInput>().value = "13800000020";
+        Sandbox.Click("Button_GetCode");
+        PhoneLoginView.Instance.Trans.Find("input_code").GetComponent<UIInput>().value = Singleton<ReLoginMgr>.Instance.PhoneCode;
+        Sandbox.Click("Button_Login");
+        Frame.Run(10f);
+        GameObject.Find("input_name").GetComponent<UIInput>().value = "小猫";
+        Sandbox.Click("Button_Name");
+        Frame.Run(1f);
+
+        Sandbox.Restart();
+        StartGame();
+        Sandbox.Click("Button_Phone");
+        Frame.Run(10f);
+        Assert.False(PhoneLoginView.Instance.IsOpen);
+        Assert.True(NewHomeView.Instance.IsOpen);
+        Assert.Equal("小猫", Singleton<UserModel>.Instance.Name);
+    }
+
+    [Fact]
+    public void WorldBuildGoesOnToTheLoginButtonsFromTheRegionOther()
+    {
+        Sandbox.Fresh(filled: false);
+        System.Environment.SetEnvironmentVariable("GAME_BUILD", "World");
+        try
+        {
+            StartGame();
+            Sandbox.Click("Button_Other");
+            Assert.True(GameObject.Find("Button_Guest") != null);
+            Assert.Equal("127.0.0.1:7104", MonoSingleton<BuildMgr>.Instance.GetIpByType());
+        }
+        finally
+        {
+            System.Environment.SetEnvironmentVariable("GAME_BUILD", null);
+            IPConnector.GetInstance().CurCountryCode = null;
+        }
+    }
+
+    [Fact]
     public void MaintenanceBringsBackTheLoginButtons()
     {
         Sandbox.Fresh(filled: false);

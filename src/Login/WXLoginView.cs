@@ -41,11 +41,12 @@ public class WXLoginView : APanelBase
         ReName.SetActive(false);
     }
 
-    /// <summary>Shows the login buttons; a world build with no country asks for the region first.</summary>
+    /// <summary>Shows the login buttons; a world build with no country asks for the region first
+    /// (an empty code is a choice: the region 其他).</summary>
     public void GameLoginIn()
     {
         BuildMgr build = MonoSingleton<BuildMgr>.Instance;
-        if (build.buildType == BuildType.World && string.IsNullOrEmpty(IPConnector.GetInstance().CurCountryCode))
+        if (build.buildType == BuildType.World && IPConnector.GetInstance().CurCountryCode == null)
         {
             Singleton<UIMgr>.Instance.ShowUI(UIPanelName.SelectServerView, p => SelectServerView.Instance.RefreshContent(code =>
             {
@@ -93,6 +94,7 @@ public class WXLoginView : APanelBase
             DebugManager.AlertMsg("请输入名字", true);
             return;
         }
+        Singleton<ReLoginMgr>.Instance.GetLastLoginType();
         Singleton<ReLoginMgr>.Instance.SaveNickName(name);
         Singleton<NetMsgControl>.Instance.RequestLoadingRole(Singleton<ReLoginMgr>.Instance.GetHeadUrl(), name, IPConnector.GetInstance().CurCountryCode, () =>
         {
