@@ -189,6 +189,58 @@ public class ResultTests
         Assert.False(Find(NewSolutionView.Instance, "ReportBtn").activeSelf);
     }
 
+    [Fact]
+    public void HomePVEPlaysTheLevelAfterTheLastPassedAndMovesNoCups()
+    {
+        int cups = Me.cup;
+        PVE(Up, Up, Up, Right, Right, Up, Up, Up, Up, Left, Left, Up);
+        Assert.Equal(cups, Me.cup);
+        Singleton<UIMgr>.Instance.ShowUI(UIPanelName.NewHomeView);
+        Sandbox.Click("Button_PVE");
+        Sandbox.Tick(2);
+        Assert.Equal("PVE 2", Singleton<PlayerModel>.Instance.PlayerInfo.name);
+
+        // A lost level is played again.
+        AttackMode.instant.Leave();
+        Sandbox.Tick(3);
+        Singleton<UIMgr>.Instance.ShowUI(UIPanelName.NewHomeView);
+        Sandbox.Click("Button_PVE");
+        Sandbox.Tick(2);
+        Assert.Equal("PVE 2", Singleton<PlayerModel>.Instance.PlayerInfo.name);
+    }
+
+    [Fact]
+    public void PVEBattleResumedAtLoginEndsInThePVEResult()
+    {
+        Singleton<NetMsgControl>.Instance.RequestPVEBegin(1, 1, null);
+        Sandbox.Tick(2);
+        Sandbox.Restart();
+        Singleton<UtilsTools>.Instance.setUserData(string.Empty, "tester", "123456", "1", ReLoginType.PCLogin, null, null, null, null, string.Empty);
+        GameObject root = new GameObject("GameManager");
+        root.AddComponent<GameManager>();
+        root.AddComponent<UnityAdsHelper>();
+        Frame.Run(6f);
+        Sandbox.Click("Button_PC");
+        Frame.Run(10f);
+        Assert.Equal("PVE 1", Label(NewAttackingView.Instance, "Label_Name"));
+
+        AttackMode.instant.Leave();
+        Frame.Run(1f);
+        Assert.True(Find(NewResultView.Instance, "Button_Solution").activeSelf);
+        Assert.False(Find(NewResultView.Instance, "Button_Remind").activeSelf);
+    }
+
+    [Fact]
+    public void PromotionTipCountsTheWonCupsOnce()
+    {
+        Me.cup = Singleton<UserModel>.Instance.Cup = 240;
+        NewResultView view = Attack(Win);
+        Assert.False(Find(view, "Item_CupMaxTip").activeSelf);
+        Assert.Equal(270, Singleton<UserModel>.Instance.Cup);
+        view = Attack(Win);
+        Assert.True(Find(view, "Item_CupMaxTip").activeSelf);
+    }
+
     // The defender logs in: its role, then the loading screen enters home.
     static void DefenderLogsIn(long uid)
     {
@@ -225,6 +277,10 @@ public class ResultTests
         Click(CheckRemind.Instance, "Button_Close");
         Assert.True(NewBeAttackView.Instance.IsOpen);
         Assert.Equal("测试员", Label(NewBeAttackView.Instance, "BeAttackLog/Grid/000/Label_Name"));
+        // A later role message (a layout enabled) leaves the login's defence results.
+        Singleton<NetMsgControl>.Instance.RequestEnableLayout(1, null);
+        Sandbox.Tick(2);
+        Assert.Single(Singleton<UserModel>.Instance.BeAttacked);
 
         // A second login has nothing new.
         Singleton<UIMgr>.Instance.CloseUI(UIPanelName.NewBeAttackView);

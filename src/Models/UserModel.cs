@@ -65,8 +65,6 @@ public class UserModel : Singleton<UserModel>
         BattleId = msg.battleId;
         skins = msg.skins;
         layouts = msg.layouts;
-        BeAttacked = msg.beAttacked;
-        HasExitPerfect = BeAttacked.Exists(r => r.start == 3);
         UserInfo.uid = msg.uid;
         UserInfo.image = msg.image;
         UserInfo.doubleCard = msg.doubleCard;
@@ -74,6 +72,13 @@ public class UserModel : Singleton<UserModel>
         UserInfo.violetEndTime = msg.violetEndTime;
         goods.Clear();
         UpdateGoods(msg.goods);
+    }
+
+    /// <summary>The defences since the last login, which only the login's role brings.</summary>
+    public void OnBeAttacked(List<DefenseRecordInfo> list)
+    {
+        BeAttacked = list;
+        HasExitPerfect = BeAttacked.Exists(r => r.start == 3);
     }
 
     /// <summary>Sets the amounts of the goods an answer carried, and tells the views.</summary>

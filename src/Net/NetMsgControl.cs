@@ -124,7 +124,11 @@ public class NetMsgControl : Singleton<NetMsgControl>
 
     public void RequestLoadingRole(string image, string name, string countryCode, Action ok, Action fail, bool wait)
     {
-        Send(new CG_LoadingRole_Msg { image = image, name = name, countryCode = countryCode }, OnRole, ok, fail);
+        Send(new CG_LoadingRole_Msg { image = image, name = name, countryCode = countryCode }, a =>
+        {
+            OnRole(a);
+            Singleton<UserModel>.Instance.OnBeAttacked(((GC_Role_Msg)a).beAttacked);
+        }, ok, fail);
     }
 
     /// <summary>The role goes to the models; its rewards to rewardList.</summary>
@@ -256,20 +260,28 @@ public class NetMsgControl : Singleton<NetMsgControl>
 
     /// <summary>
     /// Tells the server how the battle ended and the cat's moves; its answer gives the stars and
-    /// what they won (PlayerModel for PVP, PVEModel.win for PVE).
+    /// what they won (PlayerModel for PVP, PVEModel.win for PVE; a PVE win is the last level
+    /// passed). The new gold and cups go to the account after ok, as the result view reckons
+    /// from those before the battle.
     /// </summary>
     public void RequestAttackEnd(bool success, List<int> steps, Action ok)
     {
+        GC_AttackResult_Msg msg = null;
         Send(new CG_AttackEnd_Msg { success = success, steps = new List<int>(steps) }, a =>
         {
-            GC_AttackResult_Msg msg = (GC_AttackResult_Msg)a;
+            msg = (GC_AttackResult_Msg)a;
             Singleton<PlayerModel>.Instance.Stars = msg.stars;
             Singleton<PlayerModel>.Instance.AtttackRecordID = msg.recordId;
             DataManager.instant.getGold = msg.gold;
             PVEModel.Instance.win = new PVEWin { star = msg.stars, reward = new List<PVERewardItem> { new PVERewardItem { itemType = (int)AccountType.GrowGold, itemNum = msg.gold } } };
+            if (AttackMode.attackType == AttackType1.PVE && msg.stars > 0)
+                PVEModel.Instance.Info.level = Math.Max(PVEModel.Instance.Info.level, PVEModel.Instance.Level);
             Singleton<UserModel>.Instance.BattleId = 0;
+        }, () =>
+        {
+            ok();
             Singleton<UserModel>.Instance.UpdateGoods(msg.goods);
-        }, ok);
+        });
     }
 
     /// <summary>Starts an element's next level.</summary>
@@ -481,8 +493,12 @@ public class NetMsgControl : Singleton<NetMsgControl>
     {
         Send(new CG_SearchOpponent_Msg { type = type, uid = uid }, a =>
         {
-            Singleton<PlayerModel>.Instance.OnOpponent((GC_Opponent_Msg)a);
-            AttackMode.attackType = AttackType1.PVP;
+            GC_Opponent_Msg msg = (GC_Opponent_Msg)a;
+            Singleton<PlayerModel>.Instance.OnOpponent(msg);
+            // No player defends a PVE level (a PVE battle resumed at login); its map level is the level.
+            AttackMode.attackType = msg.uid == 0 ? AttackType1.PVE : AttackType1.PVP;
+            if (msg.uid == 0)
+                PVEModel.Instance.Level = msg.mapLevel;
         }, ok, fail);
     }
 

@@ -52,7 +52,7 @@ public class NewHomeView : APanelBase
         AddButton("Button_Edit", () => DataManager.instant.TransformMode(TransformModeType.ToEditMode));
         AddButton("Button_Attack", BattleInterface.NormalSearchOpponet);
         Button_LevelUp = AddButton("Button_LevelUp", LevelUp);
-        AddButton("Button_PVE", () => Singleton<NetMsgControl>.Instance.RequestPVEBegin(PVEModel.Instance.Type, PVEModel.Instance.Level + 1, () => DataManager.instant.TransformMode(TransformModeType.ToNormalAttackMode)));
+        AddButton("Button_PVE", () => Singleton<NetMsgControl>.Instance.RequestPVEBegin(PVEModel.Instance.Type, PVEModel.Instance.Info.level + 1, () => DataManager.instant.TransformMode(TransformModeType.ToNormalAttackMode)));
         GameObject otherLog = AddButton("Button_OtherLog", () => Singleton<UIMgr>.Instance.ShowUI(UIPanelName.ViewOtherLog));
         GameObject logWindow = AddButton("Button_LogWindow", () => ExceptionWindow.instance.ShowOrHideExceptionWindow());
         otherLog.SetActive(MonoSingleton<BuildMgr>.Instance.IsShowTestUI);

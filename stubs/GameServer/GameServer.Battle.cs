@@ -39,11 +39,12 @@ public class ServerPveLevel
 
 public partial class GameServer
 {
-    private List<PlayerReward> Rewards(int gold)
+    /// <summary>What each star count wins: a share of the gold, and cups (cupsAStar) only in PVP.</summary>
+    private List<PlayerReward> Rewards(int gold, int cupsAStar)
     {
         List<PlayerReward> list = new List<PlayerReward>();
         for (int stars = 0; stars <= 3; stars++)
-            list.Add(new PlayerReward { cup = stars * 10, gold = gold * stars / 3 });
+            list.Add(new PlayerReward { cup = stars * cupsAStar, gold = gold * stars / 3 });
         return list;
     }
 
@@ -87,7 +88,7 @@ public partial class GameServer
         DefenseLayout layout = defender == null ? null : Defense(defender);
         if (layout == null)
             return Error("没有找到对手");
-        ServerBattle b = new ServerBattle { defender = defender.uid, mapId = layout.mapId, units = layout.units, solution = layout.solution, rewards = Rewards((int)defender.Get((int)AccountType.GrowGold) / 5) };
+        ServerBattle b = new ServerBattle { defender = defender.uid, mapId = layout.mapId, units = layout.units, solution = layout.solution, rewards = Rewards((int)defender.Get((int)AccountType.GrowGold) / 5, 10) };
         return Start(b, defender);
     }
 
@@ -103,7 +104,7 @@ public partial class GameServer
         ServerPveLevel level = State.pveLevels.Find(l => l.level == m.level);
         if (level == null)
             return Error("关卡未开放");
-        return Start(new ServerBattle { pveLevel = level.level, mapId = level.mapId, units = level.units, solution = level.solution, rewards = Rewards(level.gold) }, null);
+        return Start(new ServerBattle { pveLevel = level.level, mapId = level.mapId, units = level.units, solution = level.solution, rewards = Rewards(level.gold, 0) }, null);
     }
 
     /// <summary>The wall squares of a map, as x·100 + y.</summary>

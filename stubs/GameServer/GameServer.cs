@@ -56,12 +56,15 @@ public partial class GameServer
     /// <summary>Starts a server on a seed (its JSON text).</summary>
     public static GameServer Start(string seedJson, int randomSeed = 0)
     {
-        instance = new GameServer(JsonMapper.ToObject<ServerState>(seedJson), randomSeed);
+        ServerState state = JsonMapper.ToObject<ServerState>(seedJson);
+        started = Math.Max(DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), state.savedAt) - (long)(UnityEngine.Time.realtimeSinceStartup * 1000);
+        instance = new GameServer(state, randomSeed);
         return instance;
     }
 
     private void Save()
     {
+        State.savedAt = Now();
         if (stateFile != null)
             File.WriteAllText(stateFile, JsonMapper.ToJson(State));
     }
@@ -175,8 +178,9 @@ public partial class GameServer
         return (T[])rows;
     }
 
-    // The server keeps time by the game's clock: the wall clock at the start, then the engine's time.
-    private static readonly long started = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+    // The server keeps time by the game's clock: at the start the later of the wall clock and the
+    // time of the last save (the game's time can run ahead of the wall clock), then the engine's time.
+    private static long started;
 
     private static long Now()
     {

@@ -15,6 +15,8 @@ public class ServerState
     public List<ServerPveLevel> pveLevels = new List<ServerPveLevel>();
     public List<ServerBattle> records = new List<ServerBattle>();
     public long nextBattleId;
+    /// <summary>The server's time (ms) at its last save.</summary>
+    public long savedAt;
     /// <summary>The players reported, and from where.</summary>
     public List<CG_Report_Msg> reports = new List<CG_Report_Msg>();
     /// <summary>The system gold a friend's gift gives.</summary>
