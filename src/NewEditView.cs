@@ -194,7 +194,7 @@ public class NewEditView : APanelBase
         // mid-edit.
         if (!EditMode.alreadyDrag)
         {
-            HasStep(Singleton<MapModel>.Instance.EditEnableLayout);
+            HasStep(NewEditView.solutionID != -1 ? NewEditView.solutionID : Singleton<MapModel>.Instance.EditEnableLayout);
         }
 
         // Caches the map bars by index; any child past index 1 overwrites map2, so only three bars

@@ -89,6 +89,18 @@ public class CultivateTests
     }
 
     [Fact]
+    public void UpgradedGuardHasItsNewLevelInTheLayoutsItIsPlacedIn()
+    {
+        GameServer.Instance.CurrentPlayer.Add((int)AccountType.GrowGold, 1000);
+        Singleton<NetMsgControl>.Instance.RequestUpgradeElement(13, null);
+        Sandbox.Tick(2);
+        Singleton<NetMsgControl>.Instance.RequestAccelerateUpgradeElement(13, 2, (int)AccelerateType.DiamondFinish, null, null);
+        Sandbox.Tick(2);
+        Assert.Equal(2, Singleton<UserModel>.Instance.GetDefenseInfo(2).units.Find(u => u.onlyId == 13).level);
+        Assert.Equal(2, GameServer.Instance.CurrentPlayer.layouts.Find(l => l.pos == 2).units.Find(u => u.onlyId == 13).level);
+    }
+
+    [Fact]
     public void CancelAsksFirstThenRefundsHalfAndRollsTheEntityBack()
     {
         GameServer.Instance.CurrentPlayer.Add((int)AccountType.GrowGold, 1000);

@@ -108,6 +108,8 @@ public class LayoutTests
         Sandbox.Click("Button_Cancel");
         Assert.IsType<EditMode>(ModeManager.instant.currentMode);
         Assert.Equal(8, GameServer.Instance.CurrentPlayer.layouts.Find(l => l.pos == 1).units.Find(u => u.onlyId == 11).y);
+        // The editor has the layout that was checked.
+        Assert.Equal(4, Placed(11).y);
     }
 
     [Fact]
@@ -334,7 +336,8 @@ public class LayoutTests
         Assert.Equal(EditType.LevelUp, Singleton<MapModel>.Instance.EditType);
         // Level 3 asks 300 cups; the player has 40.
         Sandbox.Steer(ModeManager.instant.currentMode, Solution);
-        Assert.IsType<EditMode>(ModeManager.instant.currentMode);
+        Assert.IsType<MapEditMode>(ModeManager.instant.currentMode);
+        Assert.Equal(10, Placed(11).x);
         Assert.Equal(2, GameServer.Instance.CurrentPlayer.mapLevel);
 
         GameServer.Instance.CurrentPlayer.cup = 300;
@@ -362,6 +365,18 @@ public class LayoutTests
         Sandbox.Tick(2);
         Assert.IsType<EditMode>(ModeManager.instant.currentMode);
         Assert.True(NewEditView.Instance.IsOpen);
+    }
+
+    [Fact]
+    public void ReturnFromTheSolutionOfASlotShowsThatSlotsStepCount()
+    {
+        Singleton<UserModel>.Instance.GetDefenseInfo(2).solution.AddRange(new[] { Up, Up, Up, Up, Up, Up, Up, Up });
+        NewEditView view = Edit();
+        Sandbox.Click("MapBar1");
+        Sandbox.Click("WatchResultBtn");
+        Sandbox.Click("ReturnBtn");
+        Sandbox.Tick(2);
+        Assert.Equal("8", view.catStep.text);
     }
 
     [Fact]

@@ -32,6 +32,7 @@ public static class Sandbox
         Frame.Clear();
         EditMode.alreadyDrag = CheckMode.IsChange = false;
         NewEditView.CheckBack = -1;
+        NewEditView.laskClickPos = 1;
         typeof(EventDispatcher).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
         foreach (Type t in typeof(UIMgr).Assembly.GetTypes())
         {

@@ -34,7 +34,7 @@ public class CheckMode : BaseMode
         {
             NewTipView.Instance.ShowTip(TipType.OkAndCancle, StrUtil.GetText("验证失败"), StrUtil.GetText("猫没能偷到宝箱，再试一次吗?"),
                 () => DataManager.instant.TransformMode(TransformModeType.ToCheckMode),
-                () => DataManager.instant.TransformMode(TransformModeType.ToEditMode), StrUtil.GetText("再试一次"), StrUtil.GetText("返回编辑"));
+                BackToEdit, StrUtil.GetText("再试一次"), StrUtil.GetText("返回编辑"));
             return;
         }
         MapModel map = Singleton<MapModel>.Instance;
@@ -53,11 +53,24 @@ public class CheckMode : BaseMode
             NewForceRewardView.Instance.OnSure += GoHome;
             Singleton<UIMgr>.Instance.ShowUI(UIPanelName.NewForceRewardView);
         };
-        System.Action back = () => DataManager.instant.TransformMode(TransformModeType.ToEditMode);
         if (map.EditType == EditType.LevelUp)
-            Singleton<NetMsgControl>.Instance.RequestFinishAdvanceMap(map.Saved, done, back, true);
+            Singleton<NetMsgControl>.Instance.RequestFinishAdvanceMap(map.Saved, done, BackToEdit, true);
         else
-            Singleton<NetMsgControl>.Instance.RequestSaveMap(map.Saved, done, back, true);
+            Singleton<NetMsgControl>.Instance.RequestSaveMap(map.Saved, done, BackToEdit, true);
+    }
+
+    /// <summary>Back to the editor the checked layout came from (the map editor for a level-up or a map change), with that layout.</summary>
+    public static void BackToEdit()
+    {
+        MapModel map = Singleton<MapModel>.Instance;
+        if (map.EditType != EditType.Edit)
+        {
+            DataManager.instant.TransformMode(TransformModeType.ToMapEditMode);
+            return;
+        }
+        DataManager.instant.TransformMode(TransformModeType.ToEditMode);
+        map.Layout = map.Saved.units.ConvertAll(u => u.Clone());
+        EditMode.instant.Rebuild();
     }
 
     private static void GoHome()

@@ -290,10 +290,14 @@ public class NetMsgControl : Singleton<NetMsgControl>
         Send(new CG_UpgradeElement_Msg { onlyId = onlyId }, a => OnElement((GC_Element_Msg)a), ok);
     }
 
-    /// <summary>An element the server changed goes to the model, its cost to the account, and to the open guard menu.</summary>
+    /// <summary>An element the server changed goes to the model and its units in the stored layouts, its cost to the account, and to the open guard menu.</summary>
     private static void OnElement(GC_Element_Msg msg)
     {
         Singleton<ElementModel>.Instance.UpdateElement(msg.element);
+        foreach (DefenseLayout l in Singleton<UserModel>.Instance.Layouts)
+            foreach (UnitsData u in l.units)
+                if (u.onlyId == msg.element.id)
+                    u.level = msg.element.level;
         Singleton<UserModel>.Instance.UpdateGoods(msg.goods);
         Entity entity = HomeMode.instant == null ? null : HomeMode.instant.GetEntity(msg.element.id);
         if (entity != null)
@@ -529,8 +533,7 @@ public class NetMsgControl : Singleton<NetMsgControl>
         Send(new CG_EnableLayout_Msg { pos = pos }, OnRole, ok);
     }
 
-    /// <summary>Asks for the next map; the layout of it to edit starts new (newMapid).</summary>
-    /// <summary>Asks for the next map; a refusal gives the board back to editing.</summary>
+    /// <summary>Asks for the next map; the layout of it to edit starts new (newMapid), and a refusal gives the board back to editing.</summary>
     public void RequestChangeMap(Action ok)
     {
         Send(new CG_ChangeMap_Msg(), a =>

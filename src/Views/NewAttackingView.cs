@@ -52,7 +52,7 @@ public class NewAttackingView : APanelBase
         if (!CanClick() || !obj.Equals(Button_Leave))
             return;
         if (ModeManager.instant.currentMode is CheckMode)
-            DataManager.instant.TransformMode(TransformModeType.ToEditMode);
+            CheckMode.BackToEdit();
         else
             AttackMode.instant.Leave();
     }

@@ -23,10 +23,22 @@ public partial class GameServer
         foreach (ServerElement e in player.elements)
             if (e.upgradeEnd > 0 && e.upgradeEnd <= Now())
             {
-                e.level++;
-                e.upgradeEnd = 0;
+                LevelUp(e);
                 finished.Add(ElementMsg(e));
             }
+    }
+
+    /// <summary>An element's upgrade is done; its units in the player's layouts take the new level.</summary>
+    private void LevelUp(ServerElement e)
+    {
+        e.level++;
+        e.upgradeEnd = 0;
+        // Copies, so that the recorded battles keep the levels they were fought at.
+        player.layouts = player.layouts.ConvertAll(CopyLayout);
+        foreach (DefenseLayout l in player.layouts)
+            foreach (UnitsData u in l.units)
+                if (u.onlyId == e.onlyId)
+                    u.level = e.level;
     }
 
     /// <summary>What the server sends unasked: the elements whose upgrade is over.</summary>
@@ -83,8 +95,7 @@ public partial class GameServer
         if (player.Get((int)AccountType.Diamond) < cost)
             return Error("钻石不足");
         player.Add((int)AccountType.Diamond, -cost);
-        e.level++;
-        e.upgradeEnd = 0;
+        LevelUp(e);
         return ElementMsg(e, (int)AccountType.Diamond);
     }
 

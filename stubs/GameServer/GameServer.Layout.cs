@@ -39,12 +39,14 @@ public partial class GameServer
         return null;
     }
 
-    /// <summary>Keeps a copy of the layout in its slot; a vision guard takes the kind it has there.</summary>
+    /// <summary>Keeps a copy of the layout in its slot; a guard has its element's level there, and a vision guard takes the kind it has there.</summary>
     private void Store(DefenseLayout l)
     {
         foreach (UnitsData u in l.units)
         {
             ServerElement e = player.elements.Find(x => x.onlyId == u.onlyId);
+            if (u.onlyId != 0)
+                u.level = e.level;
             if (u.onlyId != 0 && e.code != u.type)
             {
                 e.code = u.type;
