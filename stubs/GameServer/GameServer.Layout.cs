@@ -44,10 +44,11 @@ public partial class GameServer
     {
         foreach (UnitsData u in l.units)
         {
+            if (u.onlyId == 0)
+                continue;
             ServerElement e = player.elements.Find(x => x.onlyId == u.onlyId);
-            if (u.onlyId != 0)
-                u.level = e.level;
-            if (u.onlyId != 0 && e.code != u.type)
+            u.level = e.level;
+            if (e.code != u.type)
             {
                 e.code = u.type;
                 e.useSkin = u.useSkin;
