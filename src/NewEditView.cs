@@ -187,8 +187,8 @@ public class NewEditView : APanelBase
 
         m_gameobj.SetActive(true);
         TitleLabel.text = !Singleton<UserModel>.Instance.NeedForceLayout ? StrUtil.GetText("布局模式") : StrUtil.GetText("强制布局模式");
-        Maps.SetActive(true);
-        changeMapBtn.SetActive(true);
+        Maps.SetActive(!Singleton<UserModel>.Instance.NeedForceLayout);
+        changeMapBtn.SetActive(!Singleton<UserModel>.Instance.NeedForceLayout);
 
         // Skipped while a drag edit is in progress, so the step and solution widgets are not reset
         // mid-edit.

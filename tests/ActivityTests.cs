@@ -55,10 +55,15 @@ public class ActivityTests
     [Fact]
     public void SignInClaimsTodaysRow()
     {
-        List<string> shown = Claim(Singleton<NetMsgControl>.Instance.RequestActiveDaySignIn, model.GetEveryDayReward);
-        TActivityDaySignIn today = model.GetEveryDayList().Find(r => r.day == DateTime.UtcNow.Day);
-        Assert.Equal(new[] { model.getValueByNum((GoodsType)int.Parse(today.reward.Split('_')[0]), int.Parse(today.reward.Split('_')[2]), false) }, shown.ToArray());
-        Assert.True(model.IsGetCurEveryDayReward);
+        // Today's row, then a day later by the game's clock, that day's.
+        foreach (DateTime day in new[] { DateTime.UtcNow, DateTime.UtcNow.AddDays(1) })
+        {
+            List<string> shown = Claim(Singleton<NetMsgControl>.Instance.RequestActiveDaySignIn, model.GetEveryDayReward);
+            TActivityDaySignIn today = model.GetEveryDayList().Find(r => r.day == day.Day);
+            Assert.Equal(new[] { model.getValueByNum((GoodsType)int.Parse(today.reward.Split('_')[0]), int.Parse(today.reward.Split('_')[2]), false) }, shown.ToArray());
+            Assert.True(model.IsGetCurEveryDayReward);
+            Frame.Run(86400f, 600f);
+        }
     }
 
     [Fact]

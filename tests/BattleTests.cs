@@ -65,6 +65,22 @@ public class BattleTests
     }
 
     [Fact]
+    public void AnUpgradeThatEndedWhileItsOwnerWasAwayIsInTheLayoutAttacked()
+    {
+        bool isNew;
+        string text;
+        GameServer.Instance.Enter(100201, out isNew, out text);
+        GameServer.Instance.CurrentPlayer.Add((int)AccountType.GrowGold, 1000);
+        GameServer.Instance.Handle(new CG_UpgradeElement_Msg { onlyId = 11 });
+        GameServer.Instance.Enter(100101, out isNew, out text);
+        Frame.Run(241f, 1f);
+        BattleInterface.NormalSearchOpponet();
+        Sandbox.Tick(2);
+        Assert.Equal("A", Singleton<PlayerModel>.Instance.PlayerInfo.name);
+        Assert.Equal(2, Singleton<PlayerModel>.Instance.Layout.Find(u => u.onlyId == 11).level);
+    }
+
+    [Fact]
     public void GuardLocksCountsDownOneTurnThenFiresAndFreezesItsLine()
     {
         AttackMode mode = Attack(U(0, 4, Right, 201), U(12, 4, Left, 201));

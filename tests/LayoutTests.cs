@@ -182,6 +182,14 @@ public class LayoutTests
         Assert.False(Shown(view, "Maps"));
         Assert.False(view.watchResultBtn.activeSelf);
         Assert.False(view.ActivateMapBtn.activeSelf);
+
+        // Back from the check of a changed layout, the other slots stay out of reach.
+        Drag(0, 8, 2, 8);
+        Sandbox.Click("SaveBtn");
+        Sandbox.Click("Button_Leave");
+        Assert.IsType<EditMode>(ModeManager.instant.currentMode);
+        Assert.False(Shown(view, "ChangeMapBtn"));
+        Assert.False(Shown(view, "Maps"));
     }
 
     [Fact]

@@ -77,12 +77,12 @@ public partial class GameServer
 
     private static int SignInDay()
     {
-        return System.DateTime.UtcNow.Day;
+        return Today().Day;
     }
 
     private static int SignInMonth()
     {
-        return System.DateTime.UtcNow.Month;
+        return Today().Month;
     }
 
     /// <summary>Gives the goods of an item string "type_id_amount|…" and answers them with the new amounts.</summary>

@@ -85,6 +85,8 @@ public partial class GameServer
             List<ServerPlayer> pool = State.players.FindAll(p => p.uid != player.uid && !p.banned && Defense(p) != null);
             defender = pool.Count == 0 ? null : pool[random.Next(pool.Count)];
         }
+        if (defender != null)
+            FinishUpgrades(defender);
         DefenseLayout layout = defender == null ? null : Defense(defender);
         if (layout == null)
             return Error("没有找到对手");

@@ -17,25 +17,26 @@ public partial class GameServer
 
     private readonly System.Collections.Generic.List<GC_Element_Msg> finished = new System.Collections.Generic.List<GC_Element_Msg>();
 
-    /// <summary>Upgrades whose time is over are done; the server tells the client of each.</summary>
-    private void FinishUpgrades()
+    /// <summary>A player's upgrades whose time is over are done; the server tells the logged-in client of each.</summary>
+    private void FinishUpgrades(ServerPlayer p)
     {
-        foreach (ServerElement e in player.elements)
+        foreach (ServerElement e in p.elements)
             if (e.upgradeEnd > 0 && e.upgradeEnd <= Now())
             {
-                LevelUp(e);
-                finished.Add(ElementMsg(e));
+                LevelUp(p, e);
+                if (p == player)
+                    finished.Add(ElementMsg(e));
             }
     }
 
-    /// <summary>An element's upgrade is done; its units in the player's layouts take the new level.</summary>
-    private void LevelUp(ServerElement e)
+    /// <summary>An element's upgrade is done; its units in its owner's layouts take the new level.</summary>
+    private void LevelUp(ServerPlayer p, ServerElement e)
     {
         e.level++;
         e.upgradeEnd = 0;
         // Copies, so that the recorded battles keep the levels they were fought at.
-        player.layouts = player.layouts.ConvertAll(CopyLayout);
-        foreach (DefenseLayout l in player.layouts)
+        p.layouts = p.layouts.ConvertAll(CopyLayout);
+        foreach (DefenseLayout l in p.layouts)
             foreach (UnitsData u in l.units)
                 if (u.onlyId == e.onlyId)
                     u.level = e.level;
@@ -45,7 +46,7 @@ public partial class GameServer
     public System.Collections.Generic.List<GC_Element_Msg> TakeFinishedUpgrades()
     {
         if (player != null)
-            FinishUpgrades();
+            FinishUpgrades(player);
         System.Collections.Generic.List<GC_Element_Msg> msgs = new System.Collections.Generic.List<GC_Element_Msg>(finished);
         finished.Clear();
         if (msgs.Count > 0)
@@ -95,7 +96,7 @@ public partial class GameServer
         if (player.Get((int)AccountType.Diamond) < cost)
             return Error("钻石不足");
         player.Add((int)AccountType.Diamond, -cost);
-        LevelUp(e);
+        LevelUp(player, e);
         return ElementMsg(e, (int)AccountType.Diamond);
     }
 

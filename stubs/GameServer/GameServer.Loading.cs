@@ -16,7 +16,7 @@ public partial class GameServer
     /// <summary>The season of this month, ending when the month does.</summary>
     private object On(CG_Season_Msg m)
     {
-        System.DateTime now = System.DateTime.UtcNow;
+        System.DateTime now = Today();
         System.DateTime end = new System.DateTime(now.Year, now.Month, 1, 0, 0, 0, System.DateTimeKind.Utc).AddMonths(1);
         return new GC_Season_Msg { season = now.Year * 100 + now.Month, endTime = new System.DateTimeOffset(end).ToUnixTimeMilliseconds() };
     }

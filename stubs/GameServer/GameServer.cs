@@ -96,7 +96,7 @@ public partial class GameServer
             return Error("未登录");
         try
         {
-            FinishUpgrades();
+            FinishUpgrades(player);
             return handler.Invoke(this, new[] { request });
         }
         catch (TargetInvocationException e)
@@ -185,5 +185,11 @@ public partial class GameServer
     private static long Now()
     {
         return started + (long)(UnityEngine.Time.realtimeSinceStartup * 1000);
+    }
+
+    /// <summary>The game clock's date (UTC), for the sign-in's day and the season.</summary>
+    private static DateTime Today()
+    {
+        return DateTimeOffset.FromUnixTimeMilliseconds(Now()).UtcDateTime;
     }
 }
