@@ -55,14 +55,21 @@ public class ActivityTests
     [Fact]
     public void SignInClaimsTodaysRow()
     {
-        // Today's row, then a day later by the game's clock, that day's.
-        foreach (DateTime day in new[] { DateTime.UtcNow, DateTime.UtcNow.AddDays(1) })
+        // Today's row, then a day later by the game's clock, that day's, then the same day a month on; each once.
+        GameServer.Instance.State.activities.Find(a => a.id == 5).days = 40;
+        DateTime last = DateTime.UtcNow;
+        foreach (DateTime day in new[] { last, last.AddDays(1), last.AddDays(1).AddMonths(1) })
         {
+            Frame.Run((float)(day - last).TotalSeconds, 3600f);
+            last = day;
             List<string> shown = Claim(Singleton<NetMsgControl>.Instance.RequestActiveDaySignIn, model.GetEveryDayReward);
             TActivityDaySignIn today = model.GetEveryDayList().Find(r => r.day == day.Day);
             Assert.Equal(new[] { model.getValueByNum((GoodsType)int.Parse(today.reward.Split('_')[0]), int.Parse(today.reward.Split('_')[2]), false) }, shown.ToArray());
             Assert.True(model.IsGetCurEveryDayReward);
-            Frame.Run(86400f, 600f);
+            bool again = false;
+            model.GetEveryDayReward(() => again = true);
+            Sandbox.Tick(2);
+            Assert.False(again);
         }
     }
 

@@ -67,7 +67,7 @@ public partial class GameServer
         {
             case 3: return player.dayRechargeBox == 1;
             case 4: return !player.sevenDayClaimed.Contains(player.sevenDay);
-            case 5: return !player.signInClaimed.Contains(SignInDay());
+            case 5: return !player.signInClaimed.Contains(SignInDate());
             case 7: return (player.monthCardEnd > Now() && !player.monthCardClaimed) || (player.yearCardEnd > Now() && !player.yearCardClaimed);
             case 8: return !player.newYearClaimed.Contains(player.newYearDay);
             case 9: return player.skinGiftDayState == 1;
@@ -83,6 +83,13 @@ public partial class GameServer
     private static int SignInMonth()
     {
         return Today().Month;
+    }
+
+    /// <summary>The game day of a sign-in claim, as yyyyMMdd.</summary>
+    private static int SignInDate()
+    {
+        System.DateTime today = Today();
+        return today.Year * 10000 + today.Month * 100 + today.Day;
     }
 
     /// <summary>Gives the goods of an item string "type_id_amount|…" and answers them with the new amounts.</summary>
@@ -128,16 +135,16 @@ public partial class GameServer
     private object On(CG_ActiveDaySignIn_Msg m)
     {
         CheckRunning(5);
-        return new GC_Show_DaySignInActivity_Msg { month = SignInMonth(), day = SignInDay(), state = player.signInClaimed.Contains(SignInDay()) ? 2 : 1 };
+        return new GC_Show_DaySignInActivity_Msg { month = SignInMonth(), day = SignInDay(), state = player.signInClaimed.Contains(SignInDate()) ? 2 : 1 };
     }
 
     private object On(CG_ActiveDaySignInReward_Msg m)
     {
         CheckRunning(5);
-        if (m.month != SignInMonth() || m.day != SignInDay() || player.signInClaimed.Contains(m.day))
+        if (m.month != SignInMonth() || m.day != SignInDay() || player.signInClaimed.Contains(SignInDate()))
             return Error("今日奖励已领取");
         TActivityDaySignIn row = System.Array.Find(Table<TActivityDaySignIn>(), r => r.month == m.month && r.day == m.day);
-        player.signInClaimed.Add(m.day);
+        player.signInClaimed.Add(SignInDate());
         return Grant(row.reward);
     }
 

@@ -69,7 +69,7 @@ public class ServerPlayer
     /// <summary>The day of the seven-day login (1 to 7) and the days claimed.</summary>
     public int sevenDay = 1;
     public List<int> sevenDayClaimed = new List<int>();
-    /// <summary>The days of this month's sign-in claimed.</summary>
+    /// <summary>The game days (yyyyMMdd) whose sign-in is claimed.</summary>
     public List<int> signInClaimed = new List<int>();
     /// <summary>The daily top-up tiers bought today, and the box: 0 not reached, 1 claimable, 2 claimed.</summary>
     public List<int> rechargeBought = new List<int>();
