@@ -31,8 +31,8 @@ public class ActiveCenterView : APanelBase
 
     /// <summary>
     /// Holds only pages whose data request has already returned. Update and the teardown in
-    /// clearData and DestroyChild walk this map, so a page that is built but still waiting on the
-    /// server gets neither.
+    /// clearData walk this map, so a page that is built but still waiting on the server gets
+    /// neither; DestroyChild gives back every page that is built.
     /// </summary>
     private Dictionary<ActivePageType, AItemBase> pageDict = new Dictionary<ActivePageType, AItemBase>();
     /// <summary>
@@ -42,8 +42,8 @@ public class ActiveCenterView : APanelBase
     public ActivePageType CurShowPage = ActivePageType.None;
 
     /// <summary>
-    /// The button last clicked. succeedCall reads it when a reply comes back, so if the user clicks
-    /// again before an earlier reply arrives, that earlier reply acts on the newer button.
+    /// The button last clicked. A reply for another page than this one is dropped (IsChosen), so
+    /// succeedCall acts on the page whose data came back.
     /// </summary>
     private ActiveBtnItem itemBtn;
 
@@ -283,9 +283,8 @@ public class ActiveCenterView : APanelBase
         // The panel starts hidden and stays at alpha 0 until the first page is ready, so the user
         // never sees an empty frame.
         panel.alpha = 1;
-        // The idle effect appears 0.2 s later. clearData turns it off again, but a delay still
-        // pending when the view closes can switch it back on.
-        DataManager.instant.DelayFuncHandle(0.2f, () => { effect.SetActive(true); });
+        // The idle effect appears 0.2 s later, unless the view has closed by then.
+        DataManager.instant.DelayFuncHandle(0.2f, () => { if (IsOpen) effect.SetActive(true); });
     }
 
     public void RefreshButtonRedPt()
@@ -385,14 +384,15 @@ public class ActiveCenterView : APanelBase
     }
 
     /// <summary>
-    /// Gives the page objects back to the preload pool, then drops every reference so the next open
-    /// builds fresh pages.
+    /// Gives the page objects, those still waiting on their data too, back to the preload pool,
+    /// then drops every reference so the next open builds fresh pages.
     /// </summary>
     void DestroyChild()
     {
-        foreach (AItemBase item in pageDict.Values)
+        foreach (AItemBase item in new AItemBase[] { lotteryPage, fishShopPage, rechargePage, sevenDayPage, everyDayPage, sharePage, monthCardPage, sevenNewYearPage, newYearSkinPage, groupGiftPage, newProductsPage })
         {
-            MonoSingleton<PreLoadMgr>.Instance.PutPreInstUI(item.Trans);
+            if (item != null)
+                MonoSingleton<PreLoadMgr>.Instance.PutPreInstUI(item.Trans);
         }
         lotteryPage = null;
         fishShopPage = null;
@@ -406,6 +406,14 @@ public class ActiveCenterView : APanelBase
         groupGiftPage = null;
         newProductsPage = null;
         pageDict.Clear();
+    }
+
+    /// <summary>
+    /// A page's data that comes back once the view is closed or another page is picked is dropped.
+    /// </summary>
+    bool IsChosen(ActivePageType page)
+    {
+        return itemBtn != null && itemBtn.Page == page;
     }
 
     /// <summary>
@@ -434,6 +442,7 @@ public class ActiveCenterView : APanelBase
         // page stays out of pageDict and off screen.
         Singleton<NetMsgControl>.Instance.RequestActiveLotteryData(delegate
         {
+            if (!IsChosen(ActivePageType.LotteryPage)) return;
             AddToDict(ActivePageType.LotteryPage, lotteryPage);
             lotteryPage.RefreshContent(callBack);
         });
@@ -451,6 +460,7 @@ public class ActiveCenterView : APanelBase
         }
         Singleton<NetMsgControl>.Instance.RequestActiveFishShop(delegate
         {
+            if (!IsChosen(ActivePageType.FishShopPage)) return;
             AddToDict(ActivePageType.FishShopPage, fishShopPage);
             fishShopPage.RefreshContent(callBack);
         });
@@ -468,6 +478,7 @@ public class ActiveCenterView : APanelBase
         }
         Singleton<NetMsgControl>.Instance.RequestDayRechargeActivity(delegate
         {
+            if (!IsChosen(ActivePageType.RechargePage)) return;
             AddToDict(ActivePageType.RechargePage, rechargePage);
             rechargePage.RefreshContent(callBack);
         });
@@ -485,6 +496,7 @@ public class ActiveCenterView : APanelBase
         }
         Singleton<NetMsgControl>.Instance.RequestActiveSevenDays(delegate
         {
+            if (!IsChosen(ActivePageType.SevenDayPage)) return;
             AddToDict(ActivePageType.SevenDayPage, sevenDayPage);
             sevenDayPage.RefreshContent(callBack);
         });
@@ -502,6 +514,7 @@ public class ActiveCenterView : APanelBase
         }
         Singleton<NetMsgControl>.Instance.RequestActiveDaySignIn(delegate
         {
+            if (!IsChosen(ActivePageType.EveryDayPage)) return;
             AddToDict(ActivePageType.EveryDayPage, everyDayPage);
             everyDayPage.RefreshContent(callBack);
         });
@@ -519,6 +532,7 @@ public class ActiveCenterView : APanelBase
         }
         Singleton<NetMsgControl>.Instance.RequestActivityShareInfo(delegate
         {
+            if (!IsChosen(ActivePageType.SharePage)) return;
             AddToDict(ActivePageType.SharePage, sharePage);
             sharePage.RefreshContent(callBack);
         });
@@ -536,6 +550,7 @@ public class ActiveCenterView : APanelBase
         }
         Singleton<NetMsgControl>.Instance.RequestActiveVip(delegate
         {
+            if (!IsChosen(ActivePageType.VipPage)) return;
             AddToDict(ActivePageType.VipPage, monthCardPage);
             monthCardPage.RefreshContent(callBack);
         });
@@ -553,6 +568,7 @@ public class ActiveCenterView : APanelBase
         }
         Singleton<NetMsgControl>.Instance.RequestActiveNewYear(delegate
         {
+            if (!IsChosen(ActivePageType.SevenNewYearPage)) return;
             AddToDict(ActivePageType.SevenNewYearPage, sevenNewYearPage);
             sevenNewYearPage.RefreshContent(callBack);
         });
@@ -570,6 +586,7 @@ public class ActiveCenterView : APanelBase
         }
         Singleton<NetMsgControl>.Instance.RequestNewYearSkin(delegate
         {
+            if (!IsChosen(ActivePageType.NewYearSkinPage)) return;
             AddToDict(ActivePageType.NewYearSkinPage, newYearSkinPage);
             newYearSkinPage.RefreshContent(callBack);
         });

@@ -203,7 +203,7 @@ public class ActivityModel : Singleton<ActivityModel>
             return -1;
         }
 
-        return 1;
+        return 0;
     }
 
     public string getValueByNum(GoodsType type, int num, bool isRate)

@@ -16,7 +16,7 @@ public class PCLogin : LoginBase
             DebugManager.AlertMsg("自动注册帐号...", true);
             GameManager.instance.Register();
             string account = PlayerPrefs.GetString("newaccount");
-            string password = "123456";
+            string password = Guid.NewGuid().ToString("N");
             string mobile = "10000000000";
             System.Random random = new System.Random();
             int days = random.Next(1, 53);
@@ -63,7 +63,8 @@ public class PhoneLogin : LoginBase
         Singleton<ReLoginMgr>.Instance.SetPhoneNum(code);
         PhoneData data = new PhoneData();
 
-        data.PhoneNum = data.Token = code;
+        data.PhoneNum = code;
+        data.Token = LoginServerTest.Instance.PhoneToken;
         Singleton<UtilsTools>.Instance.setUserData(isCallBack: string.Empty, openid: string.Empty, access_token: string.Empty, headImage: string.Empty, loginType: ReLoginType.MPhone, QQCallData: null, UUData: null, phoneData: data, faceBook: null, isScuess: string.Empty);
 
         CheckLoginID(data.PhoneNum, data.Token, PhoneStateCall);

@@ -134,7 +134,7 @@ public class PhoneLoginView : APanelBase
     {
         if (!CheckPhoneNum()) return;
 
-        bool isCorrect = Singleton<ReLoginMgr>.Instance.PhoneCode == input_code.value && !string.IsNullOrEmpty(input_code.value); 
+        bool isCorrect = LoginServerTest.Instance.CheckPhoneCode(phoneNumber, input_code.value);
         if (!isCorrect)
         {
             DebugManager.AlertMsg("验证码错误，请核对并重新输入。", true);

@@ -87,8 +87,6 @@ public class WXLoading : MonoBehaviour
     public void Update()
     {
         timeflag++;
-        //如果目标值小于当前进度，不处理。
-        if (tovalue < Progress) return;
         // Losing the network stops the loading coroutine by its string name and shows the
         // disconnect view. Loading does not resume on its own; DoLoad has to be called again.
         if (!LoginServerTest.Instance.HaveNetWork)
@@ -105,6 +103,8 @@ public class WXLoading : MonoBehaviour
             isHotFix = false;
             return;
         }
+        //如果目标值小于当前进度，不处理。
+        if (tovalue < Progress) return;
         timeflag = 0;
         // Snapping back to tovalue keeps the bar from overshooting a stage target that is above
         // zero. When tovalue is 0 the bar is never clamped.

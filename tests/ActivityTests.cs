@@ -90,6 +90,16 @@ public class ActivityTests
     }
 
     [Fact]
+    public void APageWhoseDataComesBackOnceTheCentreClosedIsNotShown()
+    {
+        Singleton<UIMgr>.Instance.ShowUI(UIPanelName.ActiveCenterView, p => ActiveCenterView.Instance.RefreshContent(ActivePageType.RechargePage));
+        ActiveCenterView.Instance.CloseUI();
+        Sandbox.Tick(2);
+        Assert.Equal(ActivePageType.None, ActiveCenterView.Instance.CurShowPage);
+        Assert.False(ActiveCenterView.Instance.rechargePage.IsActive);
+    }
+
+    [Fact]
     public void ShareThatWeChatReportsGivesItsRewardOnceAndShowsDone()
     {
         Singleton<UIMgr>.Instance.ShowUI(UIPanelName.ActiveCenterView, p => ActiveCenterView.Instance.RefreshContent(ActivePageType.SharePage));

@@ -13,6 +13,17 @@ public class LoginTests
         Frame.Run(6f);
     }
 
+    // Clicks Button_GetCode and reads the code that the SMS service prints.
+    static string GetCode()
+    {
+        System.IO.TextWriter console = System.Console.Out;
+        System.IO.StringWriter sms = new System.IO.StringWriter();
+        System.Console.SetOut(sms);
+        try { Sandbox.Click("Button_GetCode"); }
+        finally { System.Console.SetOut(console); }
+        return System.Text.RegularExpressions.Regex.Match(sms.ToString(), @"code (\d{6})").Groups[1].Value;
+    }
+
     [Fact]
     public void GuestLoadsFromAnEmptySandboxToTheHomeView()
     {
@@ -53,10 +64,13 @@ public class LoginTests
         StartGame();
         Sandbox.Click("Button_Phone");
         PhoneLoginView.Instance.Trans.Find("input_phone").GetComponent<UIInput>().value = "13800000020";
-        Sandbox.Click("Button_GetCode");
-        PhoneLoginView.Instance.Trans.Find("input_code").GetComponent<UIInput>().value = Singleton<ReLoginMgr>.Instance.PhoneCode;
+        PhoneLoginView.Instance.Trans.Find("input_code").GetComponent<UIInput>().value = GetCode();
         Sandbox.Click("Button_Login");
         Frame.Run(10f);
+        // The login centre, not the client, checked the code: the number alone logs in no one.
+        bool loggedIn = false;
+        LoginServerTest.Instance.GameLoginCenterServer(ReLoginType.MPhone, "13800000020", "13800000020", () => loggedIn = true, null);
+        Assert.False(loggedIn);
         GameObject.Find("input_name").GetComponent<UIInput>().value = "小猫";
         Sandbox.Click("Button_Name");
         Frame.Run(1f);
@@ -68,6 +82,51 @@ public class LoginTests
         Assert.False(PhoneLoginView.Instance.IsOpen);
         Assert.True(NewHomeView.Instance.IsOpen);
         Assert.Equal("小猫", Singleton<UserModel>.Instance.Name);
+    }
+
+    [Fact]
+    public void PcPlayersAreRegisteredEachWithAPasswordOfItsOwn()
+    {
+        string[] passwords = new string[2];
+        for (int i = 0; i < 2; i++)
+        {
+            Sandbox.Fresh(filled: false);
+            StartGame();
+            Sandbox.Click("Button_PC");
+            Frame.Run(10f);
+            Assert.True(GameObject.Find("input_name") != null);
+            passwords[i] = Singleton<UtilsTools>.Instance.ReadUserData().playerToken;
+        }
+        Assert.NotEqual(passwords[0], passwords[1]);
+
+        // The kept password logs the player in again.
+        Sandbox.Restart();
+        StartGame();
+        Sandbox.Click("Button_PC");
+        Frame.Run(10f);
+        Assert.Equal("100%", GameObject.Find("Label_slider").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
+    public void AHotFixThatFailsOnTheWayShowsTheDisconnectView()
+    {
+        Sandbox.Fresh(filled: false);
+        string server = LoginServerTest.resouceServer;
+        LoginServerTest.resouceServer = System.IO.Path.Combine(Application.persistentDataPath, "res");
+        Sandbox.CopyDir(Sandbox.Res, LoginServerTest.resouceServer);
+        System.IO.File.Delete(System.IO.Path.Combine(LoginServerTest.resouceServer, "table", "TActivityLuckDrawDrop.json"));
+        try
+        {
+            StartGame();
+            Sandbox.Click("Button_Guest");
+            Sandbox.Click("Button_Ok");
+            Frame.Run(10f);
+            Assert.True(DisConnectView.Instance.IsOpen);
+        }
+        finally
+        {
+            LoginServerTest.resouceServer = server;
+        }
     }
 
     [Fact]
@@ -142,12 +201,12 @@ public class LoginTests
         Assert.False(PhoneLoginView.Instance.CheckPhoneNum());
 
         number.value = "13800138000";
-        Sandbox.Click("Button_GetCode");
+        string sent = GetCode();
         code.value = "000000";
         Sandbox.Click("Button_Login");
         Assert.Null(phone);
 
-        code.value = Singleton<ReLoginMgr>.Instance.PhoneCode;
+        code.value = sent;
         Sandbox.Click("Button_Login");
         Assert.Equal("13800138000", phone);
     }

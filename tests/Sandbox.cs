@@ -42,7 +42,7 @@ public static class Sandbox
         }
     }
 
-    static void CopyDir(string from, string to)
+    public static void CopyDir(string from, string to)
     {
         Directory.CreateDirectory(to);
         foreach (string f in Directory.GetFiles(from)) File.Copy(f, Path.Combine(to, Path.GetFileName(f)));

@@ -46,7 +46,10 @@ public class LoginServerTest
             ok();
     }
 
-    /// <summary>Has the SMS service send a code to an 11-digit number; the code is kept for the check.</summary>
+    /// <summary>The password the login centre gave the phone whose code it last accepted.</summary>
+    public string PhoneToken;
+
+    /// <summary>Has the SMS service send a code to an 11-digit number.</summary>
     public void GetPhoneCodeByServer(string phone, Action ok, Action fail)
     {
         if (!Regex.IsMatch(phone ?? string.Empty, "^1[0-9]{10}$"))
@@ -55,9 +58,16 @@ public class LoginServerTest
                 fail();
             return;
         }
-        Singleton<ReLoginMgr>.Instance.SavaPhoneCode(LoginCenter.Instance.SendPhoneCode(phone));
+        LoginCenter.Instance.SendPhoneCode(phone);
         if (ok != null)
             ok();
+    }
+
+    /// <summary>Has the login centre check the code sent to a phone; true when it is right.</summary>
+    public bool CheckPhoneCode(string phone, string code)
+    {
+        PhoneToken = LoginCenter.Instance.CheckPhoneCode(phone, code);
+        return PhoneToken != null;
     }
 
     /// <summary>Enters the game server with the account the login centre accepted.</summary>

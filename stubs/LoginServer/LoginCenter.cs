@@ -1,7 +1,7 @@
 // Stand-in for the login centre and its SMS service, in-process. Accounts come from the "accounts"
 // of the seed file (GAME_SEED, else stubs/GameServer/seed.json). A PC account must be registered;
-// a guest (UUID) or phone account is made on its first login. A sent phone code is printed to the
-// console, as if it were a text message, and also given back to the caller. Like the game server, the
+// a guest (UUID) account is made on its first login, a phone account when its number's code is
+// checked. A sent phone code is printed to the console, as if it were a text message. Like the game server, the
 // login centre the game starts by itself keeps its accounts between runs (GAME_SERVER_DATA).
 using System;
 using System.Collections.Generic;
@@ -71,8 +71,8 @@ public class LoginCenter
     }
 
     /// <summary>
-    /// Logs in; gives the account's uid and a new token, or an error text. Guest and phone
-    /// accounts are made on their first login.
+    /// Logs in; gives the account's uid and a new token, or an error text. Guest accounts are
+    /// made on their first login.
     /// </summary>
     public string Login(ReLoginType type, string id, string password, out long uid, out string token)
     {
@@ -83,7 +83,7 @@ public class LoginCenter
         LoginAccount acc = state.accounts.Find(a => a.account == id && a.type == (int)type);
         if (acc == null)
         {
-            if (type == ReLoginType.PCLogin)
+            if (type == ReLoginType.PCLogin || type == ReLoginType.MPhone)
                 return "账号不存在";
             acc = new LoginAccount { account = id, password = password, type = (int)type, uid = state.nextUid++ };
             state.accounts.Add(acc);
@@ -109,12 +109,28 @@ public class LoginCenter
         return token != null && tokens.TryGetValue(uid, out t) && t == token;
     }
 
-    /// <summary>Sends a six-digit code to a phone: printed here, and given back.</summary>
-    public string SendPhoneCode(string phone)
+    /// <summary>Sends a six-digit code to a phone: printed here.</summary>
+    public void SendPhoneCode(string phone)
     {
         string code = random.Next(100000, 1000000).ToString();
         phoneCodes[phone] = code;
         Console.WriteLine("[SMS] code " + code + " sent to " + phone);
-        return code;
+    }
+
+    /// <summary>
+    /// Checks the code last sent to a phone. When it is right, the phone's account (made if new)
+    /// gets a new password, which is given back for its logins; else null.
+    /// </summary>
+    public string CheckPhoneCode(string phone, string code)
+    {
+        string sent;
+        if (string.IsNullOrEmpty(code) || !phoneCodes.TryGetValue(phone, out sent) || sent != code)
+            return null;
+        LoginAccount acc = state.accounts.Find(a => a.account == phone && a.type == (int)ReLoginType.MPhone);
+        if (acc == null)
+            state.accounts.Add(acc = new LoginAccount { account = phone, type = (int)ReLoginType.MPhone, uid = state.nextUid++ });
+        acc.password = Guid.NewGuid().ToString("N");
+        Save();
+        return acc.password;
     }
 }
