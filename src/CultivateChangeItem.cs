@@ -265,6 +265,8 @@ public class CultivateChangeItem : ASelectItemBase {
     public void DestroyModel () {
         if (gardModel != null) {
             GameObject.Destroy(gardModel);
+            // The preview's own material copy goes with it.
+            GameObject.Destroy(material);
             gardModel = null;
         }
     }

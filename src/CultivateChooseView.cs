@@ -158,9 +158,10 @@ public class CultivateChooseView : APanelBase {
         //菜单过渡动画判断
 
         if (needTween) {
-            // The open direction is used when the menu is hidden or shows a different element, and
-            // the close direction when it is already open for the same element.
-            if (needTween || !isLongpress || dataInfo == null || dataInfo.ID != element.ID) {
+            // A long-press refresh of the element already shown keeps the menu as it is. Otherwise the
+            // open direction is used when the menu is hidden or shows a different element, and the
+            // close direction when it is already open for the same element.
+            if (!isLongpress || dataInfo == null || dataInfo.ID != element.ID) {
                 PlayTween(!itemIsShow || dataInfo == null || dataInfo.ID != element.ID);
             }
         } else {

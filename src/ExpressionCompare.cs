@@ -6,7 +6,10 @@ public  class ExpressionCompare :IComparer<ExpressionStrcut>
 {
     public  int Compare(ExpressionStrcut x, ExpressionStrcut y)
     {
-        // Equal count and equal expressID return 1, never 0.
+        if (x.count == y.count && x.expressID == y.expressID)
+        {
+            return 0;
+        }
         if (x.count > y.count)
         {
             return -1;

@@ -363,12 +363,13 @@ public class NewEditView : APanelBase
 
 
     /// <summary>
-    /// Sets the slot as the local edit number and loads its layout. Entities are rebuilt only when
-    /// returnT is not Edit; a map bar click sets Edit, so selecting a slot only reloads its layout
-    /// data.
+    /// Sets the slot as the local edit number and the one the buttons act on (laskClickPos), and
+    /// loads its layout. Entities are rebuilt only when returnT is not Edit; a map bar click sets
+    /// Edit, so selecting a slot only reloads its layout data.
     /// </summary>
     private void RefreshData(int index)
     {
+        laskClickPos = index;
         DataManager.instant.homeLocalData.LocalEnabledEditNum = index;
         Singleton<MapModel>.Instance.InitNewLayout(index);
         if (returnT != ReturnType.Edit)

@@ -102,7 +102,7 @@ public class NewMapEdittView : APanelBase
 
     public override void ShowUI(string uiName, bool isPlayTween = true)
     {
-        base.ShowUI(uiName);
+        base.ShowUI(uiName, isPlayTween);
         RefreshAnchor();
         Notification.Push(NotificationType.Sounds, 1, "scene music01");
         // Set on every open and cleared only by the return button, so it stays true after a save.

@@ -426,10 +426,11 @@ public class NewResultView : APanelBase
         }
         else if (obj.Equals(Button_Double) || obj.Equals(Button_PVEDouble))
         {
-            // Doubling goes through once per open. usedDoubleCard is set only when the server
-            // answers, so a second tap before the reply can send a second request.
+            // Doubling goes through once per open. usedDoubleCard is set when the request is sent,
+            // so a second tap before the reply sends nothing; a refusal clears it again.
             if (usedDoubleCard)
                 return;
+            System.Action refused = delegate { usedDoubleCard = false; };
 
             // With no double card and no free use, the player is offered a card purchase. The
             // request is sent with 0 in the free-use argument.
@@ -439,13 +440,14 @@ public class NewResultView : APanelBase
                                             StrUtil.GetText("购买一张暴击卡?"),
                                             delegate
                                                 {
+                                                    usedDoubleCard = true;
                                                     if (AttackMode.attackType == AttackType1.PVP)
                                                     {
                                                         Singleton<NetMsgControl>.Instance.RequestDoubleGold(
                                                             0, delegate
                                                                    {
                                                                        OnDoubleFinished(NetMsgControl.mul);
-                                                                   });
+                                                                   }, refused);
                                                     }
                                                     else
                                                     {
@@ -453,7 +455,7 @@ public class NewResultView : APanelBase
                                                              delegate
                                                              {
                                                                  OnDoubleFinished(NetMsgControl.mul);
-                                                             });
+                                                             }, refused);
                                                     }
                                                 },
                                             null, (int) BuyType.Card,
@@ -465,6 +467,7 @@ public class NewResultView : APanelBase
                 // isfree already includes FreeCarCount > 0 from GetState, so the count is checked
                 // again here at click time.
                 int tempIsfree = isfree && Singleton<AdsMgr>.Instance.FreeCarCount > 0 ? 1 : 0;
+                usedDoubleCard = true;
                 if (AttackMode.attackType == AttackType1.PVP)
                 {
                     Singleton<NetMsgControl>.Instance.RequestDoubleGold(tempIsfree, delegate
@@ -476,7 +479,7 @@ public class NewResultView : APanelBase
                             Singleton<AdsMgr>.Instance.FreeCarCount--;
                         }
                         OnDoubleFinished(NetMsgControl.mul);
-                    });
+                    }, refused);
                     // The ad-double button is hidden at once so it cannot be used alongside the
                     // card double that is pending.
                     Btn_AdsFree.SetActive(false);
@@ -491,7 +494,7 @@ public class NewResultView : APanelBase
                                   Singleton<AdsMgr>.Instance.FreeCarCount--;
                               }
                               OnDoubleFinished(NetMsgControl.mul);
-                          });
+                          }, refused);
                     Btn_PveAdsFree.SetActive(false);
                 }
             }
@@ -600,9 +603,10 @@ public class NewResultView : APanelBase
             ActObj_PVEIsDouble.value = true;
             effectPve.SetActive(true);
         }
-        // This recheck reads GrowGold as it stands after doubling, with no gold added, and it sets
-        // only the PVP tip.
-        Item_GoldMaxTip.SetActive(Singleton<UserModel>.Instance.GrowGold >= Singleton<ElementModel>.Instance.GoldCapacity);
+        // This recheck reads GrowGold as the server's answer to the double left it, and sets the
+        // tip of this result's mode.
+        Item_GoldMaxTip.SetActive(Singleton<UserModel>.Instance.GrowGold >= Singleton<ElementModel>.Instance.GoldCapacity && (AttackMode.attackType == AttackType1.PVP));
+        Item_GoldMaxTipPVE.SetActive(Singleton<UserModel>.Instance.GrowGold >= Singleton<ElementModel>.Instance.GoldCapacity && (AttackMode.attackType == AttackType1.PVE));
         usedDoubleCard = true;
     }
 

@@ -38,7 +38,8 @@ public class ViewOtherLog : APanelBase
             CloseUI();
             return;
         }
-        otherUID = long.Parse(value.value);
+        if (!long.TryParse(value.value, out otherUID))
+            return;
         Singleton<NetMsgControl>.Instance.RequestTestLog(otherUID, 1, delegate {
             Singleton<UIMgr>.Instance.ShowUI(UIPanelName.TestOtherLogs,null,null, true, false);
         });

@@ -137,6 +137,8 @@ public class CultivateTests
         Frame.Run((Singleton<ElementModel>.Instance.GetElementInfoById(12).upgradeEndTime - TimeUtility.LastSrvTimeNow()) / 1000f + 1);
         Sandbox.Tick();
         Assert.Equal("岗哨 Lv2", HomeMode.instant.GetEntity(12).NameTag.StateLabel.text);
+        // The menu open for the guard stays open with its new entries.
+        Assert.True(CultivateChooseView.Instance.ItemIsShow);
         Assert.Equal(new[] { "图鉴", "升级", "皮肤", "更换" }, Entries());
         Assert.Equal(2, GameServer.Instance.CurrentPlayer.elements.Find(e => e.onlyId == 12).level);
     }

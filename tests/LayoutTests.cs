@@ -221,6 +221,16 @@ public class LayoutTests
     [Fact]
     public void ActivatingASlotMakesItTheEnabledLayout()
     {
+        // The editor opened again acts on the slot it shows, not on the bar clicked before.
+        Edit();
+        Sandbox.Click("MapBar1");
+        Sandbox.Click("ReturnBtn");
+        Sandbox.Tick(2);
+        Edit();
+        Sandbox.Click("ActivateMapBtn");
+        Sandbox.Tick(2);
+        Assert.Equal(1, GameServer.Instance.CurrentPlayer.enableLayout);
+
         Edit();
         Sandbox.Click("MapBar1");
         Sandbox.Click("ActivateMapBtn");

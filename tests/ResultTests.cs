@@ -96,7 +96,12 @@ public class ResultTests
         Sandbox.Tick(2);
         NewResultView view = Attack(Win);
         Assert.Equal("加倍?", Label(view, "Button_Double/Label"));
-        Click(view, "Button_Double");
+        // A second tap before the answer sends no second request.
+        UICamera.Notify(Find(view, "Button_Double"), "OnClick", null);
+        Frame.Run(2 * APanelBase.ClickInterval);
+        UICamera.Notify(Find(view, "Button_Double"), "OnClick", null);
+        Assert.Single(NetMsgControl.MsgTypeTempDict);
+        Sandbox.Tick(2);
         Assert.Equal(0, Me.doubleCard);
         Assert.Equal(80, Me.Get((int)AccountType.Diamond));
         Assert.Equal(2, NetMsgControl.mul);

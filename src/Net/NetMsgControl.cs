@@ -566,14 +566,14 @@ public class NetMsgControl : Singleton<NetMsgControl>
     }
 
     /// <summary>Doubles the last attack's gold (useType: 0 a double card, 1 free, 2 an ad); mul gets the multiplier.</summary>
-    public void RequestDoubleGold(int useType, Action ok)
+    public void RequestDoubleGold(int useType, Action ok, Action fail = null)
     {
-        Send(new CG_DoubleGold_Msg { useType = useType }, OnDouble, ok);
+        Send(new CG_DoubleGold_Msg { useType = useType }, OnDouble, ok, fail);
     }
 
-    public void RequestPVEDouble(int type, int level, int star, int useType, Action ok)
+    public void RequestPVEDouble(int type, int level, int star, int useType, Action ok, Action fail = null)
     {
-        Send(new CG_PVEDouble_Msg { type = type, level = level, star = star, useType = useType }, OnDouble, ok);
+        Send(new CG_PVEDouble_Msg { type = type, level = level, star = star, useType = useType }, OnDouble, ok, fail);
     }
 
     private static void OnDouble(object a)
