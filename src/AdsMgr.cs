@@ -69,9 +69,11 @@ public class AdsMgr : Singleton<AdsMgr>
         Debug.Log("广告播放完毕");
         if(AdsDnoneCallBack != null)
         {
-            AdsDnoneCallBack();
-            // Cleared after it fires, so a repeated finish event cannot grant the reward twice.
+            // Cleared before it fires, so a repeated finish event cannot grant the reward twice,
+            // and an ad the callback asks for keeps its own callback.
+            System.Action done = AdsDnoneCallBack;
             AdsDnoneCallBack = null;
+            done();
         }
     }
 

@@ -40,8 +40,7 @@ public class FishShopMgr : Singleton<FishShopMgr>
     }
 
     /// <summary>
-    /// Orders by ascending sort; equal sort values return 1 rather than 0, so the relative order of
-    /// ties is not fixed.
+    /// Orders by ascending sort; equal sort values return 0.
     /// </summary>
     int sortList(TActivityLuckDrawShop t1, TActivityLuckDrawShop t2)
     {
@@ -55,7 +54,7 @@ public class FishShopMgr : Singleton<FishShopMgr>
         }
         else
         {
-            return 1;
+            return 0;
         }
     }
 
@@ -98,27 +97,26 @@ public class FishShopMgr : Singleton<FishShopMgr>
         {
             capacity = ElementModel.Instance.ProetectedGoldCap;
             speed = ElementModel.Instance.GoldSpeed;
-            // float.Parse uses the current culture, so a decimal-comma locale can misread a dotted
-            // constant.
-            rate = float.Parse(Singleton<TCommonConstantHorizManager>.Instance.GetItem(120).value);
+            // The constants are written with a dot, whatever the device's locale.
+            rate = float.Parse(Singleton<TCommonConstantHorizManager>.Instance.GetItem(120).value, System.Globalization.CultureInfo.InvariantCulture);
         }
         else if (money == GoodsType.BIGFISH && resource == GoodsType.STONE)
         {
             capacity = ElementModel.Instance.StoneCapacity;
             speed = ElementModel.Instance.StoneSpeed;
-            rate = float.Parse(Singleton<TCommonConstantHorizManager>.Instance.GetItem(118).value);
+            rate = float.Parse(Singleton<TCommonConstantHorizManager>.Instance.GetItem(118).value, System.Globalization.CultureInfo.InvariantCulture);
         }
         else if (money == GoodsType.SMALLFISH && resource == GoodsType.SYSTEMGOLD)
         {
             capacity = ElementModel.Instance.ProetectedGoldCap;
             speed = ElementModel.Instance.GoldSpeed;
-            rate = float.Parse(Singleton<TCommonConstantHorizManager>.Instance.GetItem(121).value);
+            rate = float.Parse(Singleton<TCommonConstantHorizManager>.Instance.GetItem(121).value, System.Globalization.CultureInfo.InvariantCulture);
         }
         else if (money == GoodsType.SMALLFISH && resource == GoodsType.STONE)
         {
             capacity = ElementModel.Instance.StoneCapacity;
             speed = ElementModel.Instance.StoneSpeed;
-            rate = float.Parse(Singleton<TCommonConstantHorizManager>.Instance.GetItem(119).value);
+            rate = float.Parse(Singleton<TCommonConstantHorizManager>.Instance.GetItem(119).value, System.Globalization.CultureInfo.InvariantCulture);
         }
     }
     /// <summary>

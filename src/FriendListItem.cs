@@ -99,11 +99,13 @@ public class FriendListItem : LoopItemBase
             return;
         }
 
-        Singleton<NetMsgControl>.Instance.RequestFriendGive(info.id, () =>
+        // The row may show another friend by the time the answer comes.
+        long friendId = info.id;
+        Singleton<NetMsgControl>.Instance.RequestFriendGive(friendId, () =>
         {
-            // The gift is marked locally only after the server confirms it, then the one-click
-            // button is rechecked.
-            Singleton<FriendModel>.Instance.UpdateGiveFriend(info.id);
+            // The gift is marked locally only after the server confirms it, then the row's and the
+            // one-click buttons are rechecked.
+            Singleton<FriendModel>.Instance.UpdateGiveFriend(friendId);
             Button_give.SetActive(!isMySelf && !Singleton<FriendModel>.Instance.IsGiveByUid(info.id));
             isGive.SetActive(!isMySelf && Singleton<FriendModel>.Instance.IsGiveByUid(info.id));
             UnionCenterView.Instance.RefreshFriendOneKey();

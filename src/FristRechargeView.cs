@@ -148,7 +148,7 @@ public class FristRechargeView : APanelBase
 
     private void RefreshAds()
     {
-        if (Singleton<RechargeModel>.Instance.FirstRecharge == 0 || Singleton<AdsMgr>.Instance.AdsFristRechargeState == 0)
+        if (Singleton<RechargeModel>.Instance.FirstRecharge == 0 && Singleton<AdsMgr>.Instance.AdsFristRechargeState == 0)
         {
             UIUtility.Safe_NGUI(ref label_ads, StrUtil.GetText("观看广告"));
         }
@@ -269,7 +269,7 @@ public class FristRechargeView : APanelBase
     public override void OnDisable()
     {
         base.OnDisable();
-        IdleEffect.SetActive(true);
+        IdleEffect.SetActive(false);
     }
 
 }

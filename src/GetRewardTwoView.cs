@@ -228,12 +228,14 @@ public class GetRewardTwoView : APanelBase
         base.CloseUI();
         OutEffect.SetActive(false);
         // The source is reset to Get so a stale source cannot trigger the effect on the next open.
-        // The close callback runs once and is then cleared, so a second close does not repeat it.
+        // The close callback is cleared before it runs once, so a second close does not repeat it
+        // and a callback that opens this view again keeps its new one.
         rewardFrom = RewardFrom.Get;
         if (CloseEvent != null)
         {
-            CloseEvent();
+            Action close = CloseEvent;
             CloseEvent = null;
+            close();
         }
     }
 

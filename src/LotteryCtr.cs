@@ -77,6 +77,8 @@ public class LotteryCtr : MonoBehaviour
         }
 
         LotteryView = view;
+        // Playing from the start, so a second call before the first move starts no second spin.
+        ActivityModel.Instance.IsLotteryPlaying = true;
         // Started by its name so StopLottery can stop it by the same name.
         StartCoroutine("DoLotteryMove");
     }
@@ -104,7 +106,6 @@ public class LotteryCtr : MonoBehaviour
             yield return new WaitForSeconds(waitTime);
 
             moveIdx++;
-            // Set inside the loop, so the flag is still false during the first wait.
             ActivityModel.Instance.IsLotteryPlaying = true;
             curIdx = moveIdx % ItemList.Count;
             // Only checks for prizes after more than moveCount full laps, for example from moveIdx

@@ -27,6 +27,7 @@ public class ShopTreasureItem : ASelectItemBase
 
     private UILabel Label_get;
     private UISprite sprite_icon;
+    private Vector3 iconPos;
     private UISprite sprite_icon1;
     private UISprite Sprite_ds1;
 
@@ -77,6 +78,7 @@ public class ShopTreasureItem : ASelectItemBase
         Sprite_twoLine = UIUtility.GetComponent<UISprite>(Trans, "Sprite_twoLine");
 
         sprite_icon = UIUtility.GetComponent<UISprite>(Trans, "sprite_icon");
+        iconPos = sprite_icon.transform.localPosition;
 
         //购买和使用按钮的GameObject
         btn_recharge = UIUtility.Control("Sprite_BuyAndUse", m_gameobj);
@@ -159,11 +161,10 @@ public class ShopTreasureItem : ASelectItemBase
         // 图片
         string[] picturePresetArr = tTreasure.picturePreset.Split('|');
         // picturePreset may hold several sprite names separated by '|'; when more than one is
-        // present, the second is used and the icon is shifted right.
+        // present, the second is used and the icon is shifted right of where the item first had it.
+        sprite_icon.transform.localPosition = iconPos;
         if (picturePresetArr.Length > 1)
         {
-            // Translate moves the icon again on every refresh, so repeated refreshes of the same
-            // item accumulate the offset.
             sprite_icon.transform.Translate(0.1f, 0, 0);
             UIUtility.Safe_NGUI(ref sprite_icon, picturePresetArr[1]);
             sprite_icon.MakePixelPerfect();
@@ -257,6 +258,7 @@ public class ShopTreasureItem : ASelectItemBase
         UIUtility.Safe_NGUI(ref Label_SkinDes, StrUtil.GetText(tTreasure.desc));
 
         // 图片
+        sprite_icon.transform.localPosition = iconPos;
         UIUtility.Safe_NGUI(ref sprite_icon, tTreasure.picturePreset);
         sprite_icon.MakePixelPerfect();
 

@@ -95,6 +95,11 @@ public class LotteryTests
         ElementModel ele = Singleton<ElementModel>.Instance;
         int expected = Mathf.CeilToInt(Mathf.FloorToInt(ele.StoneCapacity * 0.1f) * 60f / (ele.StoneSpeed * 0.2f));
         Assert.Equal(expected, Singleton<FishShopMgr>.Instance.MoneyCanvertResource(GoodsType.SMALLFISH, GoodsType.STONE, 0.1f));
+        // The same price on a device whose locale writes a decimal comma.
+        System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try { Assert.Equal(expected, Singleton<FishShopMgr>.Instance.MoneyCanvertResource(GoodsType.SMALLFISH, GoodsType.STONE, 0.1f)); }
+        finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
 
         long stone = Singleton<UserModel>.Instance.GetAccountTypeNum(AccountType.Stone);
         Singleton<NetMsgControl>.Instance.RequestFishShopBuy(3, null);

@@ -27,6 +27,12 @@ public class ShopTests
         Singleton<UIMgr>.Instance.ShowUI(UIPanelName.ShopTreasureView, p => ShopTreasureView.Instance.RefreshContent(true));
         Transform table = ShopTreasureView.Instance.Trans.Find("BigTable");
         Transform ad = table.Find("000"), paid = table.Find("001");
+        // A pack with two pictures shows its second one, shifted once however often the list is refreshed.
+        Transform icon = table.Find("003/sprite_icon");
+        Assert.Equal("shop_diamond_3b", icon.GetComponent<UISprite>().spriteName);
+        Vector3 at = icon.localPosition;
+        ShopTreasureView.Instance.RefreshContent(true);
+        Assert.Equal(at, icon.localPosition);
         Assert.Equal("观影获得", ad.Find("Label_Hint").GetComponent<UILabel>().text);
         Assert.Equal("60+60", paid.Find("Label_oneRight").GetComponent<UILabel>().text);
 
@@ -80,6 +86,14 @@ public class ShopTests
         Run(0.4f);
         Assert.Equal(80 + 50, Diamonds);
         Assert.Equal(gold + 500, Singleton<UserModel>.Instance.GetAccountTypeNum(AccountType.SystemGold));
+
+        // With the ad path alone, the last of the needed ads makes the Get button a claim.
+        Singleton<TCommonConstantHorizManager>.Instance.GetItem(132).value = "1_0";
+        GameServer.Instance.CurrentPlayer.adCount = 2;
+        Click(FristRechargeView.Instance.Trans.Find("Button_Ads"));
+        Run(0.4f);
+        Assert.Equal(1, Singleton<AdsMgr>.Instance.AdsFristRechargeState);
+        Assert.Equal("领取", FristRechargeView.Instance.Trans.Find("Button_Get/Label").GetComponent<UILabel>().text);
     }
 
     [Fact]

@@ -102,7 +102,7 @@ public static class GameConst
         /// <summary>Diamonds a minute of production of a resource costs.</summary>
         public static float GetDiamondByType(int type)
         {
-            return float.Parse(Singleton<TCommonConstantHorizManager>.Instance.GetItem(type == diamondGold ? 155 : 156, true).value);
+            return float.Parse(Singleton<TCommonConstantHorizManager>.Instance.GetItem(type == diamondGold ? 155 : 156, true).value, System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 }
