@@ -53,11 +53,11 @@ public class AdsMgr : Singleton<AdsMgr>
     /// </summary>
     public string GetAdsMD5()
     {
-        string param = (Singleton<UserModel>.Instance.UserId).ToString();
+        string param = Singleton<UserModel>.Instance.UserId.ToString();
         // Takes the last six characters of the user id as the key. For example, id 12345678 gives
         // key "345678". The id needs at least six characters, or Substring gets a negative start.
-        int longeNumText = param.Length - 6;
-        string subText = param.Substring(longeNumText); //后6位
+        int keyStart = param.Length - 6;
+        string subText = param.Substring(keyStart); //后6位
         return UnityAdsHelper.Encrypt(param,subText);
     }
 

@@ -108,21 +108,21 @@ public class BuildMgr : MonoSingleton<BuildMgr>
         {
             case BuildType.Develop:
             case BuildType.None:
-                serverInfo = ConfigServerInfo.id_taskDic[0];
+                serverInfo = ConfigServerInfo.id_serverDic[0];
                 break;
             case BuildType.Douyu:
-                serverInfo = ConfigServerInfo.id_taskDic[401];
+                serverInfo = ConfigServerInfo.id_serverDic[401];
                 break;
             case BuildType.World:
                 serverInfo = GetWorldServer();
                 break;
             case BuildType.PreRelease:
-                serverInfo = ConfigServerInfo.id_taskDic[501];
+                serverInfo = ConfigServerInfo.id_serverDic[501];
                 break;
             default:
                 // Unlisted build types fall back to entry 104, the same entry a World build gets
                 // when no country matches.
-                serverInfo = ConfigServerInfo.id_taskDic[104];
+                serverInfo = ConfigServerInfo.id_serverDic[104];
                 break;
         }
         return serverInfo;
@@ -132,14 +132,14 @@ public class BuildMgr : MonoSingleton<BuildMgr>
     /// </summary>
    ConfigServerInfo GetWorldServer(){
        string countrycode = IPConnector.GetInstance().CurCountryCode;
-       foreach(var item in ConfigServerInfo.id_taskDic){
+       foreach(var item in ConfigServerInfo.id_serverDic){
            // Type 2 marks world-server entries. The first match in dictionary enumeration order
            // wins.
            if(item.Value.type == 2 && item.Value.CountryCode == countrycode){
                return item.Value;
            }
        }
-       return ConfigServerInfo.id_taskDic[104];
+       return ConfigServerInfo.id_serverDic[104];
    }
 
    public List<ReLoginType> GetLoginTypeList(){

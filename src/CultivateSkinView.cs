@@ -121,7 +121,7 @@ public class CultivateSkinItem : ASelectItemBase
     public override void Refresh<T>(T data)
     {
         base.Refresh<T>(data);
-        tSkin = (object)data as TSkin;
+        tSkin = data as TSkin;
     }
 
 

@@ -74,7 +74,7 @@ public class ExceptionWindow : MonoBehaviour
         AddLog(strLog);
         if (!string.IsNullOrEmpty(strTrace))
         {
-            AddLog(strTrace.ToString());
+            AddLog(strTrace);
         }
     }
 

@@ -7,13 +7,13 @@ public class ExpressionItem : MonoBehaviour
 	public int id;
 	public bool isChosen = false;
 	public GameObject gou;
-	Action<ExpressionItem> ccc;
+	Action<ExpressionItem> onChosen;
 	
 	public void SetTex(int id, string texture, Action<ExpressionItem> cb)
 	{
 		this.id = id;
 		tt.mainTexture = Resources.Load<Texture> ("Texture/" + texture);
-		ccc = cb;
+		onChosen = cb;
 		// The handler is added with +=, so calling SetTex twice on one item adds a second
 		// SetChosen and runs the selection twice per click.
 		UIEventListener.Get(gameObject).onClick += SetChosen;
@@ -21,7 +21,7 @@ public class ExpressionItem : MonoBehaviour
 	
 	public void SetChosen(GameObject g)
 	{
-		ExpressionItem tem = null;
+		ExpressionItem chosenItem = null;
 		Notification.Push(NotificationType.Sounds, SoundsEvent.PlaySound, "clickBtn");
 		
 		// Only the first chosen item is cleared, so at most one item in the view is expected to be
@@ -30,18 +30,18 @@ public class ExpressionItem : MonoBehaviour
 		{
 			if(item.isChosen)
 			{
-				tem = item;
+				chosenItem = item;
 				break;
 			}
 		}
-		if(tem != null)
+		if(chosenItem != null)
 		{
-			tem.Reset();
+			chosenItem.Reset();
 		}
 		
 		// The callback runs before the check mark is shown.
 		isChosen = true;
-		ccc(this);
+		onChosen(this);
 		
 		gou.SetActive(isChosen);
 		

@@ -125,8 +125,7 @@ public class FishShopMgr : Singleton<FishShopMgr>
     /// </summary>
     int MoneyCanvertResource(float canvert, int speed, int CurCap, float rate)
     {
-        int number = CurCap;
-        int total = Mathf.FloorToInt(number * canvert);
+        int total = Mathf.FloorToInt(CurCap * canvert);
         int part = Mathf.CeilToInt(total * 60f / (speed * rate));
         return part;
     }

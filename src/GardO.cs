@@ -124,7 +124,7 @@ public class GardO : Gard
         int catPosY = (int)catPos.y;
         if (CanMoveFowrd(x, y, d, false, 1))
         {         
-            Vector3 curPoint = new Vector3((float)x, (float)y, (float)d);
+            Vector3 curPoint = new Vector3(x, y, d);
             Vector3 pos = GetNextPoint(curPoint);
             // Hidden or invisible cats were already rejected above, so a cat that hides during the
             // countdown is not hit.
@@ -427,7 +427,7 @@ public class GardO : Gard
         // fireList.
         if (!CanMoveFowrd(x, y, d, false, 1))//终点
         {
-            attackTargetPos = new Vector3((float)x, (float)y, (float)d);
+            attackTargetPos = new Vector3(x, y, d);
             AddFireList(attackTargetPos);
             return false;
         }
@@ -574,7 +574,7 @@ public class GardO : Gard
     public bool IsCatFowrd(int x, int y, int d, bool showLockPoint)
     {
         Debug.Log("==================> IsCatFowrd");        
-        CurGardPos = new Vector3((float)x, (float)y, (float)d);
+        CurGardPos = new Vector3(x, y, d);
         // fireList is rebuilt from scratch on every scan, so it always matches the current line of
         // fire.
         fireList.Clear();

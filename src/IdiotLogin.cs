@@ -19,8 +19,7 @@ public class PCLogin : LoginBase
             string password = Guid.NewGuid().ToString("N");
             string mobile = "10000000000";
             System.Random random = new System.Random();
-            int days = random.Next(1, 53);
-            string headIcon = days.ToString();
+            string headIcon = random.Next(1, 53).ToString();
             LoginServerTest.Instance.RegistAccountNormal(account, password, mobile, delegate() {
                 if (StateCall != null)
                     StateCall(CheckState.Succeed);
@@ -58,12 +57,12 @@ public class PhoneLogin : LoginBase
 
     }
 
-    public void PhoneCallBack(string code)
+    public void PhoneCallBack(string phoneNum)
     {
-        Singleton<ReLoginMgr>.Instance.SetPhoneNum(code);
+        Singleton<ReLoginMgr>.Instance.SetPhoneNum(phoneNum);
         PhoneData data = new PhoneData();
 
-        data.PhoneNum = code;
+        data.PhoneNum = phoneNum;
         data.Token = LoginServerTest.Instance.PhoneToken;
         Singleton<UtilsTools>.Instance.setUserData(isCallBack: string.Empty, openid: string.Empty, access_token: string.Empty, headImage: string.Empty, loginType: ReLoginType.MPhone, QQCallData: null, UUData: null, phoneData: data, faceBook: null, isScuess: string.Empty);
 
@@ -125,8 +124,8 @@ public class UULogin : LoginBase
             string UUID = SystemInfo.deviceUniqueIdentifier;
             UUID = UUID.Replace("-", string.Empty);
             int start = UUID.Length - 15 > 0 ? UUID.Length - 15 : 0;
-            int leng = UUID.Length > 15 ? 15 : UUID.Length;
-            UUID = UUID.Substring(start, leng);
+            int length = UUID.Length > 15 ? 15 : UUID.Length;
+            UUID = UUID.Substring(start, length);
             UUID = "Android" + UUID;
             OnUUIDCallBack(UUID, StateCall);
         } else

@@ -37,8 +37,8 @@ public class LotteryCtr : MonoBehaviour
     TActivityLuckDrawDrop prize;//从抽奖队列中取出的第一个对象
     #endregion
 
-    string bu = "active_prize_bg";
-    string ye = "active_bigPrize_bg";
+    string prizeBg = "active_prize_bg";
+    string bigPrizeBg = "active_bigPrize_bg";
 
     public void Init()
     {
@@ -198,8 +198,7 @@ public class LotteryCtr : MonoBehaviour
 
     string getIconByNum(int num)
     {
-        string icon = "active_violentAttack_" + num;
-        return icon;
+        return "active_violentAttack_" + num;
     }
 
 

@@ -63,7 +63,7 @@ public class LotteryMgr : Singleton<LotteryMgr> {
         if (boxItemData == null || boxItemData.Count <= 0) {
 
             boxItemData = new List<TSelfNumberSetting>();
-            boxItemData.AddRange(Singleton<TSelfNumberSettingMgr>.Instance.GetAllItemList(32));
+            boxItemData.AddRange(Singleton<TSelfNumberSettingMgr>.Instance.GetAllItemList((int)ActiveGradeType.宝箱抽奖));
 
         }
     }
@@ -274,7 +274,7 @@ public class LotteryMgr : Singleton<LotteryMgr> {
     }
 
     void showConversionList() {
-        if (!(conversionList.Count <= 0)) {
+        if (conversionList.Count > 0) {
             showReward(RewardFrom.Convert, GetShowItemInfoList(conversionList, true), 11);
         }
     }

@@ -63,23 +63,23 @@ public class NewBeAttackView : APanelBase
 		if (Singleton<UserModel>.Instance.HasExitPerfect)
 		{
 			int hptLevel = Singleton<ElementModel>.Instance.GetElementInfoList(UnitType.Totem)[0].Level;
-			int num = Singleton<TFailureRemindingManager>.Instance.GetItem(hptLevel).expectedGuard;
+			int expectedGuardCount = Singleton<TFailureRemindingManager>.Instance.GetItem(hptLevel).expectedGuard;
 			int guardLevel = Singleton<TFailureRemindingManager>.Instance.GetItem(hptLevel).expectedGuardLv;
 			var allGuard = Singleton<ElementModel>.Instance.GetElementInfoList(UnitType.Guard);
-			int currGuardLevel = allGuard.Count;
-			bool condition2 = false;
+			int guardCount = allGuard.Count;
+			bool hasLowLevelGuard = false;
 			allGuard.ForEach(delegate(ElementDataInfo x)
 			{
 				if (x.Level < guardLevel)
 				{
-					condition2 = true;
+					hasLowLevelGuard = true;
 				}
 			});
-			if (num > currGuardLevel)
+			if (expectedGuardCount > guardCount)
 			{
 				UIUtility.Safe_NGUI(ref ConditionTip, StrUtil.GetText("建议购买守卫"));
 			}
-			else if (condition2)
+			else if (hasLowLevelGuard)
 			{
 				UIUtility.Safe_NGUI(ref ConditionTip, StrUtil.GetText("建议升级守卫"));
 			}

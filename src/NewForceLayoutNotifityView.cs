@@ -60,7 +60,6 @@ public class NewForceLayoutNotifityView : APanelBase
 
         string tempStr1 = Singleton<TCommonConstantHorizManager>.Instance.GetItem(73, true).value;
         int type = int.Parse(tempStr1.Split('_')[0]);
-        int Num = (int.Parse(tempStr1.Split('_')[2]));
         // Types other than 1 to 4 leave the previous sprite unchanged.
         switch (type)
         {

@@ -37,7 +37,7 @@ public class NewResultView : APanelBase
 
     private UILabel jibei;
     private UILabel jibeiPVE;
-    private TweenScale mmmm;
+    private TweenScale remarkTween;
 
     private GameObject w;
     private GameObject effect;
@@ -85,7 +85,7 @@ public class NewResultView : APanelBase
 
         growTween = Label_GetGold.GetComponent<TweenNum>();
         growTweenPVE = Label_PVEGetGold.GetComponent<TweenNum>();
-        mmmm = Label_Remark.GetComponent<TweenScale>();
+        remarkTween = Label_Remark.GetComponent<TweenScale>();
 
         Item_CatTip = UIUtility.Control("Item_CatTip", m_gameobj);
         Item_GoldMaxTip = UIUtility.Control("Item_GoldMaxTip", m_gameobj);
@@ -143,8 +143,8 @@ public class NewResultView : APanelBase
         {
             return;
         }
-        int num = Singleton<AnchorMgr>.Instance.IsScapeRight ? -75 : 0;
-        rightAnchor.pixelOffset.Set(num, 0);
+        int offsetX = Singleton<AnchorMgr>.Instance.IsScapeRight ? -75 : 0;
+        rightAnchor.pixelOffset.Set(offsetX, 0);
         rightAnchor.enabled = true;
     }
 
@@ -271,17 +271,17 @@ public class NewResultView : APanelBase
             // the first one the new cup total reaches. With ascending entries, that is the highest
             // map the player qualifies for. nextOpenMap stays 0 when none qualify, which hides the
             // tip.
-            var undefinedOpenMap = Singleton<TSelfNumberSettingMgr>.Instance.GetAllItemList(20);
-            undefinedOpenMap.Reverse();
+            var mapOpenSettings = Singleton<TSelfNumberSettingMgr>.Instance.GetAllItemList(20);
+            mapOpenSettings.Reverse();
 
             int nextOpenMap = 0;
-            for (int i = 0; i < undefinedOpenMap.Count; i++)
+            for (int i = 0; i < mapOpenSettings.Count; i++)
             {
                 // The threshold sits in the string field consume, so it is parsed on each step,
                 // and a non-numeric value throws.
-                if ((Singleton<UserModel>.Instance.Cup + addCup) >= int.Parse(undefinedOpenMap[i].consume))
+                if ((Singleton<UserModel>.Instance.Cup + addCup) >= int.Parse(mapOpenSettings[i].consume))
                 {
-                    nextOpenMap = undefinedOpenMap[i].count;
+                    nextOpenMap = mapOpenSettings[i].count;
                     break;
                 }
             }
@@ -395,8 +395,8 @@ public class NewResultView : APanelBase
             }
         }
         Label_Remark.gameObject.SetActive(true);
-        mmmm.ResetToBeginning();
-        mmmm.PlayForward();
+        remarkTween.ResetToBeginning();
+        remarkTween.PlayForward();
         yield return new WaitForSeconds(0.35f);
         // Fireworks and their sound need at least one star.
         Effect_Fireworks.SetActive(starNum >= 1);       

@@ -67,17 +67,17 @@ public class SelectServerView : APanelBase
 	{
 		callback = call;
 
-		UIUtility.Safe_NGUI(ref lb_canada, ConfigServerInfo.id_taskDic[201].Area);
-		UIUtility.Safe_NGUI(ref lb_usa, ConfigServerInfo.id_taskDic[202].Area);
-		UIUtility.Safe_NGUI(ref lb_china, ConfigServerInfo.id_taskDic[101].Area);
-		UIUtility.Safe_NGUI(ref lb_jp, ConfigServerInfo.id_taskDic[102].Area);
-		UIUtility.Safe_NGUI(ref lb_tw, ConfigServerInfo.id_taskDic[103].Area);
-		UIUtility.Safe_NGUI(ref lb_other, ConfigServerInfo.id_taskDic[104].Area);
+		UIUtility.Safe_NGUI(ref lb_canada, ConfigServerInfo.id_serverDic[201].Area);
+		UIUtility.Safe_NGUI(ref lb_usa, ConfigServerInfo.id_serverDic[202].Area);
+		UIUtility.Safe_NGUI(ref lb_china, ConfigServerInfo.id_serverDic[101].Area);
+		UIUtility.Safe_NGUI(ref lb_jp, ConfigServerInfo.id_serverDic[102].Area);
+		UIUtility.Safe_NGUI(ref lb_tw, ConfigServerInfo.id_serverDic[103].Area);
+		UIUtility.Safe_NGUI(ref lb_other, ConfigServerInfo.id_serverDic[104].Area);
 	}
 
 	public void Selected(int id)
 	{
-		string code = ConfigServerInfo.id_taskDic[id].CountryCode;
+		string code = ConfigServerInfo.id_serverDic[id].CountryCode;
 		if(callback != null)
 			callback(code);
 		CloseUI();

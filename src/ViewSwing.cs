@@ -95,14 +95,10 @@ public class ViewSwing : MonoBehaviour {
                     // dragging upward lowers the pitch.
                     Vector3 eulerTD = new Vector3(LastEulur.x + y * MAXTD / Screen.width, LastEulur.y, LastEulur.z);
                     transform.eulerAngles = Vector3.Lerp(transform.eulerAngles, eulerTD, TDrate * 0.01f);
-
-                    Quaternion inAngle = Quaternion.Euler(new Vector3(LastEulur.x, LastEulur.y, LastEulur.z));
                 }
                 
                 // Forces roll to zero so that only yaw and pitch change.
-                Vector3 vv = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, 0);
-                
-                transform.eulerAngles = vv;
+                transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, 0);
             }
             else
             {
@@ -174,9 +170,8 @@ public class ViewSwing : MonoBehaviour {
 
 	float CalcuCurSpeed(float x){
 		// Example: a drag of half the screen width gives 0.5 * 0.5 * 0.65 = 0.1625.
-		float a = Mathf.Abs(x) / Screen.width;
-		float b = a * a * 0.65f;
-		return b;
+		float share = Mathf.Abs(x) / Screen.width;
+		return share * share * 0.65f;
 	}
 
 	void Release () {

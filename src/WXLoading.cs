@@ -22,24 +22,24 @@ public class WXLoading : MonoBehaviour
             // The label shows the slider value as a whole percentage, for example 0.564 gives
             // "56%".
             UIUtility.Safe_NGUI(ref Label_slider, (slider.value * 100).ToString("F0") + "%");
-            flag++;
+            changeCount++;
             // Every 15 slider changes, the dots after the loading text cycle through 1, 2 and 3.
             // This stays off while the hot fix is reporting download sizes.
-            if (flag % 15 == 0)
+            if (changeCount % 15 == 0)
             {
-                flag = 0;
-                num++;
-                if (num > 3)
+                changeCount = 0;
+                dotCount++;
+                if (dotCount > 3)
                 {
-                    num = 1;
+                    dotCount = 1;
                 }
                 if (!isHotFix)
-                    UIUtility.Safe_NGUI(ref Label_load, StrUtil.GetText("加载中") + getDot(num));
+                    UIUtility.Safe_NGUI(ref Label_load, StrUtil.GetText("加载中") + getDot(dotCount));
             }
         });
     }
-    int flag = 0;
-    int num = 0;
+    int changeCount = 0;
+    int dotCount = 0;
     int HotFixSize = 0;
     /// <summary>
     /// 是否正在加载热更新
@@ -110,7 +110,7 @@ public class WXLoading : MonoBehaviour
         // zero. When tovalue is 0 the bar is never clamped.
         if (Progress > tovalue && tovalue > 0)
         {
-            Progress = (float)tovalue;
+            Progress = tovalue;
         }
         else
         {
@@ -128,8 +128,7 @@ public class WXLoading : MonoBehaviour
         // takes about two frames. A callback that never fires leaves this loop waiting forever.
         while (!MoveNext || Progress < tovalue)
         {
-            float fff = Progress * 1f / 100;
-            slider.Set(fff);
+            slider.Set(Progress / 100);
             yield return 0;
         }
         // Clearing the flag here makes every stage wait for its own callback, so a stale true
@@ -158,10 +157,10 @@ public class WXLoading : MonoBehaviour
         // with it.
         while (tovalue < 50 || Progress < tovalue)
         {
-            slider.value = ((float)(Progress * 1f / 100));
+            slider.value = Progress / 100;
             yield return 0;
         }
-        slider.value = ((float)(Progress * 1f / 100));
+        slider.value = Progress / 100;
         yield return 0;
         WXLoginView.Instance.GameLoginIn();
     }
@@ -220,7 +219,7 @@ public class WXLoading : MonoBehaviour
             if (x >=0.99)
             {
               Debug.Log("hotfix is done");
-                UIUtility.Safe_NGUI(ref Label_load, StrUtil.GetText("加载中") + getDot(num));
+                UIUtility.Safe_NGUI(ref Label_load, StrUtil.GetText("加载中") + getDot(dotCount));
                 yieldWait(true);
                 return;
             }

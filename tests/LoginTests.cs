@@ -249,7 +249,7 @@ public class LoginTests
 
         IPConnector.GetInstance().CurCountryCode = "FR";
         build.clear();
-        Assert.Equal(ConfigServerInfo.id_taskDic[104].Server, build.GetIpByType());
+        Assert.Equal(ConfigServerInfo.id_serverDic[104].Server, build.GetIpByType());
         IPConnector.GetInstance().CurCountryCode = null;
     }
 }

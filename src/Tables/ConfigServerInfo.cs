@@ -22,7 +22,7 @@ public class ConfigServerInfo
 
     private static Dictionary<int, ConfigServerInfo> dic;
 
-    public static Dictionary<int, ConfigServerInfo> id_taskDic
+    public static Dictionary<int, ConfigServerInfo> id_serverDic
     {
         get
         {
