@@ -161,47 +161,47 @@ public class ActiveCenterView : APanelBase
         {
             //幸运转盘
             case ActivePageType.LotteryPage:
-                RefreshPage1(new Action(succeedCall));
+                RefreshLotteryPage(succeedCall);
                 break;
             //鱼竿商店
             case ActivePageType.FishShopPage:
-                RefreshPage2(new Action(succeedCall));
+                RefreshFishShopPage(succeedCall);
                 break;
             //每日充值
             case ActivePageType.RechargePage:
-                RefreshPage3(new Action(succeedCall));
+                RefreshRechargePage(succeedCall);
                 break;
             //七日登录
             case ActivePageType.SevenDayPage:
-                RefreshPage4(new Action(succeedCall));
+                RefreshSevenDayPage(succeedCall);
                 break;
             //每日签到
             case ActivePageType.EveryDayPage:
-                RefreshPage5(new Action(succeedCall));
+                RefreshEveryDayPage(succeedCall);
                 break;
             //每日分享
             case ActivePageType.SharePage:
-                RefreshPage6(new Action(succeedCall));
+                RefreshSharePage(succeedCall);
                 break;
             //月卡兑入
             case ActivePageType.VipPage:
-                RefreshPage7(new Action(succeedCall));
+                RefreshMonthCardPage(succeedCall);
                 break;
             //开春七日礼
             case ActivePageType.SevenNewYearPage:
-                RefreshPage8(new Action(succeedCall));
+                RefreshSevenNewYearPage(succeedCall);
                 break;
             //开春特惠
             case ActivePageType.NewYearSkinPage:
-                RefreshPage9(new Action(succeedCall));
+                RefreshNewYearSkinPage(succeedCall);
                 break;
             //抢购
             case ActivePageType.GroupGiftPage:
-                RefreshPage10(new Action(succeedCall));
+                RefreshGroupGiftPage(succeedCall);
                 break;
             //推荐新品
             case ActivePageType.NewProductsPage:
-                RefreshPage11(new Action(succeedCall));
+                RefreshNewProductsPage(succeedCall);
                 break;
         }
     }
@@ -425,7 +425,7 @@ public class ActiveCenterView : APanelBase
             pageDict.Add(type, page);
     }
 
-    void RefreshPage1(Action callBack)
+    void RefreshLotteryPage(Action callBack)
     {
         if (!CheckActiveCanOpen(ActivePageType.LotteryPage))
         {
@@ -447,7 +447,7 @@ public class ActiveCenterView : APanelBase
             lotteryPage.RefreshContent(callBack);
         });
     }
-    void RefreshPage2(Action callBack)
+    void RefreshFishShopPage(Action callBack)
     {
         if (!CheckActiveCanOpen(ActivePageType.FishShopPage))
         {
@@ -465,7 +465,7 @@ public class ActiveCenterView : APanelBase
             fishShopPage.RefreshContent(callBack);
         });
     }
-    void RefreshPage3(Action callBack)
+    void RefreshRechargePage(Action callBack)
     {
         if (!CheckActiveCanOpen(ActivePageType.RechargePage))
         {
@@ -483,7 +483,7 @@ public class ActiveCenterView : APanelBase
             rechargePage.RefreshContent(callBack);
         });
     }
-    void RefreshPage4(Action callBack)
+    void RefreshSevenDayPage(Action callBack)
     {
         if (!CheckActiveCanOpen(ActivePageType.SevenDayPage))
         {
@@ -501,7 +501,7 @@ public class ActiveCenterView : APanelBase
             sevenDayPage.RefreshContent(callBack);
         });
     }
-    void RefreshPage5(Action callBack)
+    void RefreshEveryDayPage(Action callBack)
     {
         if (!CheckActiveCanOpen(ActivePageType.EveryDayPage))
         {
@@ -519,7 +519,7 @@ public class ActiveCenterView : APanelBase
             everyDayPage.RefreshContent(callBack);
         });
     }
-    void RefreshPage6(Action callBack)
+    void RefreshSharePage(Action callBack)
     {
         if (!CheckActiveCanOpen(ActivePageType.SharePage))
         {
@@ -537,7 +537,7 @@ public class ActiveCenterView : APanelBase
             sharePage.RefreshContent(callBack);
         });
     }
-    void RefreshPage7(Action callBack)
+    void RefreshMonthCardPage(Action callBack)
     {
         if (!CheckActiveCanOpen(ActivePageType.VipPage))
         {
@@ -555,7 +555,7 @@ public class ActiveCenterView : APanelBase
             monthCardPage.RefreshContent(callBack);
         });
     }
-    void RefreshPage8(Action callBack)
+    void RefreshSevenNewYearPage(Action callBack)
     {
         if (!CheckActiveCanOpen(ActivePageType.SevenNewYearPage))
         {
@@ -573,7 +573,7 @@ public class ActiveCenterView : APanelBase
             sevenNewYearPage.RefreshContent(callBack);
         });
     }
-    void RefreshPage9(Action callBack)
+    void RefreshNewYearSkinPage(Action callBack)
     {
         if (!CheckActiveCanOpen(ActivePageType.NewYearSkinPage))
         {
@@ -591,7 +591,7 @@ public class ActiveCenterView : APanelBase
             newYearSkinPage.RefreshContent(callBack);
         });
     }
-    void RefreshPage10(Action callBack)
+    void RefreshGroupGiftPage(Action callBack)
     {
         if (!CheckActiveCanOpen(ActivePageType.GroupGiftPage))
         {
@@ -607,7 +607,7 @@ public class ActiveCenterView : APanelBase
         AddToDict(ActivePageType.GroupGiftPage, groupGiftPage);
         groupGiftPage.RefreshContent(callBack);
     }
-    void RefreshPage11(Action callBack)
+    void RefreshNewProductsPage(Action callBack)
     {
         if (!CheckActiveCanOpen(ActivePageType.NewProductsPage))
         {

@@ -80,9 +80,8 @@ public class CultivateChooseItem : AItemBase {
         base.Refresh(data);
         setItemName();
 
-        System.Object obj = data as System.Object;
         // data arrives as a boxed CultivateType; unboxing throws if another type is passed.
-        cType = (CultivateType)obj;
+        cType = (CultivateType)(object)data;
         m_gameobj.SetActive(true);
     }
 

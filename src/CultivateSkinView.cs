@@ -661,11 +661,11 @@ public class CultivateSkinView : APanelBase
         // scroll offset.
         if (!isreset)
         {
-            // k converts screen pixels to NGUI units; with activeHeight 720 on a 1080-pixel-high
-            // screen k is 2/3, so a 1920-pixel width becomes 1280 and the list is placed at x =
-            // -640.
-            float k = (float)(Trans.GetComponentInParent<UIRoot>()).activeHeight / Screen.height;
-            int width = Mathf.CeilToInt(Screen.width * k);
+            // pixSizeAdjustment converts screen pixels to NGUI units; with activeHeight 720 on a
+            // 1080-pixel-high screen it is 2/3, so a 1920-pixel width becomes 1280 and the list is
+            // placed at x = -640.
+            float pixSizeAdjustment = (float)Trans.GetComponentInParent<UIRoot>().activeHeight / Screen.height;
+            int width = Mathf.CeilToInt(Screen.width * pixSizeAdjustment);
             scrollView.transform.localPosition = new Vector3(-width/2f, 270, 0);
             isreset = true;
 

@@ -73,14 +73,12 @@ public class FishShopMgr : Singleton<FishShopMgr>
     /// </summary>
     public int MoneyCanvertResource(GoodsType money, GoodsType resource, float conver)
     {
-        int CurAllResourceCount = 0;
         int CurCap = 0;
         float rate = 0.0f;
         int speed = 0;
         GetCanvertData(money, resource, out CurCap, out speed, out rate);
 
-        CurAllResourceCount = MoneyCanvertResource(conver, speed, CurCap, rate);
-        return CurAllResourceCount;
+        return MoneyCanvertResource(conver, speed, CurCap, rate);
     }
     /// <summary>
     /// Any money and resource pair not listed leaves capacity, speed and rate at 0, which makes the
@@ -126,8 +124,7 @@ public class FishShopMgr : Singleton<FishShopMgr>
     int MoneyCanvertResource(float canvert, int speed, int CurCap, float rate)
     {
         int total = Mathf.FloorToInt(CurCap * canvert);
-        int part = Mathf.CeilToInt(total * 60f / (speed * rate));
-        return part;
+        return Mathf.CeilToInt(total * 60f / (speed * rate));
     }
     /// <summary>
     /// Prices a share of the protected gold cap through the gold diamond rate instead of the table

@@ -216,9 +216,9 @@ public class LotteryPage : AItemBase {
     void showBuyTips(LotteryType type) {
         //钻石购买抽奖券
         int moneyId = type == LotteryType.Once ? (int)GoodsType.BUY_NEW_DRAW_LOTTERY : (int)GoodsType.BUY_NEW_DRAW_TEN_LOTTERY;
-        TMiaoElf mielfT = Singleton<MiaoElfDataMgr>.Instance.getTMiaoElfByType(moneyId);
+        TMiaoElf miaoElf = Singleton<MiaoElfDataMgr>.Instance.getTMiaoElfByType(moneyId);
 
-        NewTipView.Instance.ShowTip(TipType.LackRes, StrUtil.GetText("抽奖券不足"), StrUtil.GetText("是否消耗钻石兑换抽奖券？"), GotoBuy, null, (int)GoodsType.DIAMOND, mielfT.need);
+        NewTipView.Instance.ShowTip(TipType.LackRes, StrUtil.GetText("抽奖券不足"), StrUtil.GetText("是否消耗钻石兑换抽奖券？"), GotoBuy, null, (int)GoodsType.DIAMOND, miaoElf.need);
     }
 
     /// <summary>

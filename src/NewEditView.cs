@@ -397,15 +397,15 @@ public class NewEditView : APanelBase
         {
             return;
         }
-        List<int> list_ = Singleton<UserModel>.Instance.GetDefenseInfo(index).solution;
-        if (list_ != null && list_.Count > 0)
+        List<int> solution = Singleton<UserModel>.Instance.GetDefenseInfo(index).solution;
+        if (solution != null && solution.Count > 0)
         {
             if (!CheckMode.IsChange)
             {
-                watchResultBtn.SetActive(list_.Count > 0);
-                catStep.gameObject.SetActive(list_.Count > 0);
-                catStep.text = list_.Count.ToString();
-                ActivateMapBtn.SetActive(list_.Count > 0);
+                watchResultBtn.SetActive(solution.Count > 0);
+                catStep.gameObject.SetActive(solution.Count > 0);
+                catStep.text = solution.Count.ToString();
+                ActivateMapBtn.SetActive(solution.Count > 0);
 
                 ReturnBtn.SetActive(!Singleton<UserModel>.Instance.NeedForceLayout);
                 changeMapBtn.SetActive(!Singleton<UserModel>.Instance.NeedForceLayout);

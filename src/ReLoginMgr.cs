@@ -196,10 +196,10 @@ public class ReLoginMgr : Singleton<ReLoginMgr>
         if (MaxPeople == 0) {
             MaxPeople = int.Parse(Singleton<TCommonConstantHorizManager>.Instance.GetItem(114).value);
         }
-        int days = random.Next(1, MaxPeople + 1);
-        Singleton<UtilsTools>.Instance.setUserData(isCallBack: string.Empty, openid: string.Empty, access_token: string.Empty, headImage: days.ToString(), loginType: ReLoginType.None, QQCallData: null, UUData: null, phoneData: null, faceBook: null, isScuess: string.Empty);
+        int headIndex = random.Next(1, MaxPeople + 1);
+        Singleton<UtilsTools>.Instance.setUserData(isCallBack: string.Empty, openid: string.Empty, access_token: string.Empty, headImage: headIndex.ToString(), loginType: ReLoginType.None, QQCallData: null, UUData: null, phoneData: null, faceBook: null, isScuess: string.Empty);
 
-        return days.ToString();
+        return headIndex.ToString();
     }
 
     /// <summary>
@@ -264,13 +264,13 @@ public class ReLoginMgr : Singleton<ReLoginMgr>
     {
         if (LoginType == ReLoginType.UUID)
         {
-            UUIDData UU = user != null && user.UUData != null ? user.UUData : new UUIDData();
-            if (UU == null)
+            UUIDData uuData = user != null && user.UUData != null ? user.UUData : new UUIDData();
+            if (uuData == null)
             {
-                UU = new UUIDData();
+                uuData = new UUIDData();
             }
-            UU.nickname = name;
-            Singleton<UtilsTools>.Instance.setUserData(string.Empty, string.Empty, string.Empty, string.Empty, ReLoginType.None, null, UU, null, null, string.Empty);
+            uuData.nickname = name;
+            Singleton<UtilsTools>.Instance.setUserData(string.Empty, string.Empty, string.Empty, string.Empty, ReLoginType.None, null, uuData, null, null, string.Empty);
 
         }
         else if (LoginType == ReLoginType.MPhone)

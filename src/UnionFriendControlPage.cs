@@ -73,9 +73,9 @@ public class UnionFriendControlPage : AItemBase
     public void RefreshCurOpenPage(bool needNet = false)
     {
         if (logPage != null && logPage.IsActive)  { logPage.RefreshContent(); }
-        // RefreshPage2(null) passes a null callback, so CurShowPage, the selected button and
+        // RefreshMemberListPage(null) passes a null callback, so CurShowPage, the selected button and
         // curBtnItem are left as they were.
-        if (memberListPage != null && memberListPage.IsActive) { if (needNet) { RefreshPage2(null); } else { memberListPage.RefreshContent(); } }
+        if (memberListPage != null && memberListPage.IsActive) { if (needNet) { RefreshMemberListPage(null); } else { memberListPage.RefreshContent(); } }
         if (boxPage != null && boxPage.IsActive) { boxPage.RefreshContent(); }
         if (friendListPage != null && friendListPage.IsActive) { friendListPage.RefreshContent(); }
         if (friendReqPage != null && friendReqPage.IsActive) { friendReqPage.RefreshContent(); }
@@ -97,12 +97,12 @@ public class UnionFriendControlPage : AItemBase
         curBtnItem = item;
         switch (item.Page)
         {
-            case UFPageType.UnionLogPage: RefreshPage1(succeedCall); break;
-            case UFPageType.UnionListPage: RefreshPage2(succeedCall); break;
-            case UFPageType.UnionBoxPage: RefreshPage3(succeedCall); break;
-            case UFPageType.FriendListPage: RefreshPage4(succeedCall); break;
-            case UFPageType.FriendReqPage: RefreshPage5(succeedCall); break;
-            case UFPageType.FriendAddPage: RefreshPage6(succeedCall); break;
+            case UFPageType.UnionLogPage: RefreshLogPage(succeedCall); break;
+            case UFPageType.UnionListPage: RefreshMemberListPage(succeedCall); break;
+            case UFPageType.UnionBoxPage: RefreshBoxPage(succeedCall); break;
+            case UFPageType.FriendListPage: RefreshFriendListPage(succeedCall); break;
+            case UFPageType.FriendReqPage: RefreshFriendReqPage(succeedCall); break;
+            case UFPageType.FriendAddPage: RefreshFriendAddPage(succeedCall); break;
         }
     }
 
@@ -140,7 +140,7 @@ public class UnionFriendControlPage : AItemBase
     #region 页面逻辑处理
 
     /// <summary>工会日志</summary>
-    private void RefreshPage1(Action callBack)
+    private void RefreshLogPage(Action callBack)
     {
         // Pages are created on first use and kept hidden until succeedCall activates them, so
         // nothing shows before its data is ready.
@@ -158,7 +158,7 @@ public class UnionFriendControlPage : AItemBase
     }
 
     /// <summary>公会成员</summary>
-    private void RefreshPage2(Action callBack)
+    private void RefreshMemberListPage(Action callBack)
     {
         if (memberListPage == null)
         {
@@ -172,7 +172,7 @@ public class UnionFriendControlPage : AItemBase
     }
 
     /// <summary>公会宝箱</summary>
-    private void RefreshPage3(Action callBack)
+    private void RefreshBoxPage(Action callBack)
     {
         if (boxPage == null)
         {
@@ -184,7 +184,7 @@ public class UnionFriendControlPage : AItemBase
     }
 
     /// <summary>好友列表</summary>
-    private void RefreshPage4(Action callBack)
+    private void RefreshFriendListPage(Action callBack)
     {
         if (friendListPage == null)
         {
@@ -198,7 +198,7 @@ public class UnionFriendControlPage : AItemBase
     }
 
     /// <summary>好友请求</summary>
-    private void RefreshPage5(Action callBack)
+    private void RefreshFriendReqPage(Action callBack)
     {
         if (friendReqPage == null)
         {
@@ -212,7 +212,7 @@ public class UnionFriendControlPage : AItemBase
     }
 
     /// <summary>好友添加</summary>
-    private void RefreshPage6(Action callBack)
+    private void RefreshFriendAddPage(Action callBack)
     {
         if (friendAddPage == null)
         {
