@@ -97,10 +97,10 @@ public class ActiveShareView : APanelBase
         var info = item.reward.Split('_');
         if (info.Length <= 1)
             return;
-        var item2 = Singleton<TSkinManager>.Instance.GetItem(int.Parse(info[1]));
-        if (item2 == null)
+        var skin = Singleton<TSkinManager>.Instance.GetItem(int.Parse(info[1]));
+        if (skin == null)
             return;
-        var msg = string.Format("分享即可获得{0}皮肤", item2.elementName);
+        var msg = string.Format("分享即可获得{0}皮肤", skin.elementName);
         UIUtility.Safe_NGUI(ref Label_Tip, msg);
     }
 

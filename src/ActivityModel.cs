@@ -268,15 +268,15 @@ public class ActivityModel : Singleton<ActivityModel>
 
         // Activity 4 is the seven-day login. The badge and button light only while today's reward
         // is unclaimed (state not 2) and the activity is open.
-        if (!IsGetCurSeverDayReward && CheckActiveIsOpen(4))
+        if (!IsGetCurSeverDayReward && CheckActiveIsOpen((int)ActivePageType.SevenDayPage))
         {
             RedPointModel.Instance.AddOrUpDateRedPt(RedPointType.SevenDay);
-            SetBtnState(4, true);
+            SetBtnState((int)ActivePageType.SevenDayPage, true);
         }
         else
         {
             RedPointModel.Instance.ReMoveRedPt(RedPointType.SevenDay);
-            SetBtnState(4, false);
+            SetBtnState((int)ActivePageType.SevenDayPage, false);
         }
     }
 
@@ -290,7 +290,7 @@ public class ActivityModel : Singleton<ActivityModel>
         {
             _todaySeverDayState = 2;
             RedPointModel.Instance.ReMoveRedPt(RedPointType.SevenDay);
-            SetBtnState(4, false);
+            SetBtnState((int)ActivePageType.SevenDayPage, false);
             if (callBack != null)
             {
                 callBack();
@@ -308,7 +308,7 @@ public class ActivityModel : Singleton<ActivityModel>
     {
         string leftStr = string.Empty;
 
-        Activity tmp = _activityList.Find(t => { return t.id == 4; });
+        Activity tmp = _activityList.Find(t => { return t.id == (int)ActivePageType.SevenDayPage; });
         if (tmp == null)
             return leftStr;
 
@@ -345,15 +345,15 @@ public class ActivityModel : Singleton<ActivityModel>
 
         // Activity 5 is daily sign-in. It uses the same rule as the seven-day login: unclaimed
         // today and open.
-        if (!IsGetCurEveryDayReward && CheckActiveIsOpen(5))
+        if (!IsGetCurEveryDayReward && CheckActiveIsOpen((int)ActivePageType.EveryDayPage))
         {
             RedPointModel.Instance.AddOrUpDateRedPt(RedPointType.EveryDay);
-            SetBtnState(5, true);
+            SetBtnState((int)ActivePageType.EveryDayPage, true);
         }
         else
         {
             RedPointModel.Instance.ReMoveRedPt(RedPointType.EveryDay);
-            SetBtnState(5, false);
+            SetBtnState((int)ActivePageType.EveryDayPage, false);
         }
     }
 
@@ -363,7 +363,7 @@ public class ActivityModel : Singleton<ActivityModel>
         {
             _todayEveryDayState = 2;
             RedPointModel.Instance.ReMoveRedPt(RedPointType.EveryDay);
-            SetBtnState(5, false);
+            SetBtnState((int)ActivePageType.EveryDayPage, false);
             if (callBack != null)
             {
                 callBack();
@@ -435,15 +435,15 @@ public class ActivityModel : Singleton<ActivityModel>
 
         // Activity 3 is daily recharge. It lights only while the box is claimable (state 1) and
         // the activity is open.
-        if (CanGetDrBox && CheckActiveIsOpen(3))
+        if (CanGetDrBox && CheckActiveIsOpen((int)ActivePageType.RechargePage))
         {
             RedPointModel.Instance.AddOrUpDateRedPt(RedPointType.DayRecharge);
-            SetBtnState(3, true);
+            SetBtnState((int)ActivePageType.RechargePage, true);
         }
         else
         {
             RedPointModel.Instance.ReMoveRedPt(RedPointType.DayRecharge);
-            SetBtnState(3, false);
+            SetBtnState((int)ActivePageType.RechargePage, false);
         }
     }
 
@@ -474,7 +474,7 @@ public class ActivityModel : Singleton<ActivityModel>
                     callBack();
                 }
                 RedPointModel.Instance.ReMoveRedPt(RedPointType.DayRecharge);
-                SetBtnState(3, false);
+                SetBtnState((int)ActivePageType.RechargePage, false);
             },()=> {
                 if (deful != null)
                 {
@@ -530,7 +530,7 @@ public class ActivityModel : Singleton<ActivityModel>
         IsGetCurYear = msg.beans[1].state > 1;
         // Button 7 stays lit while either owned card still has an unclaimed reward today.
         bool vis = (IsMonthVip && !IsGetCurMonth) || (IsYearVip && !IsGetCurYear);
-        SetBtnState(7, vis);
+        SetBtnState((int)ActivePageType.VipPage, vis);
         RefreshMonthVipRedPt();
     }
 
@@ -538,7 +538,7 @@ public class ActivityModel : Singleton<ActivityModel>
     {
         UIMgr.Instance.ShowRewardPanel(RewardFrom.Get, msg.rewardList, -3500);
         bool vis = (IsMonthVip && !IsGetCurMonth) || (IsYearVip && !IsGetCurYear);
-        SetBtnState(7, vis);
+        SetBtnState((int)ActivePageType.VipPage, vis);
     }
 
     public void RefreshMonthVipRedPt()
@@ -547,7 +547,7 @@ public class ActivityModel : Singleton<ActivityModel>
         // state of 1 left.
         bool haveRed = (IsMonthVip && vipMsg.beans != null && vipMsg.beans.Count > 0 && vipMsg.beans[0].state == 1) || (IsYearVip && vipMsg.beans != null && vipMsg.beans.Count > 0 && vipMsg.beans[1].state == 1);
 
-        if (haveRed && CheckActiveIsOpen(7))
+        if (haveRed && CheckActiveIsOpen((int)ActivePageType.VipPage))
         {
             RedPointModel.Instance.AddOrUpDateRedPt(RedPointType.MonthVip);
         }
@@ -592,15 +592,15 @@ public class ActivityModel : Singleton<ActivityModel>
 
         // Activity 8 is the holiday seven-day login. It uses the same unclaimed-and-open rule as
         // activity 4.
-        if (!IsGetCurSeverNewYearReward && CheckActiveIsOpen(8))
+        if (!IsGetCurSeverNewYearReward && CheckActiveIsOpen((int)ActivePageType.SevenNewYearPage))
         {
             RedPointModel.Instance.AddOrUpDateRedPt(RedPointType.SevenNewYear);
-            SetBtnState(8, true);
+            SetBtnState((int)ActivePageType.SevenNewYearPage, true);
         }
         else
         {
             RedPointModel.Instance.ReMoveRedPt(RedPointType.SevenNewYear);
-            SetBtnState(8, false);
+            SetBtnState((int)ActivePageType.SevenNewYearPage, false);
         }
     }
 
@@ -615,7 +615,7 @@ public class ActivityModel : Singleton<ActivityModel>
             _todaySeverNewYearState = 2;
             RedPointModel.Instance.ReMoveRedPt(RedPointType.SevenNewYear);
 
-            SetBtnState(8, false);
+            SetBtnState((int)ActivePageType.SevenNewYearPage, false);
 
             if (callBack != null)
             {
@@ -698,12 +698,12 @@ public class ActivityModel : Singleton<ActivityModel>
         if (canGo)
         {
             RedPointModel.Instance.AddOrUpDateRedPt(RedPointType.SkinGift);
-            SetBtnState(9, true);
+            SetBtnState((int)ActivePageType.NewYearSkinPage, true);
         }
         else
         {
             RedPointModel.Instance.ReMoveRedPt(RedPointType.SkinGift);
-            SetBtnState(9, false);
+            SetBtnState((int)ActivePageType.NewYearSkinPage, false);
         }
     }
 

@@ -122,8 +122,8 @@ public class CultivateChooseItem : AItemBase {
         tweenAlp.duration = 0.5f * Mathf.Pow(0.85f, pos);
 
         // Only y is animated; x and z keep the current local position.
-        tweenPos.from = new Vector3(Trans.transform.localPosition.x, tweenPos.from.y, Trans.localPosition.z);
-        tweenPos.to = new Vector3(Trans.transform.localPosition.x, toPos, Trans.localPosition.z);
+        tweenPos.from = new Vector3(Trans.localPosition.x, tweenPos.from.y, Trans.localPosition.z);
+        tweenPos.to = new Vector3(Trans.localPosition.x, toPos, Trans.localPosition.z);
 
         tweenAlp.from = 0;
         // The timed-helper entry fades in only to half opacity.
@@ -135,7 +135,7 @@ public class CultivateChooseItem : AItemBase {
         // Without animation the item is snapped straight to the end height, while the tweens still
         // run.
         if (!isPlayTween) {
-            Trans.localPosition = new Vector3(Trans.transform.localPosition.x, tweenPos.to.y, Trans.localPosition.z);
+            Trans.localPosition = new Vector3(Trans.localPosition.x, tweenPos.to.y, Trans.localPosition.z);
         }
     }
 

@@ -446,7 +446,7 @@ public class CultivateSkinItem : ASelectItemBase
         {
             // Event skins link to the event page only while activity 9 is open; otherwise the hint
             // text is shown instead.
-            if (Singleton<ActivityModel>.Instance.CheckActiveIsOpen(9))
+            if (Singleton<ActivityModel>.Instance.CheckActiveIsOpen((int)ActivePageType.NewYearSkinPage))
             {
                 CultivateSkinView.Instance.CloseUI();
                 DataManager.instant.DelayFuncHandle(0.3f, OpenBuySkinActive);

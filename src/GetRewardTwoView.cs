@@ -137,8 +137,8 @@ public class GetRewardTwoView : APanelBase
             TitltIcon.mainTexture = tex;
             TitltIcon.MakePixelPerfect();
         });
-        TitltIcon.gameObject.SetActive(!(from == RewardFrom.Show));
-        Label_Title.gameObject.SetActive((from == RewardFrom.Show));
+        TitltIcon.gameObject.SetActive(from != RewardFrom.Show);
+        Label_Title.gameObject.SetActive(from == RewardFrom.Show);
 
         // A z of 0 means keep the current depth. Any other value moves the panel to that z.
         if (z != 0)
@@ -147,7 +147,7 @@ public class GetRewardTwoView : APanelBase
         // Only purchase and recharge rewards play the reward sound.
         if (from == RewardFrom.Buy || from == RewardFrom.Recharge)
         {
-            Notification.Push(NotificationType.Sounds, 3, "getReward");
+            Notification.Push(NotificationType.Sounds, SoundsEvent.PlaySound, "getReward");
         }
     }
 
@@ -159,7 +159,7 @@ public class GetRewardTwoView : APanelBase
             // when the held amount plus the reward reaches the capacity or exceeds it. For
             // example, 900 held plus 100 received against a capacity of 1000 shows the hint. The
             // first item that hits the cap returns, and an empty list hides the hint.
-            if (list[i].itemType == 4)
+            if (list[i].itemType == (int)GoodsType.STONE)
             {
                 AccountType type = AccountType.Stone;
                 if (list[i].itemNum + Convert.ToInt32(Singleton<UserModel>.Instance.GetAccountTypeNum(type)) >=
@@ -169,7 +169,7 @@ public class GetRewardTwoView : APanelBase
                     return;
                 }
             }
-            else if (list[i].itemType == 2)
+            else if (list[i].itemType == (int)GoodsType.SYSTEMGOLD)
             {
                 AccountType type = AccountType.SystemGold;
                 if (list[i].itemNum + Convert.ToInt32(Singleton<UserModel>.Instance.GetAccountTypeNum(type)) >=
@@ -188,7 +188,7 @@ public class GetRewardTwoView : APanelBase
     {
         for (int i = 0; i < list.Count; i++)
         {
-            if (list[i].itemType == 4)
+            if (list[i].itemType == (int)GoodsType.STONE)
             {
                 AccountType type = AccountType.Stone;
                 if (list[i].itemNum + Convert.ToInt32(Singleton<UserModel>.Instance.GetAccountTypeNum(type)) >=
@@ -198,7 +198,7 @@ public class GetRewardTwoView : APanelBase
                     return;
                 }
             }
-            else if (list[i].itemType == 2)
+            else if (list[i].itemType == (int)GoodsType.SYSTEMGOLD)
             {
                 AccountType type = AccountType.SystemGold;
                 if (list[i].itemNum + Convert.ToInt32(Singleton<UserModel>.Instance.GetAccountTypeNum(type)) >=
