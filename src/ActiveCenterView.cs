@@ -123,11 +123,11 @@ public class ActiveCenterView : APanelBase
 
     public void MoveToPage(ActivePageType page)
     {
-        int num = ButtonGroup.CurList.FindIndex((ActiveBtnItem t) => t.Page == page);
+        int index = ButtonGroup.CurList.FindIndex((ActiveBtnItem t) => t.Page == page);
         // An event that is not in the current list is ignored quietly instead of falling back to
         // the first page.
-        if (num < 0) return;
-        OnItemButtonClick(ButtonGroup.CurList[num]);
+        if (index < 0) return;
+        OnItemButtonClick(ButtonGroup.CurList[index]);
     }
 
     /// <summary>

@@ -272,7 +272,7 @@ public class CultivateSkinItem : ASelectItemBase
         Label_TwoLine.effectColor = GameConst.QUALITY.getLabelEffectColor(tSkin.rarity);
         Label_Name.effectColor = GameConst.QUALITY.getLabelEffectColor(tSkin.rarity);
         // The quality badge is hidden for rarity 1 and below.
-        Sprite_quality.gameObject.SetActive((tSkin.rarity > 1));
+        Sprite_quality.gameObject.SetActive(tSkin.rarity > 1);
     }
 
 

@@ -32,7 +32,7 @@ public class FishShopView : AItemBase
 
         itemGroup = new UISelectGridGroup<FishShopItem>();
         // Grid children are ordered by name, so the prefab naming decides the slot order.
-        itemGroup.setObj(UIUtility.Control("grid", m_gameobj), new Comparison<Transform>(SortUtility.SortByNameUp));
+        itemGroup.setObj(UIUtility.Control("grid", m_gameobj), SortUtility.SortByNameUp);
     }
     /// <summary>
     /// Binds rows to the manager's live list, so call it after the manager's data is set.

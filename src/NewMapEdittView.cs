@@ -175,8 +175,8 @@ public class NewMapEdittView : APanelBase
             if (subMode == NewMapEditMode.Map)
             {
                 List<int> _infoList = new List<int>();
-                UnitType[] temp = new UnitType[3] { UnitType.Door, UnitType.Box, UnitType.Guard };
-                List<ElementDataInfo> _element = GetElement(temp);
+                UnitType[] layoutTypes = new UnitType[3] { UnitType.Door, UnitType.Box, UnitType.Guard };
+                List<ElementDataInfo> _element = GetElement(layoutTypes);
                 for (int i = 0; i < _element.Count; i++)
                 {
                     if (_element[i].Level > 0)
@@ -209,8 +209,8 @@ public class NewMapEdittView : APanelBase
             else if (subMode == NewMapEditMode.LevelUp)
             {
                 List<int> _infoList = new List<int>();
-                UnitType[] temp = new UnitType[3] { UnitType.Door, UnitType.Box, UnitType.Guard };
-                List<ElementDataInfo> _element = GetElement(temp);
+                UnitType[] layoutTypes = new UnitType[3] { UnitType.Door, UnitType.Box, UnitType.Guard };
+                List<ElementDataInfo> _element = GetElement(layoutTypes);
                 for (int i = 0; i < _element.Count; i++)
                 {
                     if (_element[i].Level > 0)

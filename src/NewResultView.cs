@@ -336,18 +336,18 @@ public class NewResultView : APanelBase
         ActObj_IsDouble.value = false;
         ActObj_PVEIsDouble.value = false;
         Notification.Push(NotificationType.Sounds, SoundsEvent.StopMusic);
-        int lascMusicStarNum = 0;
+        int starNum = 0;
         if (AttackMode.attackType == AttackType1.PVP)
         {
-            lascMusicStarNum = Singleton<PlayerModel>.Instance.Stars;
+            starNum = Singleton<PlayerModel>.Instance.Stars;
         }
         else
         {
-            lascMusicStarNum = PVEModel.Instance.win.star;
+            starNum = PVEModel.Instance.win.star;
         }
 
         // Star counts outside 0 to 3 play no result sound.
-        switch (lascMusicStarNum)
+        switch (starNum)
         {
             case 0:
                 Notification.Push<string>(NotificationType.Sounds, (int)SoundType.Effect, "fail");
@@ -466,11 +466,11 @@ public class NewResultView : APanelBase
             {
                 // isfree already includes FreeCarCount > 0 from GetState, so the count is checked
                 // again here at click time.
-                int tempIsfree = isfree && Singleton<AdsMgr>.Instance.FreeCarCount > 0 ? 1 : 0;
+                int freeUse = isfree && Singleton<AdsMgr>.Instance.FreeCarCount > 0 ? 1 : 0;
                 usedDoubleCard = true;
                 if (AttackMode.attackType == AttackType1.PVP)
                 {
-                    Singleton<NetMsgControl>.Instance.RequestDoubleGold(tempIsfree, delegate
+                    Singleton<NetMsgControl>.Instance.RequestDoubleGold(freeUse, delegate
                     {
                         if (isfree)
                         {
@@ -486,7 +486,7 @@ public class NewResultView : APanelBase
                 }
                 else
                 {
-                    Singleton<NetMsgControl>.Instance.RequestPVEDouble(PVEModel.Instance.Type, PVEModel.Instance.Level, PVEModel.Instance.win.star,tempIsfree,
+                    Singleton<NetMsgControl>.Instance.RequestPVEDouble(PVEModel.Instance.Type, PVEModel.Instance.Level, PVEModel.Instance.win.star,freeUse,
                           delegate
                           {
                               if (isfree)
@@ -578,9 +578,6 @@ public class NewResultView : APanelBase
 
     private void OnDoubleFinished(int mul)
     {
-        // maxCanGain and additonAwarded are computed but not used in this method.
-        var maxCanGain = Singleton<ElementModel>.Instance.GoldCapacity - Singleton<UserModel>.Instance.GrowGold;
-        int additonAwarded = (DataManager.instant.getGold + Mathf.Min(maxCanGain, DataManager.instant.getGold));
         if (AttackMode.attackType == AttackType1.PVP)
         {
             jibei.text = StrUtil.GetText("已加{0}倍", mul);

@@ -207,7 +207,7 @@ public class ShopTreasureItem : ASelectItemBase
             Sprite_oneLine.leftAnchor.Set(0, 45f);
             Sprite_oneLine.UpdateAnchors();
         }
-        else if (contains[2].ToString().Length < 3)
+        else if (contains[2].Length < 3)
         {
             Sprite_oneLine.leftAnchor.Set(0, 101f);
             Sprite_oneLine.UpdateAnchors();
@@ -287,7 +287,7 @@ public class ShopTreasureItem : ASelectItemBase
             Sprite_oneLine.leftAnchor.Set(0, 45f);
             Sprite_oneLine.UpdateAnchors();
         }
-        else if (contains[2].ToString().Length < 3)
+        else if (contains[2].Length < 3)
         {
             Sprite_oneLine.leftAnchor.Set(0, 101f);
             Sprite_oneLine.UpdateAnchors();
@@ -361,7 +361,7 @@ public class ShopTreasureItem : ASelectItemBase
                 Debug.Log("发送消息给服务器获取广告奖励");
                 // The reward is only requested after the ad callback fires, and the reward panel
                 // is only shown after the server replies.
-                Singleton<NetMsgControl>.Instance.RequestAdsReward(3, list[0].value, () =>
+                Singleton<NetMsgControl>.Instance.RequestAdsReward((int)GoodsType.DIAMOND, list[0].value, () =>
                 {
                     Singleton<UIMgr>.Instance.ShowRewardPanel(RewardFrom.RewardList, showList, -3300, null);
                 });

@@ -73,8 +73,8 @@ public class UnionFriendControlPage : AItemBase
     public void RefreshCurOpenPage(bool needNet = false)
     {
         if (logPage != null && logPage.IsActive)  { logPage.RefreshContent(); }
-        // RefreshMemberListPage(null) passes a null callback, so CurShowPage, the selected button and
-        // curBtnItem are left as they were.
+        // RefreshMemberListPage(null) passes a null callback, so CurShowPage, the selected button
+        // and curBtnItem are left as they were.
         if (memberListPage != null && memberListPage.IsActive) { if (needNet) { RefreshMemberListPage(null); } else { memberListPage.RefreshContent(); } }
         if (boxPage != null && boxPage.IsActive) { boxPage.RefreshContent(); }
         if (friendListPage != null && friendListPage.IsActive) { friendListPage.RefreshContent(); }
