@@ -113,7 +113,7 @@ public class ShopTreasureItem : ASelectItemBase
 
         // A buyType of 4 marks a pack earned by watching an ad; every other value is treated as a
         // real-money pack, and the buy button routes on the same flag.
-        this.IsAdsItem = tTreasure.buyType == 4;
+        this.IsAdsItem = tTreasure.buyType == (int)BuyType.Ads;
         if (IsAdsItem)
         {
             this.RefreshAdsItem();
